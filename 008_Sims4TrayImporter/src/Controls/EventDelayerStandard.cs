@@ -1,0 +1,82 @@
+namespace Sims4TrayImporter.Controls
+{
+    using System;
+    using System.Timers;
+    using System.Threading;
+    using System.ComponentModel;
+    using System.Windows.Forms;
+
+    class EventDelayerStandard : IDisposable
+    {
+        private bool active;
+        private bool hasAction;
+
+        private System.Timers.Timer delayTimer;
+        public bool IsActive { get { return active; } }
+
+        /// <summary>
+        /// Each call stops the pending timer, so a new call replaces the earlier action. A null
+        /// action only cancels. A zero delay runs the action at once on the calling thread. A
+        /// negative delay makes the Timer constructor throw.
+        /// </summary>
+        public void DelayEvent(int delay, MethodInvoker action, ISynchronizeInvoke synchronizingObject = null)
+        {
+            if (this.delayTimer != null)
+            {
+                this.delayTimer.Stop();
+            }
+            if (action == null)
+            {
+                return;
+            }
+            if (delay == 0)
+            {
+                active = false;
+                action();
+                return;
+            }
+
+            hasAction = true;
+            this.delayTimer = new System.Timers.Timer(delay);
+            // Fires once. Without a synchronizing object, the action runs on a thread-pool thread.
+            this.delayTimer.AutoReset = false;
+            this.delayTimer.SynchronizingObject = synchronizingObject;
+            this.delayTimer.Elapsed += new ElapsedEventHandler((o, e) =>
+            {
+                active = false;
+                System.Timers.Timer t = o as System.Timers.Timer;
+                if (t.Enabled)
+                {
+                    t.Enabled = false;
+                    action();
+                    // The timer disposes itself once the action has run.
+                    t.Dispose();
+                }
+            });
+            active = true;
+            this.delayTimer.Enabled = true;
+        }
+
+        public void Stop()
+        {
+            active = false;
+            if (this.delayTimer != null)
+            {
+                this.delayTimer.Stop();
+            }
+        }
+
+        public void Dispose()
+        {
+            active = false;
+            this.hasAction = false;
+            if (this.delayTimer != null)
+            {
+                this.delayTimer.Stop();
+                this.delayTimer.Dispose();
+                this.delayTimer = null;
+            }
+            GC.SuppressFinalize(this);
+        }
+    }
+}

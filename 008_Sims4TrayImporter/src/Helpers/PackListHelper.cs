@@ -1,0 +1,15 @@
+using Sims4.Package;
+
+namespace Sims4TrayImporter.Helpers
+{
+    /// <summary>
+    /// Helper for building packages for export.
+    /// </summary>
+    static class PackListHelper
+    {
+        public static void CreatePortablePackage()
+        {
+
+        }
+    }
+}

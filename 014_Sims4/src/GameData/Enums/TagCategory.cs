@@ -1,0 +1,76 @@
+namespace Sims4.GameData.Enums
+{
+	/// <summary>
+	/// Values are explicit, so adding a member never shifts the others. 115 has no member, and
+	/// casting 115 gives an unnamed value that Enum.IsDefined rejects.
+	/// </summary>
+	public enum TagCategory
+	{
+		/// <summary>
+		/// INVALID is 0, so default(TagCategory) is INVALID rather than a real category.
+		/// </summary>
+		INVALID = 0,
+		Mood = 64,
+		Color = 65,
+		Style = 66,
+		Theme = 67,
+		AgeAppropriate = 68,
+		Archetype = 69,
+		OutfitCategory = 70,
+		Skill = 71,
+		EyeColor = 72,
+		Persona = 73,
+		Special = 74,
+		HairColor = 75,
+		ColorPalette = 76,
+		Hair = 77,
+		FacialHair = 78,
+		Hat = 79,
+		FaceMakeup = 80,
+		Top = 81,
+		Bottom = 82,
+		FullBody = 83,
+		Shoes = 84,
+		BottomAccessory = 85,
+		BuyCatEE = 86,
+		BuyCatPA = 87,
+		BuyCatLD = 88,
+		BuyCatSS = 89,
+		BuyCatVO = 90,
+		Uniform = 91,
+		Accessories = 92,
+		BuyCatMAG = 93,
+		FloorPattern = 94,
+		WallPattern = 95,
+		Fabric = 96,
+		Build = 97,
+		Pattern = 98,
+		HairLength = 99,
+		HairTexture = 100,
+		TraitGroup = 101,
+		SkinHue = 102,
+		Reward = 103,
+		TerrainPaint = 104,
+		EyebrowThickness = 105,
+		EyebrowShape = 106,
+		Ensemble = 107,
+		SkintoneType = 108,
+		Occult = 109,
+		SkintoneBlend = 110,
+		GenderAppropriate = 111,
+		NudePart = 112,
+		FaceDetail = 113,
+		VampireArchetype = 114,
+		Ears = 116,
+		Breed = 117,
+		Tail = 118,
+		Fur = 119,
+		DogSize = 120,
+		BreedGroup = 121,
+		NoseColor = 122,
+		WorldLog = 123,
+		CoatPattern = 124,
+		FurLength = 125,
+		AppearanceModifier = 126
+	}
+}

@@ -1,0 +1,47 @@
+using System.Runtime.CompilerServices;
+using DRASANEX.Sims4.Network;
+using DRASANEX.Sims4.Network.ResourceKeys;
+using DRASANEX.Sims4.Network.UI;
+using DRASANEX.Sims4.Network.Localization;
+using DRASANEX.Sims4.Network.Animation;
+using DRASANEX.Sims4.Network.Audio;
+using DRASANEX.Sims4.Network.Edt;
+using DRASANEX.Sims4.Network.DistributorOps;
+using DRASANEX.Sims4.Network.Math;
+using Sims4.Common.Enums;
+using ProtoBuffer;
+using ProtoBuffer.Serialization;
+using System.ComponentModel;
+
+
+namespace DRASANEX.Sims4.Network.DistributorOps
+{
+    /// <summary>
+    /// Ends a drag; the start system is repeated here so the end can be matched to its start.
+    /// </summary>
+    public class LiveDragEnd : ProtoMessageBase<LiveDragEnd>
+    {
+        [ProtoMember(1, (ProtoBuffer.Serialization.ValueTypes) 6)]
+        [DefaultValue(0)]
+        public ulong LiveDragObjectId { get; set; }
+
+        [ProtoMember(2, (ProtoBuffer.Serialization.ValueTypes) 13)]
+        [DefaultValue(0)]
+        public uint DragStartSystem { get; set; }
+
+        [ProtoMember(3, (ProtoBuffer.Serialization.ValueTypes) 13)]
+        [DefaultValue(0)]
+        public uint DragEndSystem { get; set; }
+
+        /// <summary>
+        /// Zero, the default, means no follow-on object.
+        /// </summary>
+        [ProtoMember(4, (ProtoBuffer.Serialization.ValueTypes) 6)]
+        [DefaultValue(0)]
+        public ulong NextDragObjectId { get; set; }
+
+        public LiveDragEnd()
+        {
+        }
+    }
+}

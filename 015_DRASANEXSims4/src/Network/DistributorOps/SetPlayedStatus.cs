@@ -1,0 +1,30 @@
+using System.Runtime.CompilerServices;
+using DRASANEX.Sims4.Network;
+using DRASANEX.Sims4.Network.ResourceKeys;
+using DRASANEX.Sims4.Network.UI;
+using DRASANEX.Sims4.Network.Localization;
+using DRASANEX.Sims4.Network.Animation;
+using DRASANEX.Sims4.Network.Audio;
+using DRASANEX.Sims4.Network.Edt;
+using DRASANEX.Sims4.Network.DistributorOps;
+using DRASANEX.Sims4.Network.Math;
+using Sims4.Common.Enums;
+using ProtoBuffer;
+using ProtoBuffer.Serialization;
+
+
+namespace DRASANEX.Sims4.Network.DistributorOps
+{
+    /// <summary>
+    /// Required flag; decoding fails when it is missing instead of assuming false.
+    /// </summary>
+    public class SetPlayedStatus : ProtoMessageBase<SetPlayedStatus>
+    {
+        [ProtoMember(1, (ProtoBuffer.Serialization.ValueTypes) 8, Kind = (LabelKinds) 2)]
+        public bool IsPlayed { get; set; }
+
+        public SetPlayedStatus()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace UIStyle.Mac
+{
+    public static partial class Styles
+    {
+
+    }
+}

@@ -1,0 +1,6 @@
+namespace UIStyle
+{
+    public static partial class Styles
+    {
+    }
+}

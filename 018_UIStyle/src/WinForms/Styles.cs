@@ -1,0 +1,7 @@
+namespace UIStyle.WinForms
+{
+    public static partial class Styles
+    {
+
+    }
+}

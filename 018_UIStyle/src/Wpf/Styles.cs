@@ -1,0 +1,7 @@
+namespace UIStyle.Wpf
+{
+    public static partial class Styles
+    {
+
+    }
+}
