@@ -75,17 +75,17 @@ namespace Sims4.GameInfo
         /// <summary>
         /// Detected human-readable game name.
         /// </summary>
-        public static string DisplayName => BaseGame.DisplayName;
+        public static string DisplayName => BaseGame?.DisplayName;
 
         /// <summary>
         /// Detected game version.
         /// </summary>
-        public static Version Version => BaseGame.Version;
+        public static Version Version => BaseGame?.Version;
 
         /// <summary>
         /// Detected game locale.
         /// </summary>
-        public static string Locale => BaseGame.Locale;
+        public static string Locale => BaseGame?.Locale;
 
         /// <summary>
         /// Detected game installation state.
@@ -95,12 +95,12 @@ namespace Sims4.GameInfo
         /// <summary>
         /// Detected game installation directory.
         /// </summary>
-        public static string InstallDir => BaseGame.AppDataPath;
+        public static string InstallDir => BaseGame?.AppDataPath;
 
         /// <summary>
         /// Detected game installation root directory.
         /// </summary>
-        public static string InstallDirRoot => BaseGame.AppPath;
+        public static string InstallDirRoot => BaseGame?.AppPath;
 
         /// <summary>
         /// Detected game executable path.
@@ -111,9 +111,15 @@ namespace Sims4.GameInfo
         /// <summary>
         /// Detected game executable path.
         /// </summary>
-        public static string Launcher => BaseGame.Launcher;
+        public static string Launcher => BaseGame?.Launcher;
 
         internal static SetupParams _setupOverrides;
+
+        /// <summary>
+        /// The xml settings file information.
+        /// </summary>
+        [Obsolete]
+        public static XmlSettings XmlSettings { get; } = new XmlSettings();
 
         private static void InitProduct()
         {
@@ -251,6 +257,9 @@ namespace Sims4.GameInfo
                 // The result is cached only when a directory name is found; an empty documents
                 // path leaves it null and it is recomputed on the next access.
                 if (userDataDir == null)
+                    userDataDir = _setupOverrides._savePathOverride;
+
+                if (userDataDir == null)
                 {
                     string docsdir = GetDocumentsDir();
 
@@ -328,6 +337,9 @@ namespace Sims4.GameInfo
         {
             get
             {
+                if (_setupOverrides._modsPathOverride != null)
+                    return _setupOverrides._modsPathOverride;
+
                 if (!string.IsNullOrWhiteSpace(UserDataDir))
                 {
                     return Path.Combine(UserDataDir, "Mods");
@@ -745,7 +757,12 @@ namespace Sims4.GameInfo
             /// <summary>
             /// Specifies the <see cref="SetupParams.ModsPathOverride"/> parameter.
             /// </summary>
-            ModsPathOverride = 1 << 7
+            ModsPathOverride = 1 << 7,
+            /// <summary>
+            /// Specifies the <see cref="SetupParams.GameEdition"/> parameter, as <see cref="GameEdition"/> does.
+            /// A bit of its own, not an alias: callers map option names to values one to one.
+            /// </summary>
+            GameActualEdition = 1 << 8
         }
 
         /// <summary>
@@ -875,6 +892,9 @@ namespace Sims4.GameInfo
 
             bool updatedParams = false;
 
+            if ((setupParams.ValidOptions & SetupParamsOptions.GameActualEdition) == SetupParamsOptions.GameActualEdition)
+                setupParams.ValidOptions |= SetupParamsOptions.GameEdition;
+
             if (setupParams.ValidOptions != SetupParamsOptions.None)
             {
                 if ((setupParams.ValidOptions & SetupParamsOptions.GameEdition) == SetupParamsOptions.GameEdition)
@@ -922,8 +942,7 @@ namespace Sims4.GameInfo
                 {
                     if (SetValue(ref _setupOverrides._savePathOverride, setupParams.SavePathOverride)) updatedParams = true;
 
-                    // A save path override replaces the computed user data folder directly until
-                    // the documents path or edition is set again.
+                    // A save path override replaces the computed user data folder directly.
                     userDataDir = _setupOverrides._savePathOverride;
                 }
 
@@ -938,6 +957,10 @@ namespace Sims4.GameInfo
             // Options accumulate across calls; a flag once set is never cleared here, even if its
             // value was set to null.
             _setupOverrides.ValidOptions |= setupParams.ValidOptions;
+
+            // Changed overrides apply to the next BaseGame access even after a first read.
+            if (updatedParams)
+                Update();
         }
 
         /// <summary>

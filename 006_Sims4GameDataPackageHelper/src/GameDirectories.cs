@@ -33,6 +33,20 @@ namespace Sims4.GameData.PackageHelper
         UserData = 0x0010,
 
         /// <summary> Only include user mod data package files into the package collection. </summary>
-        UserMods = 0x0020
+        UserMods = 0x0020,
+
+        // Names callers use for the members above.
+        EP = Common,
+        ClientDeltaBuild = Common,
+        GameInstallationDirectory = Common,
+        GP = Packs,
+        ClientFullBuild = Packs,
+        Data = Packs,
+        GameSdk = Packs,
+        GameRoot = Packs,
+        Mods = UserMods,
+        CustomContent = UserMods,
+        Events = UserMods,
+        All = Common | CommonSimulation | Deltas | Packs | UserData | UserMods
     }
 }

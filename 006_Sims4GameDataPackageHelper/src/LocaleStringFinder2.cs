@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using Sims4.GameData.Resources;
 using Sims4.GameData.Component;
-using Sims4.GameInfos;
+using Sims4.GameInfo;
 
 namespace Sims4.GameData.PackageHelper
 {

@@ -89,7 +89,7 @@ namespace Sims4.GameData.PackageHelper //Maintain backward compatibility
 						// recursion after one extra step.
 						var flocale = (LocaleName)GetLocaleCode(GetGameLocale());
 						if (flocale != locale) return GetString(key, flocale, false);
-						else if (locale != LocaleName.English) return GetString(key, locale, false);
+						else if (locale != LocaleName.English) return GetString(key, LocaleName.English, false);
 					}
 				}
 
@@ -111,7 +111,7 @@ namespace Sims4.GameData.PackageHelper //Maintain backward compatibility
 					{
 						var flocale = (LocaleName)GetLocaleCode(GetGameLocale());
 						if (flocale != locale) return GetStringEx(key, flocale, false, out fallbackLocale);
-						else if (locale != LocaleName.English) return GetStringEx(key, locale, false, out fallbackLocale);
+						else if (locale != LocaleName.English) return GetStringEx(key, LocaleName.English, false, out fallbackLocale);
 					}
 				}
 
@@ -127,6 +127,7 @@ namespace Sims4.GameData.PackageHelper //Maintain backward compatibility
 			{
 				Locale = locale;
 				Parent = parent;
+				Source = source;
 			}
 
 			public StringTableCollection Parent { get; }
@@ -269,6 +270,13 @@ namespace Sims4.GameData.PackageHelper //Maintain backward compatibility
 			// This overload searches mods, unlike the culture-based overloads.
 			return GetStrings(locale, localeKeys, true);
 		}
+
+		/// <summary>
+		/// <see cref="Sims4.Localization.LocaleCode"/> values are the same table codes as <see cref="LocaleName"/>.
+		/// </summary>
+		public static string GetString(Sims4.Localization.LocaleCode locale, uint localeKey, bool searchMods = false) => GetString((LocaleName)(int)locale, localeKey, searchMods);
+
+		public static string[] GetStrings(Sims4.Localization.LocaleCode locale, params uint[] localeKeys) => GetStrings((LocaleName)(int)locale, localeKeys);
 
 		public static string[] GetStrings(LocaleName locale, uint[] localeKeys, bool searchMods) {
 			if (localeKeys == null || localeKeys.Length == 0) return new string[0];

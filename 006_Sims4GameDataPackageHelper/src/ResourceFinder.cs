@@ -106,6 +106,23 @@ namespace Sims4.GameData.PackageHelper
             return GameInstallation.InstallDir;
         }
 
+        /// <summary>
+        /// Appends a failed package to ResourceFinderLog.txt on the desktop; when the log cannot be
+        /// written (no desktop folder), the line is dropped.
+        /// </summary>
+        private static void LogBroken(string file)
+        {
+            try
+            {
+                using (StreamWriter sw = File.AppendText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "ResourceFinderLog.txt")))
+                {
+                    sw.WriteLine($"{DateTime.Now}:  '{file}' {"failed to load!"}");
+                }
+            }
+            catch (IOException) { }
+            catch (UnauthorizedAccessException) { }
+        }
+
         private static string GetGameModsDir()
         {
             return GameInstallation.UserDataModsDir;
@@ -214,10 +231,7 @@ namespace Sims4.GameData.PackageHelper
                                     // the log file does not cause this package to be retried.
                                     cache_broken[file] = "failed to load!";
 
-                                    using (StreamWriter sw = File.AppendText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "ResourceFinderLog.txt")))
-                                    {
-                                        sw.WriteLine($"{DateTime.Now}:  '{file}' {"failed to load!"}");
-                                    }
+                                    LogBroken(file);
 
                                     continue;
                                 }
@@ -255,10 +269,7 @@ namespace Sims4.GameData.PackageHelper
                                     {
                                         cache_broken[file] = "failed to load!";
 
-                                        using (StreamWriter sw = File.AppendText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "ResourceFinderLog.txt")))
-                                        {
-                                            sw.WriteLine($"{DateTime.Now}:  '{file}' {"failed to load!"}");
-                                        }
+                                        LogBroken(file);
 
                                         continue;
                                     }
@@ -298,10 +309,7 @@ namespace Sims4.GameData.PackageHelper
                                 {
                                     cache_broken[file] = "failed to load!";
 
-                                    using (StreamWriter sw = File.AppendText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "ResourceFinderLog.txt")))
-                                    {
-                                        sw.WriteLine($"{DateTime.Now}:  '{file}' {"failed to load!"}");
-                                    }
+                                    LogBroken(file);
 
                                     continue;
                                 }
@@ -400,7 +408,7 @@ namespace Sims4.GameData.PackageHelper
                     {
                         // Entries with compression type 0xFFE0 are skipped in newly opened
                         // packages, but the cache loop above does not skip them.
-                        if (entry.mnCompressionType == 0xFFE0)
+                        if (entry.mnCompressionType == Package.CompressionType.DeletedRecord)
                         {
                             continue;
                         }
@@ -455,7 +463,7 @@ namespace Sims4.GameData.PackageHelper
                     bool cacheFileYield = false;
                     foreach (var entry in package.Entries)
                     {
-                        if (entry.mnCompressionType == 0xFFE0)
+                        if (entry.mnCompressionType == Package.CompressionType.DeletedRecord)
                         {
                             continue;
                         }
@@ -513,7 +521,7 @@ namespace Sims4.GameData.PackageHelper
                         bool cacheFileYield = false;
                         foreach (var entry in package.Entries)
                         {
-                            if (entry.mnCompressionType == 0xFFE0)
+                            if (entry.mnCompressionType == Package.CompressionType.DeletedRecord)
                             {
                                 continue;
                             }
@@ -578,7 +586,7 @@ namespace Sims4.GameData.PackageHelper
                     bool cacheFileYield = false;
                     foreach (var entry in cache[file])
                     {
-                        if (entry.mnCompressionType == 0xFFE0)
+                        if (entry.mnCompressionType == Package.CompressionType.DeletedRecord)
                         {
                             continue;
                         }

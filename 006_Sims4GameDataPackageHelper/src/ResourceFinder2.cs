@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Sims4.GameData.Component;
-using Sims4.GameInfos;
+using Sims4.GameInfo;
 
 namespace Sims4.GameData.PackageHelper
 {
@@ -98,7 +98,7 @@ namespace Sims4.GameData.PackageHelper
                         // The match rule is byX == (byX && match). A criterion that is not set
                         // always passes, and a set one must equal the entry's value. Entries with
                         // compression type 65504 (0xFFE0) are skipped.
-                        var item = Array.Find(cacheEntry, entry => entry.mnCompressionType != 65504 &&
+                        var item = Array.Find(cacheEntry, entry => entry.mnCompressionType != Package.CompressionType.DeletedRecord &&
                                                                    byType == (byType && entry.mType == typeValue) &
                                                                    byGroup ==
                                                                    (byGroup && entry.mGroup == groupValue) &
@@ -171,7 +171,7 @@ namespace Sims4.GameData.PackageHelper
             }
 
 
-            public static implicit operator ResourceFinder2.ResourceKey(Sims4.GameData.Component.ResourceKeyInverted other)
+            public static implicit operator ResourceFinder2.ResourceKey(Sims4.GameData.Component.Keys.ResourceKeyInverted other)
             {
                 return new ResourceFinder2.ResourceKey(other.Type, other.Group, other.Instance);
             }
@@ -179,20 +179,20 @@ namespace Sims4.GameData.PackageHelper
             /// <summary>
             /// ResourceKeyInverted takes its parts in instance, group, type order.
             /// </summary>
-            public static implicit operator Sims4.GameData.Component.ResourceKeyInverted(ResourceFinder2.ResourceKey other)
+            public static implicit operator Sims4.GameData.Component.Keys.ResourceKeyInverted(ResourceFinder2.ResourceKey other)
             {
-                return new Sims4.GameData.Component.ResourceKeyInverted(other.instance, other.group, other.type);
+                return new Sims4.GameData.Component.Keys.ResourceKeyInverted(other.instance, other.group, other.type);
             }
 
 
-            public static implicit operator ResourceFinder2.ResourceKey(Sims4.GameData.Component.ResourceKey other)
+            public static implicit operator ResourceFinder2.ResourceKey(Sims4.GameData.Component.Keys.ResourceKey other)
             {
                 return new ResourceFinder2.ResourceKey(other.Type, other.Group, other.Instance);
             }
 
-            public static implicit operator Sims4.GameData.Component.ResourceKey(ResourceFinder2.ResourceKey other)
+            public static implicit operator Sims4.GameData.Component.Keys.ResourceKey(ResourceFinder2.ResourceKey other)
             {
-                return new Sims4.GameData.Component.ResourceKey(other.type, other.group, other.instance);
+                return new Sims4.GameData.Component.Keys.ResourceKey(other.type, other.group, other.instance);
             }
         }
 
@@ -215,7 +215,7 @@ namespace Sims4.GameData.PackageHelper
                         var foundList = new List<ResourceKey>(resourceKeys.Length);
                         foreach (var entry in pp.Entries)
                         {
-                            if (entry.mnCompressionType == 0xFFE0)
+                            if (entry.mnCompressionType == Package.CompressionType.DeletedRecord)
                                 continue;
 
                             foreach (var key in resourceKeys)
@@ -256,7 +256,7 @@ namespace Sims4.GameData.PackageHelper
                         var foundList = new List<ResourceKey>(resourceKeys.Length);
                         foreach (var entry in pp.Entries)
                         {
-                            if (entry.mnCompressionType == 0xFFE0)
+                            if (entry.mnCompressionType == Package.CompressionType.DeletedRecord)
                                 continue;
 
                             foreach (var key in resourceKeys)

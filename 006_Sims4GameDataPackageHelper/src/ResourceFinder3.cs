@@ -63,9 +63,9 @@ namespace Sims4.GameData.PackageHelper
 			}
 			else
 			{
-				// Install-dir paths are resolved only when a flag below UserData is set. With only
+				// Install-dir paths are resolved only when an install flag is set. With only
 				// user flags tsDir stays null, and it is never combined in that case.
-				string tsDir = (int)gameDirectories < (int)GameDirectories.UserData ? GetGameInstallDir() : null;
+				string tsDir = (gameDirectories & (GameDirectories.Common | GameDirectories.CommonSimulation | GameDirectories.Deltas | GameDirectories.Packs)) != 0 ? GetGameInstallDir() : null;
 
 				if((gameDirectories & GameDirectories.Common) == GameDirectories.Common)
 					yield return Path.Combine(tsDir, @"Data\Client");
@@ -107,6 +107,10 @@ namespace Sims4.GameData.PackageHelper
 		public IEnumerable<ResourceReference> FindAll(GameDirectories searchLocations, uint? type, uint? group, ulong? instance)
 		{
 			return FindAll(GetPackageFiles(searchLocations), type, group, instance);
+		}
+		public IEnumerable<ResourceReference> FindAll(IEnumerable<string> filenames, uint type)
+		{
+			return FindAll(filenames, type, null, null);
 		}
 		public IEnumerable<ResourceReference> FindAll(IEnumerable<string> filenames, uint? type, uint? group, ulong? instance)
 		{
@@ -157,7 +161,7 @@ namespace Sims4.GameData.PackageHelper
 							// whose compression type is not 0xFFE0 are kept, grouped by type. A
 							// null cache entry means the package failed to open, so the file is
 							// skipped from then on.
-							cacheByType[filename] = cachedTypes = cachedEntries == null ? null : cachedEntries.Where(k => (!k.IsEmpty && k.mnCompressionType != 0xFFE0)).GroupBy(k => k.mType).ToDictionary(k => k.Key, v => v.ToArray());
+							cacheByType[filename] = cachedTypes = cachedEntries == null ? null : cachedEntries.Where(k => (!k.IsEmpty && k.mnCompressionType != Package.CompressionType.DeletedRecord)).GroupBy(k => k.mType).ToDictionary(k => k.Key, v => v.ToArray());
 						}
 
 						if(cachedTypes == null) continue;
@@ -187,7 +191,7 @@ namespace Sims4.GameData.PackageHelper
 						if(byType && byGroup && byInstance)
 						{
 							// searching for single resource, use the quickest search method
-							var found = cachedEntries.FirstOrDefault(entry => entry.mnCompressionType != 0xFFE0 && entry.mType == typeValue && entry.mGroup == groupValue && entry.FullInstance == instanceValue);
+							var found = cachedEntries.FirstOrDefault(entry => entry.mnCompressionType != Package.CompressionType.DeletedRecord && entry.mType == typeValue && entry.mGroup == groupValue && entry.FullInstance == instanceValue);
 							// IndexEntry is a value type, so FirstOrDefault returns an empty entry
 							// when nothing matches. IsEmpty tells the two cases apart.
 							if(!found.IsEmpty) yield return new ResourceReference(found, null, filename);
@@ -195,7 +199,7 @@ namespace Sims4.GameData.PackageHelper
 						else
 						{
 							// not searching for a single resource so use the more generic search
-							var entries = cachedEntries.Where(entry => entry.mnCompressionType != 0xFFE0 && (byType == (byType && entry.mType == typeValue) && byGroup == (byGroup && entry.mGroup == groupValue) && byInstance == (byInstance && entry.FullInstance == instanceValue)));
+							var entries = cachedEntries.Where(entry => entry.mnCompressionType != Package.CompressionType.DeletedRecord && (byType == (byType && entry.mType == typeValue) && byGroup == (byGroup && entry.mGroup == groupValue) && byInstance == (byInstance && entry.FullInstance == instanceValue)));
 
 							foreach(var entry in entries)
 								if(!entry.IsEmpty) yield return new ResourceReference(entry, null, filename);
@@ -262,7 +266,7 @@ namespace Sims4.GameData.PackageHelper
 						}
 					}
 
-					cacheByType[filename] = cachedTypes = cachedEntries == null ? null : cachedEntries.Where(k => (!k.IsEmpty && k.mnCompressionType != 0xFFE0)).GroupBy(k => k.mType).ToDictionary(k => k.Key, v => v.ToArray());
+					cacheByType[filename] = cachedTypes = cachedEntries == null ? null : cachedEntries.Where(k => (!k.IsEmpty && k.mnCompressionType != Package.CompressionType.DeletedRecord)).GroupBy(k => k.mType).ToDictionary(k => k.Key, v => v.ToArray());
 				}
 				else cachedEntries = null;
 
@@ -285,7 +289,7 @@ namespace Sims4.GameData.PackageHelper
 
 						if(cachedEntries != null)
 						{
-							var found = cachedEntries.FirstOrDefault(entry => (entry.mnCompressionType != 0xFFE0 && (entry.mType == resourceKey.mType && entry.mGroup == resourceKey.mGroup && entry.FullInstance == resourceKey.mInstance)));
+							var found = cachedEntries.FirstOrDefault(entry => (entry.mnCompressionType != Package.CompressionType.DeletedRecord && (entry.mType == resourceKey.mType && entry.mGroup == resourceKey.mGroup && entry.FullInstance == resourceKey.mInstance)));
 
 							if(!found.IsEmpty)
 							{
@@ -342,7 +346,7 @@ namespace Sims4.GameData.PackageHelper
 						}
 					}
 
-					cacheByType[filename] = cachedTypes = cachedEntries == null ? null : cachedEntries.Where(k => (!k.IsEmpty && k.mnCompressionType != 0xFFE0)).GroupBy(k => k.mType).ToDictionary(k => k.Key, v => v.ToArray());
+					cacheByType[filename] = cachedTypes = cachedEntries == null ? null : cachedEntries.Where(k => (!k.IsEmpty && k.mnCompressionType != Package.CompressionType.DeletedRecord)).GroupBy(k => k.mType).ToDictionary(k => k.Key, v => v.ToArray());
 				}
 				else cachedEntries = null;
 
@@ -354,7 +358,7 @@ namespace Sims4.GameData.PackageHelper
 						{
 							// The lambda reads singles[i] lazily. FirstOrDefault finishes before i
 							// or the list changes, so it sees the current key.
-							var found = cachedEntries.FirstOrDefault(entry => (entry.mnCompressionType != 0xFFE0 && (entry.mType == type && (!hasGroup || Array.IndexOf(groups, entry.mGroup) != -1) && entry.FullInstance == singles[i])));
+							var found = cachedEntries.FirstOrDefault(entry => (entry.mnCompressionType != Package.CompressionType.DeletedRecord && (entry.mType == type && (!hasGroup || Array.IndexOf(groups, entry.mGroup) != -1) && entry.FullInstance == singles[i])));
 
 							if(!found.IsEmpty)
 							{
@@ -413,7 +417,7 @@ namespace Sims4.GameData.PackageHelper
 						}
 					}
 
-					cacheByType[filename] = cachedTypes = cachedEntries == null ? null : cachedEntries.Where(k => (!k.IsEmpty && k.mnCompressionType != 0xFFE0)).GroupBy(k => k.mType).ToDictionary(k => k.Key, v => v.ToArray());
+					cacheByType[filename] = cachedTypes = cachedEntries == null ? null : cachedEntries.Where(k => (!k.IsEmpty && k.mnCompressionType != Package.CompressionType.DeletedRecord)).GroupBy(k => k.mType).ToDictionary(k => k.Key, v => v.ToArray());
 				}
 				else cachedEntries = null;
 
@@ -438,7 +442,7 @@ namespace Sims4.GameData.PackageHelper
 
 						if(cachedEntries != null)
 						{
-							var found = cachedEntries.FirstOrDefault(entry => (entry.mnCompressionType != 0xFFE0 && entry.mType == resourceKey.mType && entry.mGroup == resourceKey.mGroup && entry.FullInstance == resourceKey.mInstance));
+							var found = cachedEntries.FirstOrDefault(entry => (entry.mnCompressionType != Package.CompressionType.DeletedRecord && entry.mType == resourceKey.mType && entry.mGroup == resourceKey.mGroup && entry.FullInstance == resourceKey.mInstance));
 
 							if(!found.IsEmpty) yield return new ResourceReference(found, null, filename);
 						}
@@ -480,11 +484,11 @@ namespace Sims4.GameData.PackageHelper
 						List<ResourceKey> foundList = new List<ResourceKey>(resourceKeys.Length);
 						foreach(var entry in package.Entries)
 						{
-							if(entry.mnCompressionType != 0xFFE0)
+							if(entry.mnCompressionType != Package.CompressionType.DeletedRecord)
 							{
 								foreach(ResourceKey resourceKey in resourceKeys)
 								{
-									if(!foundList.Contains(resourceKey) && entry.mnCompressionType != 0xFFE0 && (byType == (entry.mType == resourceKey.mType) & byGroup == (entry.mGroup == resourceKey.mGroup) & byInstance == (entry.FullInstance == resourceKey.mInstance)))
+									if(!foundList.Contains(resourceKey) && entry.mnCompressionType != Package.CompressionType.DeletedRecord && (byType == (entry.mType == resourceKey.mType) & byGroup == (entry.mGroup == resourceKey.mGroup) & byInstance == (entry.FullInstance == resourceKey.mInstance)))
 									{
 										// Unlike the cached searches, this reference carries the
 										// open package object and no filename.

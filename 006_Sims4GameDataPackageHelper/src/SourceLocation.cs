@@ -25,6 +25,14 @@ namespace Sims4.GameData.PackageHelper
         UserDataOthers,
 
         /// <summary> Specific package added by the user. </summary>
-        Custom
+        Custom,
+
+        // Names callers use for the members above.
+        SimModsDirectory = UserDataMods,
+        PackagesDirectory = UserDataOthers,
+        Mods = UserDataMods,
+        Downloads = UserDataOthers,
+        Thumbnails = UserData,
+        DLCCache = UserDataOthers
     }
 }

@@ -2,6 +2,7 @@ using System.IO;
 using System.Text;
 using ProtoBuffer;
 using Sims4.GameData.Component;
+using Sims4.GameData.Component.Keys;
 
 namespace Sims4.GameData.Resources
 {
@@ -36,18 +37,18 @@ namespace Sims4.GameData.Resources
         {
         }
 
-        public CTProductFloorResource(CTProductBaseResource common, Stream stream) : base(common, stream)
+        public CTProductFloorResource(CTProductBaseResource common, Stream stream) : base(stream, common)
         {
         }
         #endregion
 
-        protected override void Parse(Stream stream, CTProductBaseResource common = null)
+        protected override void Parse(BinaryReader reader, CTProductBaseResource common = null)
         {
             // The shared product header must be consumed first; the floor fields follow it
             // directly in the stream.
-            base.Parse(stream, common);
+            base.Parse(reader, common);
 
-            var reader = new BinaryReader(stream,Encoding.UTF8);
+            var stream = reader.BaseStream;
             unk1 = reader.ReadUInt32();
             // The three extra values are present only when this field equals 1; any other value
             // means they are absent and unk2 stays null.

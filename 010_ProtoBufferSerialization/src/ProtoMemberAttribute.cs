@@ -16,7 +16,7 @@ namespace ProtoBuffer.Serialization
         {
             Number   = number;
             DataType = ValueTypes.Unknown;
-            Kind     = LabelKinds.Optional;
+            Kind     = LabelKinds.NotDefined;
             PackMode = ProtoPackMode.NotSet;
         }
 
@@ -24,13 +24,18 @@ namespace ProtoBuffer.Serialization
         {
             Number   = number;
             DataType = dataType;
-            Kind     = LabelKinds.Optional;
+            Kind     = LabelKinds.NotDefined;
             PackMode = ProtoPackMode.NotSet;
         }
 
         public int Number { get; }
 
-        public ValueTypes DataType { get; }
+        public ValueTypes DataType { get; private set; }
+
+        /// <summary>
+        /// The same value as DataType, for callers that name it in the attribute.
+        /// </summary>
+        public ValueTypes ValueType { get => DataType; set => DataType = value; }
 
         public LabelKinds Kind { get; set; }
 

@@ -142,6 +142,23 @@ namespace ProtoBuffer.Serialization
             return messageObj;
         }
 
+        /// <summary>
+        /// Returns a new message of this instance's own type loaded from the data.
+        /// </summary>
+        public object Deserialize(byte[] data)
+        {
+            using (var stream = new MemoryStream(data))
+            {
+                return Deserialize(stream);
+            }
+        }
+
+        public object Deserialize(Stream stream)
+        {
+            return typeof(ProtoMessage).GetMethod(nameof(LoadFromStream))
+                .MakeGenericMethod(GetType()).Invoke(null, new object[] { stream });
+        }
+
         #endregion
 
         #region Save and cast to byte array

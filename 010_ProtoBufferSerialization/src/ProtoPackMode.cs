@@ -9,6 +9,11 @@ namespace ProtoBuffer.Serialization
 	{
 		NotSet = 0,
 		Normal = 1,
-		Packed = 2
+		Packed = 2,
+
+		// Other spellings callers use, same values.
+		Unknown = NotSet,
+		PACKED = Packed, PackAlways = Packed, Pack = Packed, TRUE = Packed, DataPackOpen = Packed,
+		ProtoPackRepeats = Packed, Linear = Packed, Array = Packed, ARRAY = Packed, Direct = Packed
 	}
 }

@@ -22,7 +22,8 @@ namespace ProtoBuffer.Serialization
         /// </summary>
         /// <param name="stream">The source stream to read from</param>
         /// <param name="leaveOpen">Indicates whether the source stream be left open when this instance is disposed</param>
-        public ProtoReader(System.IO.Stream stream, bool leaveOpen = true)
+        /// <param name="isPrecise">Accepted for callers that pass it; reading is the same either way.</param>
+        public ProtoReader(System.IO.Stream stream, bool leaveOpen = true, bool isPrecise = false)
         {
             if (stream == null)
                 throw new ArgumentNullException("stream");

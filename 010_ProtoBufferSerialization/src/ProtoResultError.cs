@@ -10,6 +10,8 @@ namespace ProtoBuffer.Serialization
 		None = 0,
 		EndOfStream,
 		BadFormat,
-		Unknown
+		Unknown,
+
+		StreamEnd = EndOfStream
 	}
 }

@@ -53,7 +53,22 @@ namespace ProtoBuffer.Serialization
 		SFixed32,
 		SFixed64,
 		SInt32,
-		SInt64
+		SInt64,
+
+		// Other spellings callers use, same values.
+		None = Unknown,
+		Object = Message, Class = Message, MESSAGE = Message, TYPE_MESSAGE = Message, String_Len = Message,
+		STRING = String, TYPE_STRING = String,
+		UINT64 = UInt64, ULONG = UInt64, ULong = UInt64, Uint64 = UInt64, UnsignedInt64 = UInt64, TYPE_UINT64 = UInt64,
+		UINT32 = UInt32, UInt = UInt32, UINT = UInt32, Uint32 = UInt32, UnsignedInt32 = UInt32, TYPE_UINT32 = UInt32,
+		INT32 = Int32, Int = Int32, TYPE_INT32 = Int32,
+		INT64 = Int64,
+		FLOAT = Float, Single = Float, TYPE_FLOAT = Float,
+		BOOL = Bool, TYPE_BOOL = Bool,
+		ENUM = Enum, EnumType = Enum, TYPE_ENUM = Enum,
+		BYTES = Bytes, ByteArray = Bytes,
+		FIXED64 = Fixed64, TYPE_FIXED64 = Fixed64,
+		FIXED32 = Fixed32
 	};
 
 	public enum LabelKinds : Byte
@@ -61,6 +76,12 @@ namespace ProtoBuffer.Serialization
 		NotDefined = 0,
 		Optional,
 		Required,
-		Repeated
+		Repeated,
+
+		// Other spellings callers use, same values.
+		Unknown = NotDefined,
+		Singular = Optional,
+		REQUIRED = Required, label_required = Required,
+		Array = Repeated, List = Repeated, Repeatable = Repeated, REPEATED = Repeated, label_repeated = Repeated
 	}
 }

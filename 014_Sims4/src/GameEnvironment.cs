@@ -99,9 +99,9 @@ namespace Sims4
 		/// </summary>
 		private static string GetPlatformName(GamePlatformID platform, bool noArchitecture = false)
 		{
-			// Values outside First..Last are rejected before the switch so the default branch only
+			// Values outside Windows..Linux are rejected before the switch so the default branch only
 			// formats known identifiers.
-			if (platform < GamePlatformID.First || platform > GamePlatformID.Last)
+			if (platform < GamePlatformID.Windows || platform > GamePlatformID.Linux)
 				throw new ArgumentOutOfRangeException(nameof(platform), platform, "Unsupported platform identifier.");
 
 			switch (platform)

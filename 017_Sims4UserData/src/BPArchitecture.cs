@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using DRASANEX.Sims4.Cache;
 using DRASANEX.Sims4.Network.ResourceKeys;
 
 namespace Sims4.UserData

@@ -6,7 +6,6 @@ using DRASANEX.Sims4.Network.LotTemplatePB;
 using ProtoBuffer;
 using Sims4.GameData.Component.Keys;
 using Sims4.UserData.Compression;
-using Sims4.UserData.IO;
 
 namespace Sims4.UserData
 {

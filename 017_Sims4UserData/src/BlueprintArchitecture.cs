@@ -702,6 +702,7 @@ namespace Sims4.UserData
                     }
 
                     var keys = new ResourceKey[count];
+                    if (count > 0)
                     fixed (byte* src = &data[pos + 4])
                     fixed (ResourceKey* dst = keys)
                     {
@@ -1194,6 +1195,14 @@ namespace Sims4.UserData
                 public ResourceKeyUsageModel[] ResourceKeys1 { get; set; }
                 public ResourceKeyUsageModel[] ResourceKeys2 { get; set; }
                 public Table05BitmapModel[] Unk4_bitmaps { get; set; }
+
+                public void Parse(byte[] data, int pos, int end = -1, bool option = false)
+                {
+                    Version = BitConverter.ToInt32(data, pos);
+                    pos += 4;
+                    ResourceKeys1 = ReadResourceKeys(data, ref pos);
+                    ResourceKeys2 = ReadResourceKeys(data, ref pos);
+                }
 
                 public byte[] Unparse(bool option = false)
                 {

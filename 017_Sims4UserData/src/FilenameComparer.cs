@@ -1,4 +1,4 @@
-namespace Sims4.UserData
+namespace SeldaZa.IO
 {
     using System;
     using System.Collections.Generic;
@@ -8,7 +8,7 @@ namespace Sims4.UserData
     /// Natural-order comparer: digit runs compare by value, so "save2" sorts before "save10", and
     /// letters compare case-insensitively.
     /// </summary>
-    internal class FilenameComparer : IComparer<string>
+    public class FilenameComparer : IComparer<string>
     {
         private static FilenameComparer comparer;
 

@@ -1,11 +1,11 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 
-namespace Sims4.UserData
+namespace SeldaZa.Drawing
 {
-    internal static class ImageTools
+    public static partial class ImageTools
     {
-        public static Image MaskImage(Bitmap input, Bitmap mask)
+        public static Bitmap MaskImage(Bitmap input, Bitmap mask)
         {
             // The output uses premultiplied format, but it is locked below as plain ARGB, so GDI+
             // converts the written pixels on unlock.

@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using DRASANEX.Sims4.Network;
+using LotTemplatePB = DRASANEX.Sims4.Network.LotTemplatePB;
+using ResourceKeys = DRASANEX.Sims4.Network.ResourceKeys;
 using Sims4.GameData;
 
 namespace Sims4.UserData

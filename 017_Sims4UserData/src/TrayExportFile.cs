@@ -2,8 +2,7 @@ using DRASANEX.Sims4.Network;
 using DRASANEX.Sims4.Network.LotTemplatePB;
 using DRASANEX.Sims4.Network.ResourceKeys;
 using DRASANEX.Sims4.Network.Sims;
-using DRASANEX.Sims4.Network.UIResourceData;
-using DRASANEX.Sims4.Network.WarehouseDcPB;
+using Consts = DRASANEX.Sims4.Network.Consts;
 using ProtoBuffer;
 using ProtoBuffer.Serialization;
 using Sims4.GameData.IO;
@@ -235,9 +234,9 @@ namespace Sims4.UserData
                 string filenameRoom = null;
                 string filenameBlueprint = null;
 
-                // A Lot needs all three kinds; any other type expects only the one file that
+                // A Sublot (type 4) may have all three kinds; any other type expects only the one file that
                 // matches its kind.
-                if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.Lot) 
+                if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.Sublot) 
                 {
                     filecount = 3;
                 }
@@ -252,7 +251,7 @@ namespace Sims4.UserData
                     switch (Path.GetExtension(file).ToLower())
                     {
                         case ".householdbinary":
-                            if(trayitem.Metadata.Type == Consts.ExchangeItemTypes.SimHousehold || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Lot)
+                            if(trayitem.Metadata.Type == Consts.ExchangeItemTypes.SimHousehold || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Sublot)
                             {
                                 if(filenameHousehold == null)
                                 {
@@ -262,7 +261,7 @@ namespace Sims4.UserData
                             }
                             break;
                         case ".blueprint":
-                            if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.LotBlueprintFile || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Lot)
+                            if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.LotBlueprintFile || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Sublot)
                             {
                                 if (filenameBlueprint == null)
                                 {
@@ -273,7 +272,7 @@ namespace Sims4.UserData
 
                             break;
                         case ".room":
-                            if(trayitem.Metadata.Type == Consts.ExchangeItemTypes.Room || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Lot)
+                            if(trayitem.Metadata.Type == Consts.ExchangeItemTypes.Room || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Sublot)
                             {
                                 if (filenameRoom == null)
                                 {
@@ -396,7 +395,7 @@ namespace Sims4.UserData
                 string filenameRoom = null;
                 string filenameBlueprint = null;
 
-                if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.Lot)
+                if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.Sublot)
                 {
                     filecount = 3;
                 }
@@ -410,7 +409,7 @@ namespace Sims4.UserData
                     switch (Path.GetExtension(file).ToLower())
                     {
                         case ".householdbinary":
-                            if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.SimHousehold || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Lot)
+                            if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.SimHousehold || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Sublot)
                             {
                                 if (filenameHousehold == null)
                                 {
@@ -420,7 +419,7 @@ namespace Sims4.UserData
                             }
                             break;
                         case ".blueprint":
-                            if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.LotBlueprintFile || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Lot)
+                            if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.LotBlueprintFile || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Sublot)
                             {
                                 if (filenameBlueprint == null)
                                 {
@@ -431,7 +430,7 @@ namespace Sims4.UserData
 
                             break;
                         case ".room":
-                            if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.Room || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Lot)
+                            if (trayitem.Metadata.Type == Consts.ExchangeItemTypes.Room || trayitem.Metadata.Type == Consts.ExchangeItemTypes.Sublot)
                             {
                                 if (filenameRoom == null)
                                 {

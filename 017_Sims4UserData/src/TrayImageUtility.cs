@@ -22,7 +22,7 @@ namespace Sims4.UserData
             return new CryptoStreamEx(input, transform, CryptoStreamMode.Read, true);
         }
 
-        private static Stream CreateEncoderStream(Stream input)
+        internal static Stream CreateEncoderStream(Stream input)
         {
             byte[] key = new byte[]
             {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00}; // key placeholder

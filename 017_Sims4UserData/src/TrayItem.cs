@@ -791,6 +791,34 @@ namespace Sims4.UserData
         Payload,
         Description,
         HashTags,
+        ModificationTime = Date,
+        Creator = Owner,
+        Unique = Default,
+    }
+    /// <summary>
+    /// How a tray item was opened and whether it had to be repaired (Broken together with
+    /// BrokenFixed after a repair).
+    /// </summary>
+    [Flags]
+    public enum TrayItemStates
+    {
+        None = 0,
+        LoadSuccess = 1,
+        Broken = 2,
+        BrokenFixed = 4,
+        Filename = 8,
+        RelativePath = 16,
+        Stream = 32,
+        Invalid = Broken,
+    }
+    /// <summary>Why a companion file failed the check in TrayItem.GetFiles.</summary>
+    [Flags]
+    public enum TrayFileErrors
+    {
+        None = 0,
+        Missing = 1,
+        BadName = 2,
+        NotOwned = 4,
     }
     public struct TrayFileInfo
     {

@@ -350,7 +350,7 @@ namespace ProtoBuffer {
             try {
                 var propertyType = propertyAccessor.PropertyInfo.PropertyType;
                 // A property that fails this collection check is treated as a single value.
-                if (!propertyType.IsArray && !propertyType.IsAssignableFrom(typeof(IList))) {
+                if (!propertyType.IsArray && !typeof(IList).IsAssignableFrom(propertyType)) {
                     ProtoFactory.ShowNotAnArrayWarning(propertyAccessor.PropertyInfo.DeclaringType.FullName, propertyAccessor.PropertyInfo.Name);
                     ProtoFactory.Append<T>(source, field, fieldInfo, propertyAccessor);
                     return;
@@ -379,7 +379,7 @@ namespace ProtoBuffer {
                         value.Add(ProtoFactory.CreateMessage(propertyType.GetGenericArguments()[0], field.value as byte[]));
                     }
                     else {
-                        if (fieldInfo.kind == LabelKinds.Repeated && fieldInfo.ispacked) {
+                        if (field.value is IList && propertyType.GetGenericArguments()[0] != typeof(byte[])) {
                             // A packed field's value is an array of elements, and each one is
                             // added separately.
                             foreach (object child in field.value as Array) {
@@ -439,8 +439,10 @@ namespace ProtoBuffer {
                 int length;
                 // Messages and unpacked scalars add exactly one slot: 3 existing items give a
                 // length of 4. Packed values, or a value that is a byte array, add one slot per
-                // element: 3 existing items plus 4 packed values give a length of 7.
-                if (isMessage || !((fieldInfo?.ispacked ?? false) || field.value is byte[])) {
+                // element: 3 existing items plus 4 packed values give a length of 7. What was read
+                // decides, not the declared packing; a byte array is one element of byte[][].
+                bool isPackedValue = field.value is IList && propertyType.GetElementType() != typeof(byte[]);
+                if (isMessage || !isPackedValue) {
                     length = offset + 1;
                 }
                 else {
@@ -459,7 +461,7 @@ namespace ProtoBuffer {
                     // The nested message is decoded into the element type at the first new slot.
                     list[offset] = ProtoFactory.CreateMessage(propertyType.GetElementType(), field.value as byte[]);
                 }
-                else if (fieldInfo?.ispacked == true || field.value is byte[]) {
+                else if (isPackedValue) {
                     try {
                         var elementType = propertyType.GetElementType();
                         // Packed enum data arrives as an array of integers, which cannot be copied
@@ -554,22 +556,22 @@ namespace ProtoBuffer {
                                 writer.WriteMessage(fieldInfo.number, (value as float[] ?? (value as List<float>).ToArray()), fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Int64:
-                                // The useUnsignedInt and signed flags pick the writer's encoding
-                                // for each type. Int32, Int64 and Enum pass signed false, while
+                                // The fixedlength and zigzag flags pick the writer's encoding
+                                // for each type. Int32, Int64 and Enum pass zigzag false, while
                                 // SInt32 and SInt64 pass true.
-                                writer.WriteMessage(fieldInfo.number, (value as long[] ?? (value as List<long>).ToArray()), useUnsignedInt: false, signed: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, (value as long[] ?? (value as List<long>).ToArray()), fixedlength: false, zigzag: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.UInt64:
-                                writer.WriteMessage(fieldInfo.number, (value as ulong[] ?? (value as List<ulong>).ToArray()), useUnsignedInt: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, (value as ulong[] ?? (value as List<ulong>).ToArray()), fixedlength: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Int32:
-                                writer.WriteMessage(fieldInfo.number, (value as int[] ?? (value as List<int>).ToArray()), useUnsignedInt: false, signed: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, (value as int[] ?? (value as List<int>).ToArray()), fixedlength: false, zigzag: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Fixed64:
-                                writer.WriteMessage(fieldInfo.number, (value as ulong[] ?? (value as List<ulong>).ToArray()), useUnsignedInt: true, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, (value as ulong[] ?? (value as List<ulong>).ToArray()), fixedlength: true, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Fixed32:
-                                writer.WriteMessage(fieldInfo.number, (value as uint[] ?? (value as List<uint>).ToArray()), useUnsignedInt: true, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, (value as uint[] ?? (value as List<uint>).ToArray()), fixedlength: true, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Bool:
                                 writer.WriteMessage(fieldInfo.number, (value as bool[] ?? (value as List<bool>).ToArray()), fieldInfo.ispacked);
@@ -595,24 +597,24 @@ namespace ProtoBuffer {
                                 writer.WriteMessage(fieldInfo.number, value as byte[][] ?? (value as List<byte[]>).ToArray());
                                 break;
                             case ValueTypes.UInt32:
-                                writer.WriteMessage(fieldInfo.number, value as uint[] ?? (value as List<uint>).ToArray(), false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as uint[] ?? (value as List<uint>).ToArray(), false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.SFixed32:
-                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), useUnsignedInt: true, signed: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), fixedlength: true, zigzag: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.SFixed64:
-                                writer.WriteMessage(fieldInfo.number, value as long[] ?? (value as List<long>).ToArray(), useUnsignedInt: true, signed: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as long[] ?? (value as List<long>).ToArray(), fixedlength: true, zigzag: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.SInt32:
-                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), useUnsignedInt: false, signed: true, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), fixedlength: false, zigzag: true, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.SInt64:
-                                writer.WriteMessage(fieldInfo.number, value as long[] ?? (value as List<long>).ToArray(), useUnsignedInt: false, signed: true, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as long[] ?? (value as List<long>).ToArray(), fixedlength: false, zigzag: true, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Enum:
                                 // Repeated enums must already be held as int arrays or List of int
                                 // here.
-                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), useUnsignedInt: false, signed: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), fixedlength: false, zigzag: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Unknown:
                             default:
@@ -655,21 +657,21 @@ namespace ProtoBuffer {
                                     if (value != null) { writer.WriteMessage(fieldInfo.number, (float)value); }
                                     break;
                                 case ValueTypes.Int64:
-                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (long)value, useUnsignedInt: false, signed: false); }
+                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (long)value, fixedlength: false, zigzag: false); }
                                     break;
                                 case ValueTypes.UInt64:
-                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (ulong)value, useUnsignedInt: false); }
+                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (ulong)value, fixedlength: false); }
                                     break;
                                 case ValueTypes.Int32:
                                     // Non-int values declared as Int32, such as enums or shorts,
                                     // are converted before writing.
-                                    if (value != null) { writer.WriteMessage(fieldInfo.number, value is int ? (int)value : Convert.ToInt32(value), useUnsignedInt: false, signed: false); }
+                                    if (value != null) { writer.WriteMessage(fieldInfo.number, value is int ? (int)value : Convert.ToInt32(value), fixedlength: false, zigzag: false); }
                                     break;
                                 case ValueTypes.Fixed64:
-                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (ulong)value, useUnsignedInt: true); }
+                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (ulong)value, fixedlength: true); }
                                     break;
                                 case ValueTypes.Fixed32:
-                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (uint)value, useUnsignedInt: true); }
+                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (uint)value, fixedlength: true); }
                                     break;
                                 case ValueTypes.Bool:
                                     if (value != null) { writer.WriteMessage(fieldInfo.number, (bool)value); }
@@ -694,22 +696,20 @@ namespace ProtoBuffer {
                                     if (value != null) { writer.WriteMessage(fieldInfo.number, value is Enum ? ProtoFactory.CastEnumValue<uint>(value) : (uint)value, false); }
                                     break;
                                 case ValueTypes.SFixed32:
-                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (int)value, useUnsignedInt: true, signed: false); }
+                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (int)value, fixedlength: true, zigzag: false); }
                                     break;
                                 case ValueTypes.SFixed64:
-                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (long)value, useUnsignedInt: true, signed: false); }
+                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (long)value, fixedlength: true, zigzag: false); }
                                     break;
                                 case ValueTypes.SInt32:
-                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (int)value, useUnsignedInt: false, signed: true); }
+                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (int)value, fixedlength: false, zigzag: true); }
                                     break;
                                 case ValueTypes.SInt64:
-                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (long)value, useUnsignedInt: false, signed: true); }
+                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (long)value, fixedlength: false, zigzag: true); }
                                     break;
                                 case ValueTypes.Enum:
-                                    // This unboxing cast needs the value to be a boxed int. An
-                                    // int-based enum also works, because unboxing ignores the enum
-                                    // type.
-                                    if (value != null) { writer.WriteMessage(fieldInfo.number, (int)value, false, false); }
+                                    // Converted by value, so enums of any underlying type write.
+                                    if (value != null) { writer.WriteMessage(fieldInfo.number, Convert.ToInt64(value), false, false); }
                                     break;
                                 case ValueTypes.Unknown:
                                 default:
@@ -781,19 +781,19 @@ namespace ProtoBuffer {
                                 writer.WriteMessage(fieldInfo.number, (value as float[] ?? (value as List<float>).ToArray()), fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Int64:
-                                writer.WriteMessage(fieldInfo.number, (value as long[] ?? (value as List<long>).ToArray()), useUnsignedInt: false, signed: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, (value as long[] ?? (value as List<long>).ToArray()), fixedlength: false, zigzag: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.UInt64:
-                                writer.WriteMessage(fieldInfo.number, (value as ulong[] ?? (value as List<ulong>).ToArray()), useUnsignedInt: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, (value as ulong[] ?? (value as List<ulong>).ToArray()), fixedlength: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Int32:
-                                writer.WriteMessage(fieldInfo.number, (value as int[] ?? (value as List<int>).ToArray()), useUnsignedInt: false, signed: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, (value as int[] ?? (value as List<int>).ToArray()), fixedlength: false, zigzag: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Fixed64:
-                                writer.WriteMessage(fieldInfo.number, (value as ulong[] ?? (value as List<ulong>).ToArray()), useUnsignedInt: true, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, (value as ulong[] ?? (value as List<ulong>).ToArray()), fixedlength: true, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Fixed32:
-                                writer.WriteMessage(fieldInfo.number, (value as uint[] ?? (value as List<uint>).ToArray()), useUnsignedInt: true, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, (value as uint[] ?? (value as List<uint>).ToArray()), fixedlength: true, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Bool:
                                 writer.WriteMessage(fieldInfo.number, (value as bool[] ?? (value as List<bool>).ToArray()), fieldInfo.ispacked);
@@ -817,22 +817,22 @@ namespace ProtoBuffer {
                                 writer.WriteMessage(fieldInfo.number, value as byte[][] ?? (value as List<byte[]>).ToArray());
                                 break;
                             case ValueTypes.UInt32:
-                                writer.WriteMessage(fieldInfo.number, value as uint[] ?? (value as List<uint>).ToArray(), false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as uint[] ?? (value as List<uint>).ToArray(), false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.SFixed32:
-                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), useUnsignedInt: true, signed: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), fixedlength: true, zigzag: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.SFixed64:
-                                writer.WriteMessage(fieldInfo.number, value as long[] ?? (value as List<long>).ToArray(), useUnsignedInt: true, signed: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as long[] ?? (value as List<long>).ToArray(), fixedlength: true, zigzag: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.SInt32:
-                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), useUnsignedInt: false, signed: true, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), fixedlength: false, zigzag: true, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.SInt64:
-                                writer.WriteMessage(fieldInfo.number, value as long[] ?? (value as List<long>).ToArray(), useUnsignedInt: false, signed: true, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as long[] ?? (value as List<long>).ToArray(), fixedlength: false, zigzag: true, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Enum:
-                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), useUnsignedInt: false, signed: false, packed: fieldInfo.ispacked);
+                                writer.WriteMessage(fieldInfo.number, value as int[] ?? (value as List<int>).ToArray(), fixedlength: false, zigzag: false, ispacked: fieldInfo.ispacked);
                                 break;
                             case ValueTypes.Unknown:
                             default:
@@ -867,19 +867,19 @@ namespace ProtoBuffer {
                                 writer.WriteMessage(fieldInfo.number, (float)value);
                                 break;
                             case ValueTypes.Int64:
-                                writer.WriteMessage(fieldInfo.number, (long)value, useUnsignedInt: false, signed: false);
+                                writer.WriteMessage(fieldInfo.number, (long)value, fixedlength: false, zigzag: false);
                                 break;
                             case ValueTypes.UInt64:
-                                writer.WriteMessage(fieldInfo.number, (ulong)value, useUnsignedInt: false);
+                                writer.WriteMessage(fieldInfo.number, (ulong)value, fixedlength: false);
                                 break;
                             case ValueTypes.Int32:
-                                writer.WriteMessage(fieldInfo.number, value is int ? (int)value : Convert.ToInt32(value), useUnsignedInt: false, signed: false);
+                                writer.WriteMessage(fieldInfo.number, value is int ? (int)value : Convert.ToInt32(value), fixedlength: false, zigzag: false);
                                 break;
                             case ValueTypes.Fixed64:
-                                writer.WriteMessage(fieldInfo.number, (ulong)value, useUnsignedInt: true);
+                                writer.WriteMessage(fieldInfo.number, (ulong)value, fixedlength: true);
                                 break;
                             case ValueTypes.Fixed32:
-                                writer.WriteMessage(fieldInfo.number, (uint)value, useUnsignedInt: true);
+                                writer.WriteMessage(fieldInfo.number, (uint)value, fixedlength: true);
                                 break;
                             case ValueTypes.Bool:
                                 writer.WriteMessage(fieldInfo.number, (bool)value);
@@ -906,19 +906,19 @@ namespace ProtoBuffer {
                                 writer.WriteMessage(fieldInfo.number, (uint)value, false);
                                 break;
                             case ValueTypes.SFixed32:
-                                writer.WriteMessage(fieldInfo.number, (int)value, useUnsignedInt: true, signed: false);
+                                writer.WriteMessage(fieldInfo.number, (int)value, fixedlength: true, zigzag: false);
                                 break;
                             case ValueTypes.SFixed64:
-                                writer.WriteMessage(fieldInfo.number, (long)value, useUnsignedInt: true, signed: false);
+                                writer.WriteMessage(fieldInfo.number, (long)value, fixedlength: true, zigzag: false);
                                 break;
                             case ValueTypes.SInt32:
-                                writer.WriteMessage(fieldInfo.number, (int)value, useUnsignedInt: false, signed: true);
+                                writer.WriteMessage(fieldInfo.number, (int)value, fixedlength: false, zigzag: true);
                                 break;
                             case ValueTypes.SInt64:
-                                writer.WriteMessage(fieldInfo.number, (long)value, useUnsignedInt: false, signed: true);
+                                writer.WriteMessage(fieldInfo.number, (long)value, fixedlength: false, zigzag: true);
                                 break;
                             case ValueTypes.Enum:
-                                writer.WriteMessage(fieldInfo.number, (int)value, false, false);
+                                writer.WriteMessage(fieldInfo.number, Convert.ToInt64(value), false, false);
                                 break;
                             case ValueTypes.Unknown:
                             default:
@@ -1034,10 +1034,10 @@ namespace ProtoBuffer {
                         ProtoFieldInfo info = new ProtoFieldInfo() {
                             name = acessor.PropertyInfo.Name
                         };
-                        // A number of -1 means "assign automatically". numberMap can supply one,
+                        // A number of -1, or no attribute, means "assign automatically". numberMap can supply one,
                         // keyed by the property's position among the included properties, starting
                         // at 0.
-                        if (attribute.Number == -1) {
+                        if ((attribute?.Number ?? -1) == -1) {
                             if (numberMap != null && numberMap.TryGetValue(info_index, out var number)) {
                                 field_numbers.Add(info.number = number);
                             }
@@ -1132,7 +1132,7 @@ namespace ProtoBuffer {
                         ProtoFieldInfo info = new ProtoFieldInfo() {
                             name = acessor.PropertyInfo.Name
                         };
-                        if (attribute.Number == -1) {
+                        if ((attribute?.Number ?? -1) == -1) {
                             if (numberMap != null && numberMap.TryGetValue(info_index, out var number)) {
                                 field_numbers.Add(info.number = number);
                             }

@@ -34,12 +34,13 @@ namespace Sims4.Localization
 	public enum LocaleName
 	{
 		/// <summary>
-		/// Auto, Current and Default all share 0, and each language sits one above its LocaleCode
+		/// Auto, Current, Default and Any all share 0, and each language sits one above its LocaleCode
 		/// value.
 		/// </summary>
 		Auto,
 		Current = 0,
 		Default = 0,
+		Any = 0,
 		English = 1,
 		ChineseSimplified,
 		Chinese,

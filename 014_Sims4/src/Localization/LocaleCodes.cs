@@ -413,7 +413,7 @@ namespace Sims4.Localization
 			if (localeName == LocaleName.Any)
 				return GetCode(Sims4.GameSetup.GameInfoBasic.Default?.Locale);
 
-			if (localeName == LocaleName.Unknown || localeName < LocaleName.First || localeName > LocaleName.Last)
+			if (localeName == LocaleName.Unknown || localeName < LocaleName.English || localeName > LocaleName.MaxValue)
 				return LocaleCode.Unknown;
 
 			// The two enums are offset by one: LocaleName n maps to LocaleCode n - 1, and
@@ -426,13 +426,13 @@ namespace Sims4.Localization
 		/// <returns>Corresponding locale name; or, <see cref="LocaleName.Unknown" /> if not found.</returns>
 		public static LocaleName ToLocaleName(LocaleCode localeCode)
 		{
-			if (localeCode == LocaleCode.Unknown || localeCode < LocaleCode.First || localeCode > LocaleCode.Last)
+			if (localeCode == LocaleCode.Unknown || localeCode < LocaleCode.English || localeCode > LocaleCode.MaxValue)
 				return LocaleName.Unknown;
 
 			return (LocaleName)(localeCode + 1);
 		}
 
-		internal static readonly int   CODES_max      = (int)LocaleCode.Last;
+		internal static readonly int   CODES_max      = (int)LocaleCode.MaxValue;
 		/// <summary>
 		/// Values listed here are skipped by IsEnumValid even though they lie within 0..CODES_max.
 		/// </summary>

@@ -32,7 +32,7 @@ namespace Sims4.Localization {
 		/// <summary>
 		/// Meant to be used with IsEnumValid as the upper bound and the values to skip.
 		/// </summary>
-		internal static readonly int CODES_max = (int)LocaleCode.Last;
+		internal static readonly int CODES_max = (int)LocaleCode.MaxValue;
 		internal static readonly int[] CODES_excludes = { 9, 10, 16, 20, 22 };
 		public const string
 			Thai_Unused = "th_TH";

@@ -7,7 +7,7 @@ namespace System
     /// prefix, into integers of 8, 16, 32 or 64 bits. Each width caps the number of characters
     /// read, so a longer input is cut rather than rejected.
     /// </summary>
-    static class IntegerParsers
+    public static class IntegerParsers
     {
         /// <summary>
         /// Indexed by character code minus '0', so '0' maps to slot 0, 'A' to slot 17 and 'a' to

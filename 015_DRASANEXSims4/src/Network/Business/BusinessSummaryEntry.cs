@@ -1,7 +1,6 @@
 using DRASANEX.Sims4.Network;
 using DRASANEX.Sims4.Network.Localization;
 using ProtoBuffer;
-using ProtoBuffer.Collections;
 using ProtoBuffer.Serialization;
 using System;
 using System.ComponentModel;

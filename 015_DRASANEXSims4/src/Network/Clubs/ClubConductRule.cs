@@ -2,7 +2,6 @@ using DRASANEX.Sims4.Network;
 using DRASANEX.Sims4.Network.Localization;
 using DRASANEX.Sims4.Network.ResourceKeys;
 using ProtoBuffer;
-using ProtoBuffer.Collections;
 using ProtoBuffer.Serialization;
 using System;
 using System.ComponentModel;

@@ -1,6 +1,5 @@
 using DRASANEX.Sims4.Network;
 using ProtoBuffer;
-using ProtoBuffer.Collections;
 using ProtoBuffer.Serialization;
 using System;
 using System.ComponentModel;

@@ -11,5 +11,22 @@ namespace DRASANEX.Sims4.Network.Consts
         Room = 3,
         AllTypes = 4,
         ItemTypeMax = 5,
+
+        // Names the callers use for the same values.
+        Unknown = InvalidType,
+        HouseHold = Household,
+        SimHousehold = Household,
+        Residential = Household,
+        HouseholdThumbnail = Household,
+        Lot = Blueprint,
+        LotBlueprintFile = Blueprint,
+        BuildThumbnail = Blueprint,
+        RoomThumbnail = Room,
+        // Last of the thumbnail range Residential..VideoImage, as HouseholdThumbnail..RoomThumbnail.
+        VideoImage = Room,
+        Sublot = AllTypes,
+        Both = AllTypes,
+        // Household plus lot or room, tested with HhMetadata as Sublot is in TrayItem.GetFiles.
+        GalleryLot = AllTypes,
     }
 }

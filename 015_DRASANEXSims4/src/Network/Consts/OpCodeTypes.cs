@@ -1,5 +1,4 @@
 using System.Linq;
-using ProtoBuf;
 
 namespace DRASANEX.Sims4.Network.Consts 
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ProtoBuf;
 
 namespace DRASANEX.Sims4.Network.Consts 
 {

@@ -3,7 +3,6 @@ using DRASANEX.Sims4.Network.UI;
 using ProtoBuffer;
 using ProtoBuffer.Serialization;
 using System.ComponentModel;
-using DRASANEX.Sims4.Network.Service;
 
 namespace DRASANEX.Sims4.Network.Dialog
 {

@@ -2,7 +2,6 @@ using DRASANEX.Sims4.S4Common;
 using ProtoBuffer;
 using ProtoBuffer.Serialization;
 using System.ComponentModel;
-using DRASANEX.Sims4.Network.Service;
 
 namespace DRASANEX.Sims4.Network.Dialog
 {

@@ -11,7 +11,7 @@ namespace DRASANEX.Sims4.Network.DistributorOps {
 	public class SetGeneticData : ProtoMessageBase<SetGeneticData> {
 		[ProtoMember(1, ValueTypes.Message)]
 		[global::System.ComponentModel.DefaultValue((string)(null))]
-		public PersistenceBlobs.BlobSimFacialCustomizationData SculptsAndModsAttr { get; set; }
+		public Persistence.PersistenceBlobs.BlobSimFacialCustomizationData SculptsAndModsAttr { get; set; }
 		[ProtoMember(2, ValueTypes.String)]
 		[global::System.ComponentModel.DefaultValue((string)(null))]
 		public string Physique { get; set; }

@@ -5,7 +5,6 @@ using DRASANEX.Sims4.Network.UI;
 using DRASANEX.Sims4.Network.Localization;
 using DRASANEX.Sims4.Network.Animation;
 using DRASANEX.Sims4.Network.Audio;
-using DRASANEX.Sims4.Network.Edt;
 using DRASANEX.Sims4.Network.DistributorOps;
 using DRASANEX.Sims4.Network.Math;
 using DRASANEX.Sims4.Persistence.SimObjectAttributes;

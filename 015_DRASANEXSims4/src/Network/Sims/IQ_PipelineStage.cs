@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ProtoBuf;
 
 namespace DRASANEX.Sims4.Network.Sims
 {

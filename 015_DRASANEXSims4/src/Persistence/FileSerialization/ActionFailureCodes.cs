@@ -1,4 +1,3 @@
-using ProtoBuf;
 
 namespace DRASANEX.Sims4.Persistence.FileSerialization
 {

@@ -3,7 +3,6 @@
 using System;
 using System.ComponentModel;
 using ProtoBuffer.Serialization;
-using ProtoBuffer.Serialization.CodeGen;
 
 namespace DRASANEX.Sims4.Persistence.FileSerialization
 {

@@ -2,7 +2,6 @@
 using System;
 using System.ComponentModel;
 using ProtoBuffer.Serialization;
-using ProtoBuffer.Serialization.CodeGen;
 
 namespace DRASANEX.Sims4.Persistence.FileSerialization
 {

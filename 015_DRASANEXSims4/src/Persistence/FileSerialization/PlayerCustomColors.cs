@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 using System;
 using ProtoBuffer.Serialization;
-using ProtoBuffer.Serialization.CodeGen;
 using DRASANEX.Sims4.Network.ResourceKeys;
 
 namespace DRASANEX.Sims4.Persistence.FileSerialization {

@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 using System;
 using ProtoBuffer.Serialization;
-using ProtoBuffer.Serialization.CodeGen;
 using System.ComponentModel;
 using DRASANEX.Sims4.Persistence.FileSerialization;
 using DRASANEX.Sims4.Persistence.SimObjectAttributes;

@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 using System;
 using ProtoBuffer.Serialization;
-using ProtoBuffer.Serialization.CodeGen;
 using System.ComponentModel;
 
 namespace DRASANEX.Sims4.Persistence.FileSerialization {

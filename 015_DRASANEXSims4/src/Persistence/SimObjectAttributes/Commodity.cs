@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using DRASANEX.Sims4.Network.Localization;
 using ProtoBuffer;
-using ProtoBuffer.Collections;
 using ProtoBuffer.Serialization;
 namespace DRASANEX.Sims4.Persistence.SimObjectAttributes
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using ProtoBuffer;
-using ProtoBuffer.Collections;
 using ProtoBuffer.Serialization;
 namespace DRASANEX.Sims4.Persistence.SimObjectAttributes
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using ProtoBuffer;
-using ProtoBuffer.Collections;
 using ProtoBuffer.Serialization;
 namespace DRASANEX.Sims4.Persistence.SimObjectAttributes
 {

@@ -1,5 +1,4 @@
 using ProtoBuffer;
-using ProtoBuffer.Collections;
 using ProtoBuffer.Serialization;
 namespace DRASANEX.Sims4.Persistence.SimObjectAttributes
 {

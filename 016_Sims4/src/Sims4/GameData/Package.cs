@@ -110,6 +110,7 @@ namespace Sims4.GameData
 			/// The 'normal' DBPF/DBPP compress type
 			/// </summary>
 			ZLIB = 0x5A42,
+			Zlib = ZLIB,
 		}
 
 		[Flags]
@@ -462,6 +463,10 @@ namespace Sims4.GameData
 			return index.entries;
 		}
 
+		public IEnumerable<IndexEntry> FindAll(uint type) => FindAll(type, null, null);
+
+		public IEnumerable<IndexEntry> FindAll(uint type, uint group) => FindAll(type, group, null);
+
 		public int FindIndex(uint? type, uint? group, ulong instance, bool includeDeleted = false)
 		{
 			bool byType = type.HasValue;
@@ -573,7 +578,7 @@ namespace Sims4.GameData
 				{
 					input.Seek((long)indexEntry.mnPosition, SeekOrigin.Begin);
 					var data = new byte[(int)indexEntry.mnSize];
-					input.Read(data, 0, Math.Min(maxReadLength, data.Length));
+					input.Read(data, 0, maxReadLength > 0 ? Math.Min(maxReadLength, data.Length) : data.Length);
 					if (indexEntry.mnCompressionType != CompressionType.Uncompressed)
 					{
 						if (indexEntry.mnCompressionType == CompressionType.ZLIB)

@@ -50,7 +50,7 @@ namespace Sims4.GameData.IO
             /// The sizes are kept only when isRawData is true. Otherwise they stay zero until
             /// WriteData fills them in from what it writes.
             /// </summary>
-            public Entry(uint type, uint group, ulong instance, bool isRawData = false, uint size = 0,
+            public Entry(uint type, uint group, ulong instance, bool isRawData, uint size = 0,
                 uint sizeDecompressed = 0,
                 Package.CompressionType compressionType = Package.CompressionType.Uncompressed)
             {
@@ -123,10 +123,8 @@ namespace Sims4.GameData.IO
             using (var writer = new BinaryWriter(stream, Encoding.UTF8, true))
                 WriteHeader(writer);
 
-            // The list is created only on the first call, so entries from an earlier
-            // BeginWrite/EndWrite cycle stay in it.
-            if (entries == null)
-                entries = new List<Entry>(Capacity);
+            // Each BeginWrite/EndWrite cycle starts a new package, so it starts with no entries.
+            entries = new List<Entry>(Capacity);
         }
 
         [Obsolete("Is Broken")]
@@ -487,17 +485,18 @@ namespace Sims4.GameData.IO
 
         /// <summary>
         /// Writes the flags, the fields shared by all entries, then one record per entry, and
-        /// returns the index size in bytes. It needs at least one entry: with none, entries[0]
-        /// throws.
+        /// returns the index size in bytes. With no entries nothing is shared and only the flags
+        /// are written.
         /// </summary>
         private uint WriteIndex(BinaryWriter writer)
         {
-            Package.Flags flags = Package.Flags.constantType | Package.Flags.constantGroup |
+            Package.Flags flags = entries.Count == 0 ? 0 : Package.Flags.constantType | Package.Flags.constantGroup |
                                   Package.Flags.constantInstanceEx;
 
-            var firstType = entries[0].Type;
-            var firstGroup = entries[0].Group;
-            var firstInstanceEx = entries[0].Instance & 0xFFFFFFFF00000000;
+            var first = entries.Count == 0 ? default(Entry) : entries[0];
+            var firstType = first.Type;
+            var firstGroup = first.Group;
+            var firstInstanceEx = first.Instance & 0xFFFFFFFF00000000;
 
             // A field stays shared only while every entry matches the first one. The instance test
             // compares only the upper 32 bits.

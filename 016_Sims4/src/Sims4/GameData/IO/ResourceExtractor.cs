@@ -36,6 +36,7 @@ namespace Sims4.GameData.IO
 						switch (compressionType)
 						{
 							case Package.CompressionType.ZLIB:
+								subStream.Seek(2, SeekOrigin.Begin); // skip the 2-byte zlib header
 								streams[i] = new DeflateStream(subStream, CompressionMode.Decompress, true);
 								break;
 

@@ -4,7 +4,7 @@ namespace Sims4.GameData.IO {
     /// <summary>
     /// workaround: .Net classes open files nonshared
     /// </summary>
-    static class SafeFileAccess {
+    public static class SafeFileAccess {
         /// <summary>
         /// Opens for reading while letting other handles write to or delete the file, so a file the
         /// game still holds open can be read.

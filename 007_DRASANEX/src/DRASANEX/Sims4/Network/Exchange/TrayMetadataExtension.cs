@@ -10,7 +10,7 @@ namespace DRASANEX.Sims4.Network.Exchange
             // The timestamp is taken as seconds, one day (86400) is subtracted, negatives clamp to
             // zero, and the result is scaled to 100 ns ticks. Example: 86401 gives 1 second, which
             // is 10,000,000 ticks.
-            long ticks = (long)Math.Max(0, ((long)trayMetadata.ItemTimestamp - 24 * 60 * 60)) * 10000000;
+            long ticks = (long)System.Math.Max(0, ((long)trayMetadata.ItemTimestamp - 24 * 60 * 60)) * 10000000;
             if (throwOnError) { return ToDateTime(ticks, toLocal); }
             // Out-of-range tick counts make DateTime throw; unless throwOnError is set, that
             // yields default(DateTime).

@@ -1,0 +1,96 @@
+using System.IO;
+using System.Linq;
+using Sims4.GameData.PackageHelper;
+using Sims4.GameInfo;
+using Sims4.Localization;
+using Xunit;
+using static Sims4.GameInfo.GameInstallation;
+
+namespace Sims4TrayImporter.Tests
+{
+    [Collection("GameInstallation")]
+    public class ResourceFinderTests
+    {
+        [Fact]
+        public void FindersSearchClientPacksDeltaAndMods()
+        {
+            using (var s = new SampleGame())
+            {
+                s.Setup(more: SetupParamsOptions.ModsPathOverride, modsPath: s.Mods);
+                var finder = new ResourceFinder();
+                Assert.Equal(SourceLocation.DataClient, finder.Find(SampleGame.Type, 0, 1).Source.SourceLocation);
+                Assert.NotNull(finder.Find(SampleGame.Type, 0, 2));
+                Assert.NotNull(finder.Find(SampleGame.Type, 0, 3));
+                Assert.Equal(SourceLocation.UserDataMods, finder.Find(SampleGame.Type, 0, 4).Source.SourceLocation);
+                Assert.Null(finder.Find(SampleGame.Type, 0, 5));
+
+                var found = new ResourceFinder3().FindAll(ResourceFinder3.GetPackageFiles(), SampleGame.Type).Select(r => r.Entry.FullInstance);
+                Assert.Equal(new ulong[] { 1, 2, 3, 4 }, found.OrderBy(i => i));
+            }
+        }
+
+        [Fact]
+        public void GameDirectoriesMixingInstallAndUserFlags()
+        {
+            using (var s = new SampleGame())
+            {
+                s.Setup(more: SetupParamsOptions.ModsPathOverride, modsPath: s.Mods);
+                var dirs = ResourceFinder3.GetGameDirectories(GameDirectories.Packs | GameDirectories.UserMods).ToArray();
+                Assert.Equal(new[] { Path.Combine(s.Game, "EP01"), s.Mods }, dirs);
+            }
+        }
+
+        [Fact]
+        public void LocaleStringsForGameLocaleFallBackToEnglish()
+        {
+            using (var s = new SampleGame())
+            {
+                s.Setup("de_DE");
+                Assert.Equal("Hallo", LocaleStringFinder3.GetString(LocaleCode.German, 1));
+                Assert.Equal("Only English", LocaleStringFinder3.GetString(LocaleCode.German, 2));
+                Assert.Null(LocaleStringFinder3.GetString(LocaleCode.German, 3));
+            }
+        }
+    }
+
+    [Collection("GameInstallation")]
+    public class GameSettingsTests
+    {
+        [Fact]
+        public void ModsAndSavePathSettingsAreHonoured()
+        {
+            using (var s = new SampleGame())
+            {
+                string save = Path.Combine(s.Root, "save");
+                s.Setup(more: SetupParamsOptions.ModsPathOverride | SetupParamsOptions.SavePathOverride, modsPath: s.Mods, savePath: save);
+                GameInstallation.Update();
+                Assert.Equal(save, GameInstallation.UserDataDir);
+                Assert.Equal(Path.Combine(save, "Tray"), GameInstallation.UserDataTrayDir);
+                Assert.Equal(s.Mods, GameInstallation.UserDataModsDir);
+            }
+        }
+
+        [Fact]
+        public void SetupAfterFirstReadApplies()
+        {
+            using (var s = new SampleGame())
+            {
+                GameInstallation.Setup(new SetupParams { ValidOptions = SetupParamsOptions.GamePath, GamePath = Path.Combine(s.Root, "nogame") });
+                Assert.False(GameInstallation.IsInstalled);
+                s.Setup();
+                Assert.True(GameInstallation.IsInstalled);
+            }
+        }
+
+        [Fact]
+        public void NoGameIsReportedMissing()
+        {
+            GameInstallation.Reset();
+            GameInstallation.Update();
+            Assert.False(GameInstallation.IsInstalled);
+            Assert.Null(GameInstallation.InstallDir);
+            Assert.Null(GameInstallation.Locale);
+            Assert.Null(GameInstallation.DisplayName);
+        }
+    }
+}
