@@ -72,7 +72,7 @@ namespace Sims4.GameData.Resources
                 if (Version >= 36) r.ReadUInt64(); else r.ReadUInt32(); // excluded modifier regions
 
                 var tags = new TagMultimap32 { tagCount = r.ReadUInt32() };
-                if (tags.tagCount > (stream.Length - stream.Position) / 4)
+                if (stream.CanSeek && tags.tagCount > (stream.Length - stream.Position) / 4)
                     throw new EndOfStreamException();
                 tags.tags = new Tag32[tags.tagCount];
                 for (var i = 0; i < tags.tagCount; i++)

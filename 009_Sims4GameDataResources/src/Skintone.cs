@@ -39,7 +39,7 @@ namespace Sims4.GameData.Resources
                 }
 
                 var count = r.ReadUInt32();
-                if (count > (stream.Length - stream.Position) / 12)
+                if (stream.CanSeek && count > (stream.Length - stream.Position) / 12)
                     throw new EndOfStreamException();
                 OverlayTextures = new KeyValuePair<SimAgeGender, ulong>[count];
                 for (var i = 0; i < count; i++)

@@ -20,14 +20,11 @@ namespace Sims4.UserData
         /// </summary>
         public static DateTime TimestampToDateTime(this ulong timestamp, bool isUtc = false)
         {
-            try
-            {
-                long ticks = Math.Max(0L, (long)timestamp - 24 * 60 * 60) * TimeSpan.TicksPerSecond;
-                DateTime utc = new DateTime(ticks, DateTimeKind.Utc);
-                return isUtc ? utc : utc.ToLocalTime();
-            }
-            catch (ArgumentOutOfRangeException) { }
-            return new DateTime();
+            long seconds = Math.Max(0L, (long)timestamp - 24 * 60 * 60);
+            if (seconds > DateTime.MaxValue.Ticks / TimeSpan.TicksPerSecond)
+                return new DateTime();
+            DateTime utc = new DateTime(seconds * TimeSpan.TicksPerSecond, DateTimeKind.Utc);
+            return isUtc ? utc : utc.ToLocalTime();
         }
 
         /// <summary>

@@ -150,6 +150,36 @@ namespace Sims4TrayImporter.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap EP02_TRAIT_DANCEMACHINE_DDS_3106674958869040940 {
+            get {
+                object obj = ResourceManager.GetObject("EP02_TRAIT_DANCEMACHINE_DDS_3106674958869040940", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap EP02_TRAIT_INSIDER_DDS_7541810069259247511 {
+            get {
+                object obj = ResourceManager.GetObject("EP02_TRAIT_INSIDER_DDS_7541810069259247511", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap EP03_TRAIT_CITYNATIVE_DDS_0x764978110e6d1904 {
+            get {
+                object obj = ResourceManager.GetObject("EP03_TRAIT_CITYNATIVE_DDS_0x764978110e6d1904", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap exclamation4 {
             get {
                 object obj = ResourceManager.GetObject("exclamation4", resourceCulture);
@@ -193,6 +223,46 @@ namespace Sims4TrayImporter.Properties {
         internal static System.Drawing.Bitmap Folder_grey_16x {
             get {
                 object obj = ResourceManager.GetObject("Folder_grey_16x", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap GP01_TRAIT_OUTDOORENTHUSIAST_DDS_0x1b55cb61297a4b0b {
+            get {
+                object obj = ResourceManager.GetObject("GP01_TRAIT_OUTDOORENTHUSIAST_DDS_0x1b55cb61297a4b0b", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap GP04_TRAIT_FAMILYVAMPIRE_DDS_0xed0fe19d550f0b0e {
+            get {
+                object obj = ResourceManager.GetObject("GP04_TRAIT_FAMILYVAMPIRE_DDS_0xed0fe19d550f0b0e", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap GP04_TRAIT_GOODVAMPIRE_DDS_0x340ebc370639bc4f {
+            get {
+                object obj = ResourceManager.GetObject("GP04_TRAIT_GOODVAMPIRE_DDS_0x340ebc370639bc4f", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap GP04_TRAIT_MASTERVAMPIRE_DDS_0xd512d2b59c0ce23c {
+            get {
+                object obj = ResourceManager.GetObject("GP04_TRAIT_MASTERVAMPIRE_DDS_0xd512d2b59c0ce23c", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

@@ -14,17 +14,18 @@ namespace Sims4TrayImporter.Tests
         [Fact]
         public void FindersSearchClientPacksDeltaAndMods()
         {
-            using (var s = new SampleGame())
+            using (var s = new HelperSampleGame())
             {
                 s.Setup(more: SetupParamsOptions.ModsPathOverride, modsPath: s.Mods);
                 var finder = new ResourceFinder();
-                Assert.Equal(SourceLocation.DataClient, finder.Find(SampleGame.Type, 0, 1).Source.SourceLocation);
-                Assert.NotNull(finder.Find(SampleGame.Type, 0, 2));
-                Assert.NotNull(finder.Find(SampleGame.Type, 0, 3));
-                Assert.Equal(SourceLocation.UserDataMods, finder.Find(SampleGame.Type, 0, 4).Source.SourceLocation);
-                Assert.Null(finder.Find(SampleGame.Type, 0, 5));
+                Assert.Equal(SourceLocation.DataClient, finder.Find(HelperSampleGame.Type, 0, 1).Source.SourceLocation);
+                Assert.NotNull(finder.Find(HelperSampleGame.Type, 0, 2));
+                Assert.NotNull(finder.Find(HelperSampleGame.Type, 0, 3));
+                Assert.Equal(SourceLocation.UserDataMods, finder.Find(HelperSampleGame.Type, 0, 4).Source.SourceLocation);
+                File.WriteAllText(Path.Combine(s.Mods, "broken.package"), "not a package");
+                Assert.Null(finder.Find(HelperSampleGame.Type, 0, 5)); // the broken mod is logged and skipped
 
-                var found = new ResourceFinder3().FindAll(ResourceFinder3.GetPackageFiles(), SampleGame.Type).Select(r => r.Entry.FullInstance);
+                var found = new ResourceFinder3().FindAll(ResourceFinder3.GetPackageFiles(), HelperSampleGame.Type).Select(r => r.Entry.FullInstance);
                 Assert.Equal(new ulong[] { 1, 2, 3, 4 }, found.OrderBy(i => i));
             }
         }
@@ -32,7 +33,7 @@ namespace Sims4TrayImporter.Tests
         [Fact]
         public void GameDirectoriesMixingInstallAndUserFlags()
         {
-            using (var s = new SampleGame())
+            using (var s = new HelperSampleGame())
             {
                 s.Setup(more: SetupParamsOptions.ModsPathOverride, modsPath: s.Mods);
                 var dirs = ResourceFinder3.GetGameDirectories(GameDirectories.Packs | GameDirectories.UserMods).ToArray();
@@ -43,12 +44,12 @@ namespace Sims4TrayImporter.Tests
         [Fact]
         public void LocaleStringsForGameLocaleFallBackToEnglish()
         {
-            using (var s = new SampleGame())
+            using (var s = new HelperSampleGame())
             {
                 s.Setup("de_DE");
-                Assert.Equal("Hallo", LocaleStringFinder3.GetString(LocaleCode.German, 1));
-                Assert.Equal("Only English", LocaleStringFinder3.GetString(LocaleCode.German, 2));
-                Assert.Null(LocaleStringFinder3.GetString(LocaleCode.German, 3));
+                Assert.Equal("Hallo", LocaleStringFinder3.GetString(LocaleCode.German, HelperSampleGame.Hello));
+                Assert.Equal("Only English", LocaleStringFinder3.GetString(LocaleCode.German, HelperSampleGame.OnlyEnglish));
+                Assert.Null(LocaleStringFinder3.GetString(LocaleCode.German, 0x6A110003));
             }
         }
     }
@@ -59,7 +60,7 @@ namespace Sims4TrayImporter.Tests
         [Fact]
         public void ModsAndSavePathSettingsAreHonoured()
         {
-            using (var s = new SampleGame())
+            using (var s = new HelperSampleGame())
             {
                 string save = Path.Combine(s.Root, "save");
                 s.Setup(more: SetupParamsOptions.ModsPathOverride | SetupParamsOptions.SavePathOverride, modsPath: s.Mods, savePath: save);
@@ -73,7 +74,7 @@ namespace Sims4TrayImporter.Tests
         [Fact]
         public void SetupAfterFirstReadApplies()
         {
-            using (var s = new SampleGame())
+            using (var s = new HelperSampleGame())
             {
                 GameInstallation.Setup(new SetupParams { ValidOptions = SetupParamsOptions.GamePath, GamePath = Path.Combine(s.Root, "nogame") });
                 Assert.False(GameInstallation.IsInstalled);

@@ -51,7 +51,7 @@ namespace Sims4TrayImporter.Tests
     // No Kind given: the Repeated kind comes from the array type.
     public class ProtoTestNoKind : ProtoMessageBase<ProtoTestNoKind>
     {
-        [ProtoMember(1, ValueType = ValueTypes.UINT32)] public uint[] Values { get; set; }
+        [ProtoMember(1, ValueType = ValueTypes.STRING)] public string[] Values { get; set; }
     }
 
     public class ProtoTestSigned : ProtoMessageBase<ProtoTestSigned>
@@ -123,7 +123,7 @@ namespace Sims4TrayImporter.Tests
             Assert.Equal(new uint[] { 7, 8 }, ProtoFactory.CreateMessage<ProtoTestPacked>(unpacked).Values);
 
             // An array with no Kind stays repeated, and ValueType sets the type.
-            Assert.Equal(new uint[] { 5, 6 }, RoundTrip(new ProtoTestNoKind { Values = new uint[] { 5, 6 } }).Values);
+            Assert.Equal(new[] { "p", "q" }, RoundTrip(new ProtoTestNoKind { Values = new[] { "p", "q" } }).Values);
         }
 
         [Fact]

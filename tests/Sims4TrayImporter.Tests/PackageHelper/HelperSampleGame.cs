@@ -13,12 +13,12 @@ namespace Sims4TrayImporter.Tests
     /// <see cref="Type"/> in Data/Client (instance 1), EP01 (2), Delta/EP02 (3) and Mods (4), and
     /// English and German string tables.
     /// </summary>
-    internal sealed class SampleGame : IDisposable
+    internal sealed class HelperSampleGame : IDisposable
     {
-        public const uint Type = 0x12345678, Stbl = 0x220557DA;
+        public const uint Type = 0x12345678, Stbl = 0x220557DA, Hello = 0x6A110001, OnlyEnglish = 0x6A110002;
         public readonly string Root, Game, Docs, Mods;
 
-        public SampleGame()
+        public HelperSampleGame()
         {
             Root = Path.Combine(Path.GetTempPath(), "s4ti-ph-" + Path.GetRandomFileName());
             Game = Path.Combine(Root, "game");
@@ -29,8 +29,8 @@ namespace Sims4TrayImporter.Tests
             Write(Path.Combine(Game, "EP01", "ClientFullBuild0.package"), Type, 2, new byte[] { 2 });
             Write(Path.Combine(Game, "Delta", "EP02", "ClientDeltaBuild0.package"), Type, 3, new byte[] { 3 });
             Write(Path.Combine(Mods, "mod.package"), Type, 4, new byte[] { 4 });
-            Write(Path.Combine(Game, "Data", "Client", "Strings_ENG_US.package"), Stbl, 0x0012000000000001, StringTable((1, "Hello"), (2, "Only English")));
-            Write(Path.Combine(Game, "Data", "Client", "Strings_GER_DE.package"), Stbl, 0x0812000000000001, StringTable((1, "Hallo")));
+            Write(Path.Combine(Game, "Data", "Client", "Strings_ENG_US.package"), Stbl, 0x00AB5E1F00C0FFEE, StringTable((Hello, "Hello"), (OnlyEnglish, "Only English")));
+            Write(Path.Combine(Game, "Data", "Client", "Strings_GER_DE.package"), Stbl, 0x08AB5E1F00C0FFEE, StringTable((Hello, "Hallo")));
             Directory.CreateDirectory(Docs);
         }
 
