@@ -443,7 +443,7 @@ namespace Sims4TrayImporter.Localization {
 						// above.
 						if (isNewLine && lineCount == 1) {
 							k--;
-							if (text[j + 1] == '"') {
+							if (text[j] == '"') {
 								j++;
 							}
 						}

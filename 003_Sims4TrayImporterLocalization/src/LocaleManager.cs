@@ -581,6 +581,7 @@ namespace Sims4TrayImporter.Localization
          {
             localeFilename = null;
          }
+         Directory.CreateDirectory(CustomLocalePath);
          File.Copy(filename, outFile);
 
          // Clears the cache so the next lookup rescans the folder and sees the imported file.
@@ -697,28 +698,28 @@ namespace Sims4TrayImporter.Localization
          StringBuilder content = new StringBuilder();
          content.Append("Version ")      // версия файла локали
             .Append(version ?? "1.0.0.0")
-            .AppendLine()
+            .Append("\r\n")
             .Append("by ")               // автор
             .Append(author ?? "--")
-            .AppendLine()
-            .Append("update  ")          // дата последнего обновления файла локали
+            .Append("\r\n")
+            .Append("update:  ")          // дата последнего обновления файла локали
             .Append(updateDate ?? "--")
-            .AppendLine()
-            .Append("release ")
+            .Append("\r\n")
+            .Append("release: ")
             .Append(releaseDate ?? "--")
-            .AppendLine()
-            .Append("name    ")          // имя локали
+            .Append("\r\n")
+            .Append("name:    ")          // имя локали
             .Append("English")
-            .AppendLine()
-            .Append("native  ")          // имя локали
+            .Append("\r\n")
+            .Append("native:  ")          // имя локали
             .Append("English")
-            .AppendLine()
-            .AppendLine()
-            .AppendLine()
+            .Append("\r\n")
+            .Append("\r\n")
+            .Append("\r\n")
             .Append(metadataType.Name)          // имя класса локали
-            .AppendLine()
+            .Append("\r\n")
             .Append("---------------")
-            .AppendLine()
+            .Append("\r\n")
             ;
 
          int maxLen = 0;
@@ -789,7 +790,7 @@ namespace Sims4TrayImporter.Localization
                content.Append(val);
             }
             content.Append(']');
-            content.AppendLine();
+            content.Append("\r\n");
          }
 
          using (FileStream fs = File.OpenWrite(filename))

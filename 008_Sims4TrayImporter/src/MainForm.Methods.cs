@@ -756,7 +756,7 @@ namespace Sims4TrayImporter
                 LocaleManager.Default.ExportNewLocale(
                     lastLocaleFile, typeof(StringsLocale), AppInfo.Version.ToString(), null, 
                     DateTime.Now.ToString("yyyy-MM-dd"), 
-                    AppInfo.ReleaseDate.HasValue ? AppInfo.ReleaseDate.Value.ToString("yyyy-MM-dd") : null, "en-US", force: true
+                    AppInfo.ReleaseDate.HasValue ? AppInfo.ReleaseDate.Value.ToString("yyyy-MM-dd") : null, "en-US", removeUnused: true
                 );
             }
         }

@@ -120,7 +120,7 @@ namespace Sims4TrayImporter
                         // Only a user-installed translation is read from disk here. Any other
                         // location leaves values null, so every property falls through to the
                         // built-in Strings resources.
-                        if (localeInfo.Location == LocaleManager.LocaleLocation.User)
+                        if (localeInfo.Location == LocaleManager.LocaleLocation.CommonData)
                         {
                             // The file is expected in LocaleManager.Default.CustomLocalePath under
                             // the name that FindLocale reported. Path.Combine does not check that
@@ -748,12 +748,7 @@ namespace Sims4TrayImporter
         internal static string ImageViewer { get => GetValue() ?? Strings.ImageViewer; }
         internal static string ImageViewer_Strings { get => GetValue() ?? Strings.ImageViewer_Strings; }
         internal static string ImagesFilter { get => GetValue() ?? Strings.ImagesFilter; }
-        /// <summary>
-        /// The lookup key is this property's name, "ImgANYilterFormat", while the fallback reads
-        /// Strings.ImgANYFilterFormat. A translation file has to use the property's spelling for
-        /// its entry to be found.
-        /// </summary>
-        internal static string ImgANYilterFormat { get => GetValue() ?? Strings.ImgANYFilterFormat; }
+        internal static string ImgANYFilterFormat { get => GetValue() ?? Strings.ImgANYFilterFormat; }
         internal static string ImgBMPFilter { get => GetValue() ?? Strings.ImgBMPFilter; }
         internal static string ImgJPGFilter { get => GetValue() ?? Strings.ImgJPGFilter; }
         internal static string ImgPNGFilter { get => GetValue() ?? Strings.ImgPNGFilter; }

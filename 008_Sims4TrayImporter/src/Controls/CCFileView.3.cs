@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using SeldaZa.Windows.Forms;
-using S4TI.LocaleManager;
 
 namespace Sims4TrayImporter.Controls
 {

@@ -1,5 +1,3 @@
-using Sims4TrayImporter.Controls.TabStrip;
-using S4TI.Framework;
 
 namespace Sims4TrayImporter.Controls
 {

@@ -1,4 +1,3 @@
-using S4TI.MC;
 using Sims4.GameInfo;
 using Sims4.UserData;
 using System;

@@ -1,5 +1,4 @@
 using Sims4.GameInfo;
-using Sims4.PackageHelper;
 using Sims4.UserData;
 using System.Diagnostics.CodeAnalysis;
 

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Reflection;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
-using SeldaZa.Win32;
 using Sims4TrayImporter.Themes;
 
 namespace Sims4TrayImporter.Controls

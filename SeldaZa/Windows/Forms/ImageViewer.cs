@@ -265,6 +265,13 @@ namespace SeldaZa.Windows.Forms
             infoPanel.Text = text;
         }
 
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // The owner may have changed the inner viewer's size mode directly.
+            UpdateButtons();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

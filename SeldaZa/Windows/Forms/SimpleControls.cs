@@ -14,6 +14,7 @@ namespace SeldaZa.Windows.Forms
         public SplitContainerEx()
         {
             SetStyle(ControlStyles.ResizeRedraw, true);
+            SplitterMoved += (s, e) => Invalidate();
         }
 
         public Color SplitterColor
@@ -40,12 +41,6 @@ namespace SeldaZa.Windows.Forms
                     e.Graphics.FillRectangle(brush, SplitterRectangle);
                 }
             }
-        }
-
-        protected override void OnSplitterMoved(SplitterEventArgs e)
-        {
-            base.OnSplitterMoved(e);
-            Invalidate();
         }
     }
 
