@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SeldaZa.Windows.Forms;
-using SeldaZa.Windows.Forms.Drawing;
 
 namespace Sims4TrayImporter
 {

@@ -16,11 +16,6 @@ namespace Sims4TrayImporter
     internal partial class MainForm
     {
         #region Data
-        /// <summary>
-        /// Matches the tab strip sections. SetTabStripCommands maps each one to the view whose
-        /// commands the tab strip exposes.
-        /// </summary>
-        private enum ViewSection { General, Files, CCFiles }
         private ViewSection selectedViewSection = ViewSection.General;
         /// <summary>
         /// -1 means no saved list selection. ToggleWebViewLite restores the selection only when

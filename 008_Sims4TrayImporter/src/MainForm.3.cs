@@ -18,13 +18,10 @@ using Microsoft.Win32;
 
 using Sims4;
 using Sims4.GameData.IO;
-using Sims4.GameData.Package;
+using static Sims4.GameData.Package;
 using Sims4.GameInfo;
-using Sims4.Resources;
 using Sims4.UserData;
 
-using Sims4TrayImporter.CommentableFile;
-using Sims4TrayImporter.Common;
 using Sims4TrayImporter.Controls;
 using Sims4TrayImporter.Dialogs;
 using Sims4TrayImporter.Enums;
@@ -32,13 +29,10 @@ using Sims4TrayImporter.Helpers;
 using Sims4TrayImporter.IO;
 using Sims4TrayImporter.Localization;
 using Sims4TrayImporter.Properties;
-using Sims4TrayImporter.Standard.Reflection;
 
 using SeldaZa;
-using SeldaZa.Common;
 using SeldaZa.IO;
 using SeldaZa.IOShell;
-using SeldaZa.Import;
 using SeldaZa.Windows.Forms;
 
 using D = System.Diagnostics.Debug;
@@ -439,12 +433,12 @@ namespace Sims4TrayImporter
             {
                 if (!miAppearanceDefault.Checked)
                 {
-                    SwitchViewModeLite(ViewMode.Default, false, true);
+                    SwitchViewModeLite((int)ViewMode.Default, false, true);
                 }
             }
             else if (!miAppearanceLibrary.Checked)
             {
-                SwitchViewModeLite(ViewMode.Library, false, true);
+                SwitchViewModeLite((int)ViewMode.Library, false, true);
             }
         }
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Sims4TrayImporter.Controls;
-using SeldaZa.Common;
 using SeldaZa.Windows.Forms;
 
 namespace Sims4TrayImporter

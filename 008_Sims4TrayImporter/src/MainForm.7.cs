@@ -2,7 +2,7 @@ namespace Sims4TrayImporter {
 	/// <summary>
 	/// Main form
 	/// </summary>
-	internal partial class MainForm : SeldaZa.Forms.FormEx, Sims4TrayImporter.Controls.IUpdateLocale {
+	internal partial class MainForm : FormEx, Sims4TrayImporter.Controls.IUpdateLocale {
 
 		private delegate void DelegateOpenFiles(params string[] filenames);
 

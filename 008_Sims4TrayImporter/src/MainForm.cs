@@ -3,19 +3,8 @@ namespace Sims4TrayImporter
     using Microsoft.Web.WebView2.Core;
     using Microsoft.Web.WebView2.WinForms;
     using Sims4.GameInfo;
-    using Sims4.Package.Library;
     using Sims4.UserData;
     using Sims4TrayImporter.Controls;
-    using Sims4TrayImporter.Exports;
-    using Sims4TrayImporter.Fixes;
-    using Sims4TrayImporter.Licensing;
-    using Sims4TrayImporter.Messager;
-    using Sims4TrayImporter.Plugins;
-    using Sims4TrayImporter.Publishing;
-    using S4TI.LocaleManager;
-    using S4TI.Package.Library.PropX;
-    using S4TīPlugin;
-    using S4TīPlugin.UI;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -25,33 +14,11 @@ namespace Sims4TrayImporter
     using System.Threading;
     using System.Threading.Tasks;
     using System.Windows.Forms;
-    using SeldaZa.Common;
     using SeldaZa.IOShell;
     using SeldaZa.Windows.Forms;
 
     internal partial class MainForm : FormEx, IUpdateLocale
     {
-        private sealed class DelegateOpenFiles
-        {
-            public Task Task { get; set; }
-            public Action TaskSuccess { get; set; }
-            public Action TaskFailed { get; set; }
-            public Action TaskCancelled { get; set; }
-            public CancellationTokenSource CancellationToken { get; set; }
-            public IEnumerable<string> Files { get; set; }
-
-            /// <summary>
-            /// Files and the callbacks are kept, so the same object can be reused for the next open
-            /// request.
-            /// </summary>
-            public void Reset()
-            {
-                this.Task = null;
-                this.CancellationToken = null;
-            }
-        }
-
-
         #region Web Browser
         private int webViewLoadCounter;
         private int webLoaderLoadCounter;
@@ -69,11 +36,6 @@ namespace Sims4TrayImporter
         private DateTime lastCheck;
         private string username, userdata;
 
-        private int SelectedIndex
-        {
-            get { return CurrentView.SelectedIndex; }
-        }
-
         #endregion
 
         #region UI Events
@@ -81,12 +43,6 @@ namespace Sims4TrayImporter
         private ILbraryUIMultiselect CurrentView;
         private TabStripController tabStripController;
         private ToolStripDropDownItem tabStripExport;
-
-        #endregion
-
-        #region Async Open Files
-
-        private DelegateOpenFiles m_DelegateOpenFiles;
 
         #endregion
 

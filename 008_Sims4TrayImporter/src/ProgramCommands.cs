@@ -10,7 +10,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Sims4TrayImporter.Helpers;
 using Sims4TrayImporter.Properties;
-using SeldaZa.Cryptography.CheckSum;
 using SeldaZa.Windows.Forms;
 
 namespace Sims4TrayImporter {

@@ -3,12 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Sims4.CSharp;
 using Sims4.Common;
-using Sims4.PackageHelper;
-using SeldaZa.Windows.Forms.Drawing;
-using Sims.Common.Extensions;
-using SeldaZa.Common;
 
 namespace Sims4TrayImporter
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Sims4TrayImporter.Properties;
-using SeldaZa.Cryptography.CheckSum;
 using SeldaZa.Windows.Forms;
 
 namespace Sims4TrayImporter {

@@ -25,7 +25,6 @@ namespace SeldaZa.Drawing
                 return null;
             }
             Bitmap result = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb);
-            result.SetResolution(image.HorizontalResolution, image.VerticalResolution);
             using (Graphics g = Graphics.FromImage(result))
             using (ImageAttributes attributes = new ImageAttributes())
             {

@@ -48,8 +48,9 @@ namespace SeldaZa.Utils
 
         /// <summary>
         /// Sets the box's context menu. <paramref name="labels"/> replaces the item texts in the
-        /// order Undo, Cut, Copy, Paste, Delete, Select All, Copy as single line; missing or empty
-        /// entries keep the English text.
+        /// order Undo, Cut, Copy, Paste, Delete, Select All, Copy as single line; it is used only
+        /// when it names at least the six standard items, and empty or missing entries keep the
+        /// English text.
         /// </summary>
         public static void GenerateSystem(TextBoxBase box, RTBContextMenuCommands commands, RTBContextMenuOptions options, string[] labels = null)
         {
@@ -85,6 +86,11 @@ namespace SeldaZa.Utils
             if (box.ContextMenu == null)
             {
                 return;
+            }
+            if (labels != null && labels.Length < (int)Command.CopySingleLines)
+            {
+                // Not a full set (for example an untranslated resource key): keep English.
+                labels = null;
             }
             foreach (MenuItem item in box.ContextMenu.MenuItems)
             {

@@ -7,6 +7,7 @@ using System.Diagnostics;
 
 namespace Sims4TrayImporter.CCTracking
 {
+    using SimData = DRASANEX.Sims4.Persistence.FileSerialization.SimData; // namespace Sims4TrayImporter.SimData hides the class
 #pragma warning disable // Obsolete
     /// <summary>
     /// Both fields start as the same list instance. Filters must assign a new list to
@@ -49,6 +50,7 @@ namespace Sims4TrayImporter.CCTracking
         }
     }
 
+#if false // duplicate: the fuller interface in CCTrackerDefs.cs is built
     internal interface ICCFilterOptionItem
     {
         string Name { get; }
@@ -57,6 +59,7 @@ namespace Sims4TrayImporter.CCTracking
         bool IsSelected { get; set; }
         bool IsDefault { get; }
     }
+#endif
 
     /// <summary>
     /// Equality and hashing use only Name and Value. Changing DisplayText, IsSelected or IsDefault

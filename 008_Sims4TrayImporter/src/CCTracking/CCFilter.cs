@@ -14,6 +14,7 @@ using System.Linq;
 
 namespace Sims4TrayImporter.CCTracking
 {
+    using SimData = DRASANEX.Sims4.Persistence.FileSerialization.SimData; // namespace Sims4TrayImporter.SimData hides the class
     internal class CCFilter : IDisposable
     {
         #region added

@@ -7,6 +7,7 @@ namespace Sims4TrayImporter.CCTracking
 {
 #pragma warning disable // Obsolete
 
+#if false // duplicate: the fuller interface in CCTrackerDefs.cs is built
     internal interface ICCFilterOptionList
     {
         string Name { get; set; }
@@ -15,6 +16,7 @@ namespace Sims4TrayImporter.CCTracking
         bool IsEnabled { get; set; }
         object Tag { get; set; }
     }
+#endif
 
     /// <summary>
     /// Keeps SelectedItem and SelectedIndex in step. Setting either one updates the other and

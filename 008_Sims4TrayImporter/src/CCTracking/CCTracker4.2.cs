@@ -1,6 +1,4 @@
-using Sims4.CSharp.Models.Common;
 using Sims4.GameData;
-using Sims4.GameData.Common;
 using Sims4.GameData.Exceptions;
 using Sims4.GameData.PackageHelper;
 using Sims4TrayImporter.CCTracking;

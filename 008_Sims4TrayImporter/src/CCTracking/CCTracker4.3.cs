@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Sims4.GameData;
-using Sims4.GameData.GameHelper;
 using Sims4.GameData.PackageHelper;
 using Sims4TrayImporter.Helpers;
 using static Sims4.GameData.Package;

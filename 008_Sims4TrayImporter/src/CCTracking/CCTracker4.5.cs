@@ -1,5 +1,4 @@
 using DRASANEX.Sims4.Network.ResourceKeys;
-using DRASANEX.Sims4.Scripting;
 using Sims4.Common;
 using Sims4.GameData.PackageHelper;
 using Sims4.UserData;

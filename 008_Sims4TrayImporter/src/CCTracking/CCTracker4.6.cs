@@ -5,12 +5,8 @@ using DRASANEX.Sims4.Persistence;
 using DRASANEX.Sims4.Persistence.FileSerialization;
 using DRASANEX.Sims4.Persistence.Outfits;
 using DRASANEX.Sims4.Persistence.SimObjectAttributes;
-using Sims4.GameInfo.Annotations;
 using Sims4.UserData;
 using Sims4TrayImporter.Extensions;
-using Sims4TrayImporter.Types;
-using Sims4TrayImporter.Types.LocalDatabases;
-using Sims4TrayImporter.Types.OtherProjects.Lanvero.HouseHolds;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,12 +14,12 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using static Sims4.UserData.RoomArchitecture;
 using Sims4TrayImporter.CCTracking;
-using Sims4.UserData.Gz;
 using System.Text.RegularExpressions;
 
 
 namespace Sims4TrayImporter.CCTracking
 {
+    using SimData = DRASANEX.Sims4.Persistence.FileSerialization.SimData; // namespace Sims4TrayImporter.SimData hides the class
     internal partial class CCTracker4
     {
         /// <summary>

@@ -1,11 +1,7 @@
-using S4TI.Extensions;
 using Sims4.GameInfo;
-using Sims4TrayImporter.Sims4;
 using Sims4.GameData.Component.Keys;
 using Sims4.GameData.PackageHelper;
-using Sims4.GameData.Util;
 using Sims4.UserData;
-using Sims4.UserData.LotArchitecture;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

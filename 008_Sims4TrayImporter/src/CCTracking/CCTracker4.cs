@@ -3,16 +3,8 @@ using SharpCompress.Common;
 using Sims4.Common;
 using Sims4.GameData;
 using Sims4.GameInfo;
-using Sims4.GameInfo.Version4;
-using Sims4.GameInfo.Version5;
-using Sims4.GameInfo.Version7;
-using Sims4.PackageHelper;
 using Sims4.UserData;
 using Sims4TrayImporter.Extensions;
-using Sims4TrayImporter.LocaleManagement;
-using Sims4TrayImporter.MC_Helpers;
-using Sims4TrayImporter.Source.CC_Tracking;
-using Sims4TrayImporter.XElementTools;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -24,9 +16,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using CompressionMode = System.IO.Compression.CompressionMode;
-using ResourceKey = Sims4.Resources.ResourceKey;
 using Task = System.Threading.Tasks.Task;
-using Texture = Sims4.GameInfo.Version5.Texture;
 
 namespace Sims4TrayImporter.CCTracking
 {

@@ -5,7 +5,6 @@ using System.IO;
 
 using Sims4.GameData;
 using Sims4.GameData.IO;
-using Sims4.GameData.XmlSerialization;
 using Sims4.GameInfo;
 using Sims4.UserData;
 using SeldaZa.IO;

@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Sims4.GameData.Component.Keys;
-using Sims4.GameData.Package;
+using static Sims4.GameData.Package;
 using Sims4.GameData.PackageHelper;
+using ResourceKey = Sims4.GameData.Component.Keys.ResourceKey;
 
 namespace Sims4TrayImporter.CCTracking
 {

@@ -10,7 +10,6 @@ using System.Xml.Linq;
 
 using Sims4.GameData;
 using Sims4.GameData.PackageHelper;
-using Sims4.GameData.XmlSerialization;
 using Sims4.GameInfo;
 using Sims4.UserData;
 

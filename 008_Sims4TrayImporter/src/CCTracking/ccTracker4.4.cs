@@ -1,7 +1,6 @@
 using DRASANEX.Sims4.Network.ResourceKeys;
-using Sims4.GameData.Package;
+using static Sims4.GameData.Package;
 using Sims4.GameData.PackageHelper;
-using Sims4TrayImporter.CCTracking.EntryCache.v4;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Sims4TrayImporter.CCTracking;
-using Sims4TrayImporter.GroupAssignment;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -6,7 +6,7 @@ namespace Sims4TrayImporter.Controls
     using System.ComponentModel;
     using System.Windows.Forms;
 
-    class EventDelayerStandard : IDisposable
+    class EventDelayer : IDisposable
     {
         private bool active;
         private bool hasAction;

@@ -502,6 +502,23 @@ namespace Sims4TrayImporter.Controls
             set => SetFocusedItem(value);
         }
 
+        public void SelectItems(int[] indices, bool ensureVisible = true, int focusedIndex = -1)
+        {
+            lvContentList.SelectedIndices.Clear();
+            foreach (int index in indices)
+            {
+                lvContentList.SelectedIndices.Add(index);
+            }
+            if (ensureVisible && indices.Length > 0)
+            {
+                EnsureItemVisible(indices[0]);
+            }
+            if (focusedIndex != -1)
+            {
+                SetFocusedItem(focusedIndex);
+            }
+        }
+
         #endregion // Multiple selection
 
         #endregion // ILbraryUIMultiselect Members

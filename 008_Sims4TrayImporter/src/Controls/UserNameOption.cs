@@ -13,5 +13,9 @@ namespace Sims4TrayImporter.Controls
         Me,
         Others,
         Maxis,
+        // Names the callers use for the same values.
+        None = All,
+        MeFilter = Me,
+        OthersFilter = Others,
     }
 }

@@ -21,7 +21,7 @@ namespace Sims4TrayImporter.Dialogs
     /// writes them back in the game's format.
     /// </summary>
     internal class AddImageForm
-        : Form, Controls.IUpdateLocale
+        : Form, Sims4TrayImporter.Controls.IUpdateLocale
     {
         public AddImageForm(AddImageDialog dlg)
         {
@@ -177,7 +177,7 @@ namespace Sims4TrayImporter.Dialogs
 
             if (_eventDelayer == null)
             {
-                _eventDelayer = new Controls.EventDelayer();
+                _eventDelayer = new Sims4TrayImporter.Controls.EventDelayer();
             }
 
             _eventDelayer.Stop();
@@ -738,7 +738,7 @@ namespace Sims4TrayImporter.Dialogs
 
             if (_eventDelayer == null)
             {
-                _eventDelayer = new Controls.EventDelayer();
+                _eventDelayer = new Sims4TrayImporter.Controls.EventDelayer();
             }
 
             _eventDelayer.Stop();
@@ -894,7 +894,7 @@ namespace Sims4TrayImporter.Dialogs
             return other - value;
         }
 
-        private Controls.EventDelayer _eventDelayer;
+        private Sims4TrayImporter.Controls.EventDelayer _eventDelayer;
         private bool _eventsDisabled;
 
         private void btnImportFromCache_Click(object sender, EventArgs e)

@@ -1,5 +1,4 @@
 using Sims4TrayImporter.Helpers;
-using Sims4TrayImporter.Helpers.Extensions;
 using System;
 using System.IO;
 using System.Windows.Forms;

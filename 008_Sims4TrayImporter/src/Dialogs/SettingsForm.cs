@@ -1,4 +1,3 @@
-using Sims4TrayImporter.Settings;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

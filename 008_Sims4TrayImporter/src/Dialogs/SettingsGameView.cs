@@ -4,7 +4,6 @@ using Sims4.Localization;
 using Sims4.UserData;
 using Sims4TrayImporter.Controls;
 using Sims4TrayImporter.Helpers;
-using Sims4TrayImporter.Prompts;
 using Sims4TrayImporter.Themes;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Sims4.Package;
 
 namespace Sims4TrayImporter.Helpers
 {

@@ -519,11 +519,13 @@ namespace Sims4TrayImporter.ProgressTest {
         /// WM_SETREDRAW with false stops the window from repainting until drawing is resumed.
         /// </summary>
         public static void SuspendDrawing(Control parent) {
-            SendMessage(parent.Handle, WM_SETREDRAW, false, 0);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                SendMessage(parent.Handle, WM_SETREDRAW, false, 0);
         }
 
         public static void ResumeDrawing(Control parent) {
-            SendMessage(parent.Handle, WM_SETREDRAW, true, 0);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                SendMessage(parent.Handle, WM_SETREDRAW, true, 0);
             // Re-enabling redraw does not repaint by itself, so Refresh shows whatever changed
             // while drawing was off.
             parent.Refresh();
@@ -867,6 +869,27 @@ namespace Sims4TrayImporter.ProgressTest {
                     base.FlatStyle = value;
                 }
             }
+            private bool _mouseInside;
+
+            /// <summary>
+            /// True while the mouse is over the button (set by MouseEnter, cleared by MouseLeave).
+            /// </summary>
+            public bool IsMouseTracked() {
+                return _mouseInside;
+            }
+
+            protected override void OnMouseEnter(EventArgs e) {
+                _mouseInside = true;
+                Invalidate();
+                base.OnMouseEnter(e);
+            }
+
+            protected override void OnMouseLeave(EventArgs e) {
+                _mouseInside = false;
+                Invalidate();
+                base.OnMouseLeave(e);
+            }
+
             protected override void OnPaint(PaintEventArgs e) {
                 Rectangle r = ClientRectangle;
                 // Rectangle is a struct, so inflating r2 leaves r intact for the focus cue.

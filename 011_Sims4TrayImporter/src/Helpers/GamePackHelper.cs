@@ -1,10 +1,9 @@
 using Sims4.Common.Enums;
-using Sims4.PackageHelper;
-using Sims4.Resources;
+using Sims4.GameData.PackageHelper;
+using Sims4.GameData.Resources;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Sims4.Resources.Extras;
 
 namespace Sims4TrayImporter.Helpers
 {

@@ -5,11 +5,9 @@ using System.Linq;
 using System.Xml.Linq;
 using Sims4.Common;
 using Sims4.Common.Enums;
-using Sims4.Common.PackageHelper;
+using Sims4.GameData.PackageHelper;
 using Sims4.GameData.Resources;
 using Sims4.GameInfo;
-using Sims4.Package;
-using Sims4.Resources.Extras;
 
 namespace Sims4TrayImporter.Helpers
 {

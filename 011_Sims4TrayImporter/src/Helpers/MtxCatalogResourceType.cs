@@ -1,7 +1,7 @@
 using Sims4.Common.Enums;
 using Sims4.GameData.Component.Keys;
 using Sims4.GameData.Resources;
-using Sims4.PackageHelper;
+using Sims4.GameData.PackageHelper;
 using File = System.IO.File;
 
 namespace Sims4TrayImporter.Helpers

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using Sims4.Common;
-using Sims4.PackageHelper;
+using Sims4.GameData.PackageHelper;
 using Sims4.GameInfo;
 
 namespace Sims4TrayImporter.Helpers

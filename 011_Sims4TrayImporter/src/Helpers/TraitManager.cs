@@ -5,7 +5,7 @@ using System.Linq;
 using Sims4.GameData.Component;
 using Sims4.GameData.PackageHelper;
 using Sims4.GameData.Resources;
-using Sims4.GameInfos;
+using Sims4.GameInfo;
 using Sims4TrayImporter.Converters;
 using Sims4TrayImporter.SimData;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 
-using DRASANEX.Sims4.Network.Aspiration;
 using DRASANEX.Sims4.Network.Exchange;
 using DRASANEX.Sims4.Network.ResourceKeys;
 

@@ -9,7 +9,7 @@ namespace SeldaZa.Utils
     /// Looks up streams embedded in an assembly by composing "namespace.path.name" and falling back
     /// to looser name matches.
     /// </summary>
-    internal static class ManifestResourceHelper
+    public static partial class ManifestResourceHelper
     {
         /// <summary>
         /// Find tries only Calling, then Entry, using the numeric values 2 and 3; Default and

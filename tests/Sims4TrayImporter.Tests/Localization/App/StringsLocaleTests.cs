@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Sims4TrayImporter.Localization;
 using Xunit;
@@ -31,8 +32,9 @@ namespace Sims4TrayImporter.Tests
                 string version = Get(App.GetType("Sims4TrayImporter.AppInfo", true), "Version").ToString();
                 LocaleManager.Default.ExportNewLocale(file, StringsLocale, version, null, "2026-08-01", "2026-07-15", "en-US", removeUnused: true);
                 string text = File.ReadAllText(file);
-                Assert.Contains("[Cmd_Export,\tCmd_Export]\r\n", text);
-                text = text.Replace("\tCmd_Export]", "\tExportieren]").Replace("[AppReports,\tAppReports]\r\n", "");
+                Assert.Matches(@"\[Cmd_Export,\t+Cmd_Export\]\r\n", text);
+                text = Regex.Replace(text, @"\tCmd_Export\]", "\tExportieren]");
+                text = Regex.Replace(text, @"\[AppReports,\t+AppReports\]\r\n", "");
                 File.WriteAllText(file, text);
 
                 Assert.True(LocaleManager.Default.ImportLocale(file, out string imported));
