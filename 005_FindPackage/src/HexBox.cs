@@ -10,8 +10,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 
-using SeldaZa.DataSize;
-using SeldaZa.Drawing.GraphicsPathUtils;
+using static SeldaZa.Drawing.GraphicsPathUtils;
 
 namespace FindPackage
 {
@@ -37,8 +36,11 @@ namespace FindPackage
             /// Sets the extra pixels drawn between characters on a device context; OnPaint uses it
             /// around the text-pane header.
             /// </summary>
-            [DllImport("gdi32.dll", CharSet = CharSet.Auto)]
-            public static extern int SetTextCharacterExtra(IntPtr hdc, int nCharExtra);
+            [DllImport("gdi32.dll", EntryPoint = "SetTextCharacterExtra", CharSet = CharSet.Auto)]
+            private static extern int _SetTextCharacterExtra(IntPtr hdc, int nCharExtra);
+
+            // gdi32 exists only on Windows: elsewhere the spacing is left as it is.
+            public static int SetTextCharacterExtra(IntPtr hdc, int nCharExtra) => Environment.OSVersion.Platform == PlatformID.Win32NT ? _SetTextCharacterExtra(hdc, nCharExtra) : 0;
 
             #region User32
             [DllImport("user32.dll")]
@@ -2714,9 +2716,15 @@ namespace FindPackage
             return false;
         }
 
+        /// <summary>
+        /// Copies the selected bytes to the private binary format, as the menu's Copy does.
+        /// </summary>
         public void Copy()
         {
-            throw new NotImplementedException("Le code pour \"" + miCopy.Text + "\" n'est pas terminé !");
+            byte[] t = new byte[selectionLength];
+            stream.Position = Math.Min(selectionStart, selectionEnd);
+            stream.Read(t, 0, selectionLength);
+            Clipboard.SetData("TE_HexEditor_Binary", t);
         }
 
         public void Cut()
@@ -3167,8 +3175,9 @@ namespace FindPackage
 
             VerticalScroll.SmallChange = rowHeight;
             VerticalScroll.LargeChange = rowHeight * Math.Max((ClientSize.Height - headerHeight) / rowHeight, 0);
-            // Scroll values start at the header height.
-            VerticalScroll.Minimum = headerHeight;
+            // Scroll values start at the header height. Setting AutoScrollMinSize turns AutoScroll
+            // on, and .NET then ignores Minimum; Mono applies it and breaks its own layout.
+            if (!AutoScroll) VerticalScroll.Minimum = headerHeight;
         }
 
         protected void InvalidateCaret()

@@ -801,7 +801,10 @@ namespace FindPackage
 				return _WindowFromPoint(new POINTSTRUCT(x, y));
 			}
 			[DllImport("user32.dll", EntryPoint = "MessageBeep", CharSet = CharSet.Auto, ExactSpelling = true)]
-			public static extern bool MessageBeep(int type);
+			static extern bool _MessageBeep(int type);
+
+			// user32 exists only on Windows: elsewhere there is no beep.
+			public static bool MessageBeep(int type) => Environment.OSVersion.Platform == PlatformID.Win32NT && _MessageBeep(type);
 		}
 
 		class SelectionRange

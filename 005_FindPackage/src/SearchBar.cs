@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using SeldaZa.Utils;
 using System.Linq;
-using SeldaZa.Controls;
 using System.Text;
 using System.Globalization;
 using FindPackage.Delayers;
@@ -85,6 +84,8 @@ namespace FindPackage
                 pnFolders.Enabled = false;
                 flowLayoutPanel1.Visible = false;
             }
+            // The window shows the output panel of the new mode (and fills the binary sources).
+            AppMain.UpdateUI(null);
             ToggleSearchBtnState();
         }
         /// <summary>

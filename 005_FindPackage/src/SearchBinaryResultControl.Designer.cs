@@ -39,7 +39,7 @@ namespace FindPackage
             this.txFilterGroup = new System.Windows.Forms.TextBox();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.treeViewAero1 = new SeldaZa.Windows.Forms.TreeViewAero();
-            this.hexBox1 = new ThtmImport.HexBox();
+            this.hexBox1 = new FindPackage.HexBox();
             this.richTextBoxEx1 = new SeldaZa.Windows.Forms.RichTextBoxEx();
             this.tableLayoutPanel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
@@ -244,7 +244,7 @@ namespace FindPackage
         private System.Windows.Forms.SplitContainer splitContainer1;
         private SeldaZa.Windows.Forms.TreeViewAero treeViewAero1;
         private SeldaZa.Windows.Forms.RichTextBoxEx richTextBoxEx1;
-        private ThtmImport.HexBox hexBox1;
+        private FindPackage.HexBox hexBox1;
         private System.Windows.Forms.Label lbTypeFilter;
         private System.Windows.Forms.TextBox txFilterType;
         private System.Windows.Forms.Label lbGroupFilter;

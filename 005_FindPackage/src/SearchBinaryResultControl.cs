@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using Sims4.GameData;
 using Sims4.GameInfo;
 
-using ThtmImport;
 
 namespace FindPackage
 {
@@ -255,9 +254,9 @@ namespace FindPackage
                 BINARYEntry entry = (BINARYEntry)e.Node.Tag;
 
                 MemoryStream stream = new MemoryStream();
-                using (Package package = Package.Open(packageFilePath, readOnly: false))
+                using (Package package = Package.Open(packageFilePath))
                 {
-                    package.ExtractResource(entry.IndexEntry, stream, compressed: false);
+                    package.ExtractResource(entry.IndexEntry, stream, raw: false);
                 }
                 this.hexBox1.Load(stream);
                 this.hexBox1.Select(entry.Position + entry.Length, entry.Position, true);

@@ -100,7 +100,7 @@ namespace FindPackage
                                 for (Int32 i = 0; i < pp.Entries.Length; i++)
                                 {
                                     // Deleted entries and zero-size entries have no data to scan.
-                                    if (pp.Entries[i].mnCompressionType == (UInt16)Package.CompressionType.InternalDelete || pp.Entries[i].mnSize == 0) continue;
+                                    if (pp.Entries[i].mnCompressionType == Package.CompressionType.DeletedRecord || pp.Entries[i].mnSize == 0) continue;
 
                                     switch (pp.Entries[i].mType)
                                     {
@@ -161,7 +161,7 @@ namespace FindPackage
                             {
                                 for (Int32 i = 0; i < pp.Entries.Length; i++)
                                 {
-                                    if ((pp.Entries[i].mType == filterType) && (pp.Entries[i].mnCompressionType != (UInt16)Package.CompressionType.InternalDelete) && (pp.Entries[i].mnSize != 0))
+                                    if ((pp.Entries[i].mType == filterType) && (pp.Entries[i].mnCompressionType != Package.CompressionType.DeletedRecord) && (pp.Entries[i].mnSize != 0))
                                     {
                                         if ((filterGroup == 0) || (pp.Entries[i].mGroup == filterGroup))
                                         { 

@@ -105,8 +105,8 @@ namespace FindPackage
                 Int32 inside = 0;
 
                 // When no part is active, nothing is scanned, because an empty query would match
-                // every resource.
-                if (allowType || allowGroup || allowInstance)
+                // every resource. A missing folder is skipped.
+                if ((allowType || allowGroup || allowInstance) && Directory.Exists(origin.FullPath))
                 {
                     foreach (String path in Directory.EnumerateFiles(origin.FullPath, "*.package", SearchOption.TopDirectoryOnly))
                     {
@@ -122,7 +122,7 @@ namespace FindPackage
                                 {
                                     foreach (Package.IndexEntry entryTGI in pp.Entries)
                                     {
-                                        if (entryTGI.mnCompressionType != (UInt16)Package.CompressionType.InternalDelete)
+                                        if (entryTGI.mnCompressionType != Package.CompressionType.DeletedRecord)
                                         {
                                             // Stays false only when no part is active, which the
                                             // check above rules out. In practice every entry that
@@ -161,7 +161,7 @@ namespace FindPackage
                                                 // Entries of this type get a text dump. RawData
                                                 // stays index-aligned with Entries by adding null
                                                 // for all other types.
-                                                if (entryTGI.mType == 0x2A9BE462)
+                                                if (entryTGI.mType == 0x2A8A5E22)
                                                 {
                                                     entry.RawData.Add(this.ReadTrayItem(pp, entryTGI));
                                                 }
@@ -180,7 +180,7 @@ namespace FindPackage
                                         inside++;
                                         entry.Entries.Add(entryTGI);
 
-                                        if (entryTGI.mType == 0x2A9BE462)
+                                        if (entryTGI.mType == 0x2A8A5E22)
                                         {
                                             entry.RawData.Add(this.ReadTrayItem(pp, entryTGI));
                                         }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml.Linq;
 using ProtoBuffer;
 using SeldaZa.IO;
+using Sims4.GameData.IO;
 
 namespace Sims4TrayImporter
 {

@@ -193,7 +193,7 @@ namespace Sims4TrayImporter
                         store_items_unknown = store_items.FirstOrDefault(k => k.GetAttributeValue("category") == "unknown");
                     store_category = store_items_unknown;
                 }
-                else if (keyref.Key.Type == (uint)ResourceTypes.CASPart)
+                else if (keyref.Key.Type == (uint)Sims4.GameData.PackageHelper.CommonFileTypes.CASPART)
                 {
                     if (store_items_cas == null)
                         store_items_cas = store_items.FirstOrDefault(k => k.GetAttributeValue("category") == "cas");
@@ -323,8 +323,8 @@ namespace Sims4TrayImporter
                     var creator = creators.Elements("creator")?.FirstOrDefault(k => k.GetAttributeValue("name") == name);
                     if (creator != null)
                     {
-                        CCUrl url = CCUrl.ParseUrl(creator.GetAttributeValue("url"), CCUrlRoles.Home, state: CCUrlState.Valid);
-                        CCUrl altUrl = CCUrl.ParseUrl(creator.GetAttributeValue("alt-url"), roles: CCUrlRoles.Home | CCUrlRoles.Alt, state: CCUrlState.Valid);
+                        CCUrl url = CCUrl.ParseUrl(creator.GetAttributeValue("url"), CCUrlRoles.Home, defaultState: CCUrlState.Valid);
+                        CCUrl altUrl = CCUrl.ParseUrl(creator.GetAttributeValue("alt-url"), defaultroles: CCUrlRoles.Home | CCUrlRoles.Alt, defaultState: CCUrlState.Valid);
                         CCCreatorInfo info = new CCCreatorInfo(name);
                         if (url != null || altUrl != null)
                         {
@@ -378,7 +378,7 @@ namespace Sims4TrayImporter
             // and creating stores, so changing it here alone would make saved items unreachable.
             if (type == 0 || type < 0x2000000 || type == 0xFFFFFFFF) // unknown type
                 itemCategory = "unknown";
-            else if (type == (uint)ResourceTypes.CASPart)
+            else if (type == (uint)Sims4.GameData.PackageHelper.CommonFileTypes.CASPART)
                 itemCategory = "cas";
             else
                 itemCategory = "build/buy";
@@ -496,7 +496,7 @@ namespace Sims4TrayImporter
 
                     if (type == 0 || type < 0x2000000 || type == 0xFFFFFFFF)
                         product_store.Add(product);
-                    else if (type == (uint)Sims4.DataTypes.ResourceTypes.CASPart)
+                    else if (type == (uint)Sims4.GameData.PackageHelper.CommonFileTypes.CASPART)
                         recoloring_store.Add(product);
                     else
                         statue_store.Add(product);
@@ -554,7 +554,7 @@ namespace Sims4TrayImporter
         {
             if (type == 0 || type < 0x2000000 || type == 0xFFFFFFFF) // unknown type
                 return "unknown";
-            if (type == (uint)ResourceTypes.CASPart)
+            if (type == (uint)Sims4.GameData.PackageHelper.CommonFileTypes.CASPART)
                 return "cas";
             return "build/buy";
         }

@@ -118,21 +118,21 @@ namespace Sims4TrayImporter
 
             try
             {
-                sb.AppendLine("Name            : " + Sims4.GameInfos.GameInstallation.Name);
-                sb.AppendLine("Version         : " + Sims4.GameInfos.GameInstallation.Version);
-                sb.AppendLine("DisplayName     : " + Sims4.GameInfos.GameInstallation.DisplayName);
-                sb.AppendLine("Locale          : " + Sims4.GameInfos.GameInstallation.Locale);
-                sb.AppendLine("InstallDir      : " + Sims4.GameInfos.GameInstallation.InstallDir);
-                sb.AppendLine("IsInstalled     : " + Sims4.GameInfos.GameInstallation.IsInstalled.ToString());
-                sb.AppendLine("IsLoadedFromXml : " + Sims4.GameInfos.GameInstallation.XmlSettings.IsLoaded.ToString());
+                sb.AppendLine("Name            : " + Sims4.GameInfo.GameInstallation.Name);
+                sb.AppendLine("Version         : " + Sims4.GameInfo.GameInstallation.Version);
+                sb.AppendLine("DisplayName     : " + Sims4.GameInfo.GameInstallation.DisplayName);
+                sb.AppendLine("Locale          : " + Sims4.GameInfo.GameInstallation.Locale);
+                sb.AppendLine("InstallDir      : " + Sims4.GameInfo.GameInstallation.InstallDir);
+                sb.AppendLine("IsInstalled     : " + Sims4.GameInfo.GameInstallation.IsInstalled.ToString());
+                sb.AppendLine("IsLoadedFromXml : " + Sims4.GameInfo.GameInstallation.XmlSettings.IsLoaded.ToString());
                 sb.AppendLine();
-                sb.AppendLine("ExePath         : " + HideUserName(Sims4.GameInfos.GameInstallation.ExePath));
+                sb.AppendLine("ExePath         : " + HideUserName(Sims4.GameInfo.GameInstallation.ExePath));
                 // A blank ExePath is reported as False without touching the file system.
-                sb.AppendLine("ExeExists       : " + (!string.IsNullOrWhiteSpace(Sims4.GameInfos.GameInstallation.ExePath) && File.Exists(Sims4.GameInfos.GameInstallation.ExePath)).ToString());
+                sb.AppendLine("ExeExists       : " + (!string.IsNullOrWhiteSpace(Sims4.GameInfo.GameInstallation.ExePath) && File.Exists(Sims4.GameInfo.GameInstallation.ExePath)).ToString());
 
                 // The 64-bit executable is expected beside ExePath. A blank ExePath yields ""
                 // rather than null, so HideUserName and File.Exists below get a string.
-                string exePath64 = !string.IsNullOrWhiteSpace(Sims4.GameInfos.GameInstallation.ExePath) ? Path.Combine(Path.GetDirectoryName(Sims4.GameInfos.GameInstallation.ExePath), "TS4_x64.exe") : "";
+                string exePath64 = !string.IsNullOrWhiteSpace(Sims4.GameInfo.GameInstallation.ExePath) ? Path.Combine(Path.GetDirectoryName(Sims4.GameInfo.GameInstallation.ExePath), "TS4_x64.exe") : "";
 
                 sb.AppendLine("ExePath (x64)   : " + HideUserName(exePath64));
                 sb.AppendLine("ExeExists (x64) : " + (!string.IsNullOrWhiteSpace(exePath64) && File.Exists(exePath64)).ToString());
@@ -167,17 +167,17 @@ namespace Sims4TrayImporter
 
                 // The masked copy is only for display. Every existence check below uses the real
                 // path.
-                string userdata = Sims4.GameInfos.GameInstallation.UserDataDir;
+                string userdata = Sims4.GameInfo.GameInstallation.UserDataDir;
                 userdata = HideUserName(userdata);
 
                 // Directory.Exists("") is false, so a null UserDataDir reads as missing.
-                bool bUserDataDir = Directory.Exists(Sims4.GameInfos.GameInstallation.UserDataDir ?? "");
+                bool bUserDataDir = Directory.Exists(Sims4.GameInfo.GameInstallation.UserDataDir ?? "");
 
                 sb.AppendLine("UserData        : " + userdata);
-                sb.AppendLine("UserDataExists  : " + Directory.Exists(Sims4.GameInfos.GameInstallation.UserDataDir).ToString());
+                sb.AppendLine("UserDataExists  : " + Directory.Exists(Sims4.GameInfo.GameInstallation.UserDataDir).ToString());
 
                 // Guarding on bUserDataDir keeps Path.Combine from seeing a null UserDataDir.
-                bool bTrayDir = bUserDataDir && Directory.Exists(Path.Combine(Sims4.GameInfos.GameInstallation.UserDataDir, "Tray"));
+                bool bTrayDir = bUserDataDir && Directory.Exists(Path.Combine(Sims4.GameInfo.GameInstallation.UserDataDir, "Tray"));
 
                 sb.AppendLine();
                 sb.AppendLine("Checking Tray folder...");
@@ -187,7 +187,7 @@ namespace Sims4TrayImporter
                 if (bTrayDir)
                 {
                     // Counts only top-level tray items; subfolders are not searched.
-                    int items = Directory.EnumerateFiles(Path.Combine(Sims4.GameInfos.GameInstallation.UserDataDir, "Tray"), "*.trayitem").Count();
+                    int items = Directory.EnumerateFiles(Path.Combine(Sims4.GameInfo.GameInstallation.UserDataDir, "Tray"), "*.trayitem").Count();
                     sb.AppendLine("LibraryCount    : " + items);
                 }
 
@@ -198,7 +198,7 @@ namespace Sims4TrayImporter
                 {
                     // A null UserDataDir makes Path.Combine throw here, which produces the bare
                     // "[Error]" line instead of aborting the report.
-                    string userdatamods = Path.Combine(Sims4.GameInfos.GameInstallation.UserDataDir, "Mods");
+                    string userdatamods = Path.Combine(Sims4.GameInfo.GameInstallation.UserDataDir, "Mods");
 
                     if (Directory.Exists(userdatamods))
                     {
@@ -222,7 +222,7 @@ namespace Sims4TrayImporter
 
                 try
                 {
-                    string data_client = Path.Combine(Sims4.GameInfos.GameInstallation.InstallDir, "Data", "Client");
+                    string data_client = Path.Combine(Sims4.GameInfo.GameInstallation.InstallDir, "Data", "Client");
 
                     // "?" matches exactly one character. The check passes only with more than 8
                     // matching packages; otherwise it prints nothing.
@@ -425,7 +425,7 @@ namespace Sims4TrayImporter
         {
             try
             {
-                string filename = Sims4.GameInfos.GameInstallation.XmlSettings.GetFile();
+                string filename = Sims4.GameInfo.GameInstallation.XmlSettings.GetFile();
 
                 if (File.Exists(filename))
                 {

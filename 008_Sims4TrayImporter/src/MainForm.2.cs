@@ -436,7 +436,17 @@ namespace Sims4TrayImporter
 
             base.OnShown(e);
 
-            LoadContent(false);
+            // A missing game or user data folder opens the Game settings first (which reload the
+            // content); cancelling them ends the program.
+            if (!GameEnvironmentTest(out var isReloading))
+            {
+                Close();
+                return;
+            }
+            if (!isReloading)
+            {
+                LoadContent(false);
+            }
             if (Sims4.GameInfo.GameInstallation.IsInstalled)
             {
                 AllowDrop = true;

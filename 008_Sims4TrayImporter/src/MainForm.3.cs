@@ -98,6 +98,10 @@ namespace Sims4TrayImporter
                     Documents = Documents,
                 });
 
+                // The other game settings (game folder, edition, language, ...) are applied as at
+                // start.
+                Program.SetupGame();
+
                 GameInstallation.Update();
 
                 // If something is changed, lets update the status accordingly.
@@ -686,8 +690,11 @@ namespace Sims4TrayImporter
                         {
                             using (var writer =
                                 new PackageWriter(
-                                    stream, 10U, 0))
+                                    stream, 10, 0))
                             {
+                                // One package: every entry is written between one BeginWrite
+                                // and one EndWrite.
+                                writer.BeginWrite();
                                 foreach (var file in item.GetFiles(null))
                                 {
                                     uint groupType;
@@ -746,18 +753,14 @@ namespace Sims4TrayImporter
                                     var resourceId =
                                         ulong.Parse(values[1].Substring(2),
                                             System.Globalization.NumberStyles.HexNumber);
-                                    // Each entry is wrapped in its own BeginWrite and EndWrite
-                                    // pair, and the source file is closed before EndWrite.
-                                    writer.BeginWrite();
                                     using (var source = SafeFileAccess.OpenRead(file))
                                     {
                                         writer.WriteEntry(
                                             new PackageWriter.Entry(groupType, instId, resourceId,
                                                 CompressionType.Zlib), source);
                                     }
-
-                                    writer.EndWrite();
                                 }
+                                writer.EndWrite();
 
                                 using (var dest = System.IO.File.Create(dialog.FileName))
                                 {
@@ -856,7 +859,7 @@ namespace Sims4TrayImporter
         private bool ShowSettings(SettingsPageId initialPage = SettingsPageId.None, bool allowRestart = true)
         {
             return SettingsDialog.ShowDialogAuto(this, initialPage: initialPage,
-                showSafeMode: false, allowRestart: allowRestart, allowMassUpdate: false);
+                allowRestart: allowRestart);
         }
 
         #endregion

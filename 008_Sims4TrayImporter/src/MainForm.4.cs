@@ -21,6 +21,7 @@ using Sims4TrayImporter.Helpers;
 using Sims4TrayImporter.ProgressTest;
 using SeldaZa;
 using SeldaZa.IO;
+using Sims4.GameData.IO;
 using SeldaZa.Windows.Forms;
 
 namespace Sims4TrayImporter
@@ -896,7 +897,7 @@ namespace Sims4TrayImporter
                 }
                 exportEntries.Add(fi);
                 string name = fi.FullAltName;
-                if (fi.FileType != FileType.Folder)
+                if (fi.FileType != FileEntryType.Folder)
                 {
                     try
                     {

@@ -145,9 +145,9 @@ internal partial class MainForm : FormEx, IUpdateLocale
             miExportWithCC.Enabled = hasSelection;
             tabStripExport.Enabled = hasSelection;
             tabStripExportNoCC.Enabled = hasSelection;
-            // Exporting with custom content or images is not offered for CAS presets.
-            tabStripExportWithCC.Enabled = hasSelection && selectedItem.Metadata.Type != TrayItemType.CASPreset;
-            tabStripExportImages.Enabled = hasSelection && selectedItem.Metadata.Type != TrayItemType.CASPreset;
+            // (CAS presets, for which another version offers neither, are no tray item type here.)
+            tabStripExportWithCC.Enabled = hasSelection;
+            tabStripExportImages.Enabled = hasSelection;
             miEdit.Enabled = hasSelection;
             miRefreshView.Enabled = CurrentView.ViewMode == ContentListViewMode.List & hasSelection;
             // MtxIds must be non-null and non-empty for this check to be offered.

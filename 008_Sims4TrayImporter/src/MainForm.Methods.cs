@@ -309,7 +309,7 @@ namespace Sims4TrayImporter
                     if (reload)
                     {
                         CurrentView.VirtualListSize = 0;
-                        (mCommonCache!.LoadedItemsCache!)!.Clear();
+                        mCommonCache!.LoadedItemsCache!.Clear();
                         if (CurrentView != libUIClassic)
                         {
                             libUIClassic.VirtualListSize = 0;
@@ -347,7 +347,7 @@ namespace Sims4TrayImporter
                             {
                             }
                         }
-                        (mCommonCache!.LoadedItemsCache!).Sort(new TrayItemSorter(TrayItemSortMode.ModificationTime, ListSortDirection.Descending));
+                        (mCommonCache!.LoadedItemsCache!).Sort(new TrayItemSorter(TrayItemSortMode.Date, ListSortDirection.Descending));
                         // lastCheck was just set from the folder's write time, so its Ticks are
                         // zero only for a zero timestamp. In that case the unfiltered loaded list
                         // is shown directly.
@@ -528,13 +528,13 @@ namespace Sims4TrayImporter
                     {
                         // Window painting is locked while the detail view switches items, to avoid
                         // flicker. The lock is released only on the path where it was taken.
-                        NativeMethods.User32.LockWindowUpdate(generalView);
+                        Standard.NativeMethods.User32.LockWindowUpdate(generalView);
                     }
                     generalView.UserName = mCommonCache!.FilterOptions.UserName;
                     generalView.SelectedItem = selectedItem;
                     if (generalView.Visible)
                     {
-                        NativeMethods.User32.LockWindowUpdate(null);
+                        Standard.NativeMethods.User32.LockWindowUpdate(null);
                     }
                 }
                 else

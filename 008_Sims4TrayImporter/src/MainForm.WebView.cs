@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Sims4TrayImporter.Controls;
 
 namespace Sims4TrayImporter
 {
@@ -105,7 +106,7 @@ namespace Sims4TrayImporter
                 {
                     // When called because the web app started, the list container is hidden only
                     // in list mode. In tile mode it stays visible underneath the web view.
-                    viewContainer.Visible = (view.ViewMode != Controls.ContentListViewMode.List);
+                    viewContainer.Visible = (view.ViewMode != ContentListViewMode.List);
                 }
                 // The selection is cleared so the details view does not keep pointing at an item
                 // while the web page covers the list.
@@ -120,7 +121,7 @@ namespace Sims4TrayImporter
             {
                 if (_selectedIndex != -1) view.RestoreSelection();
                 webView.Visible = false;
-                if (view.ViewMode == Controls.ContentListViewMode.List)
+                if (view.ViewMode == ContentListViewMode.List)
                 {
                     viewContainer.Visible = true;
                     // The list is disabled while the shared cache has index 1 selected.

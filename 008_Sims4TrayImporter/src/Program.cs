@@ -153,7 +153,7 @@ namespace Sims4TrayImporter
         /// setup. Otherwise each game setting is copied to the SetupParams property of the same
         /// name.
         /// </summary>
-        static void SetupGame()
+        internal static void SetupGame()
         {
             try
             {

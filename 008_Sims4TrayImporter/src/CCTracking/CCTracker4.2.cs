@@ -31,7 +31,7 @@ namespace Sims4TrayImporter.CCTracking
         {
             // Duplicate folder names are removed using the platform path comparer. A null array
             // counts as no custom folders.
-            var customFolderList = new HashSet<string>(customFolders ?? Array.Empty<string>(), EnvironmentHelper.StringComparer).ToArray();
+            var customFolderList = new HashSet<string>(GetFullFolderPaths(customFolders) ?? Array.Empty<string>(), EnvironmentHelper.StringComparer).ToArray();
             LoadCache(scanSources, customFolderList, cancellationToken);
 
             var duplicates = new Dictionary<ResourceKey, ResourceKeyRef>(256);
@@ -140,7 +140,7 @@ namespace Sims4TrayImporter.CCTracking
                         {
                             // Only the exact root folder is compared. If reading the root throws,
                             // the exception is swallowed and the file is kept.
-                            if (!customFolderList.Contains(fileSource.Root.FullName))
+                            if (!customFolderList.Contains(fileSource.Root.FullName, EnvironmentHelper.StringComparer))
                             {
                                 continue;
                             }
@@ -149,7 +149,7 @@ namespace Sims4TrayImporter.CCTracking
                     }
 
                     // expand groups back into instances
-                    var indices = kvp.Value.FileCache.Entries?.Where(entry => entry.mnCompressionType != 65504).Select(entry => new ResourceKey(entry.mType, entry.mGroup, entry.FullInstance)).Distinct();
+                    var indices = kvp.Value.FileCache.Entries?.Where(entry => entry.mnCompressionType != CompressionType.DeletedRecord).Select(entry => new ResourceKey(entry.mType, entry.mGroup, entry.FullInstance)).Distinct();
                     // A package without an entry list contributes no resources.
                     if (indices == null)
                     {
@@ -288,7 +288,7 @@ namespace Sims4TrayImporter.CCTracking
                     }
 
                     // expand groups back into instances
-                    var indices = new HashSet<ResourceKey>(kvp.Value.FileCache.Entries?.Where(entry => entry.mnCompressionType != 65504).Select(entry => new ResourceKey(entry.mType, entry.mGroup, entry.FullInstance))!);
+                    var indices = new HashSet<ResourceKey>(kvp.Value.FileCache.Entries?.Where(entry => entry.mnCompressionType != CompressionType.DeletedRecord).Select(entry => new ResourceKey(entry.mType, entry.mGroup, entry.FullInstance))!);
 
                     // iterate package entries
                     foreach (var resourceKey in indices)
@@ -755,7 +755,7 @@ namespace Sims4TrayImporter.CCTracking
                             cachedFile = CreateFileSource(fileName, fileState, cachedFileOrigin, fullfileName, folder, folderEntries, ref cacheIndex);
 
                             // add children
-                            var validEntries = indices?.Where(k => k.mnCompressionType != 65504 && !k.IsEmpty);
+                            var validEntries = indices?.Where(k => k.mnCompressionType != CompressionType.DeletedRecord && !k.IsEmpty);
                             cache.CreateEntry(cachedFile, validEntries);
 
                             // complete file setup

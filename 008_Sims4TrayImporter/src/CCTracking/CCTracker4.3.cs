@@ -210,7 +210,7 @@ namespace Sims4TrayImporter.CCTracking
                                     // Index entries with compression type 0xFFE0 and empty entries
                                     // are dropped. IsCommonEntry uses the same filter. The query
                                     // is lazy and is evaluated by CreateEntry and again by Any.
-                                    var filteredEntries = entries != null ? entries.Where(k => k.mnCompressionType != 0xFFE0 && !k.IsEmpty) : null;
+                                    var filteredEntries = entries != null ? entries.Where(k => k.mnCompressionType != CompressionType.DeletedRecord && !k.IsEmpty) : null;
 
                                     store.CreateEntry(fileSource, filteredEntries);
 
@@ -474,7 +474,7 @@ namespace Sims4TrayImporter.CCTracking
         /// </summary>
         private static bool IsCommonEntry(IndexEntry entry)
         {
-            if (entry.mnCompressionType == 0xFFE0 || entry.IsEmpty)
+            if (entry.mnCompressionType == CompressionType.DeletedRecord || entry.IsEmpty)
             {
                 return (false);
             }
@@ -536,7 +536,7 @@ namespace Sims4TrayImporter.CCTracking
 
             foreach (var item in searchParts)
             {
-                if (storeItems.TryGetValue(item, out var idxe))
+                if (storeItems.TryGetValue(item, out IndexEntry idxe))
                 {
                     itemCollection.Add(new ResourceKeyRef(resourceType, idxe.mGroup, item, null, null, fileSource));
                     matchCollection.Add(item);
@@ -561,7 +561,7 @@ namespace Sims4TrayImporter.CCTracking
 
             foreach (var item in searchParts)
             {
-                if (storeItems.TryGetValue(item, out var idxe))
+                if (storeItems.TryGetValue(item, out IndexEntry idxe))
                 {
                     if (!groupNegate || idxe.mGroup == groupValue)
                     {
@@ -588,7 +588,7 @@ namespace Sims4TrayImporter.CCTracking
 
             foreach (var item in searchParts)
             {
-                if (storeItems.TryGetValue(item, out var idxe))
+                if (storeItems.TryGetValue(item, out IndexEntry idxe))
                 {
                     itemCollection.Add(new ResourceKeyRef(resourceType, idxe.mGroup, item, null, null, fileSource));
                     // TryAdd ignores instances that are already present, just like HashSet.Add.
@@ -612,7 +612,7 @@ namespace Sims4TrayImporter.CCTracking
 
             foreach (var item in searchParts)
             {
-                if (storeItems.TryGetValue(item, out var idxe))
+                if (storeItems.TryGetValue(item, out IndexEntry idxe))
                 {
                     if (!groupNegate || idxe.mGroup == groupValue)
                     {

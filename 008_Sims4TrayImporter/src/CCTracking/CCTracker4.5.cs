@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using ResourceKey = DRASANEX.Sims4.Network.ResourceKeys.ResourceKey;
 
 namespace Sims4TrayImporter.CCTracking
 {
@@ -263,6 +264,101 @@ namespace Sims4TrayImporter.CCTracking
         private List<ResourceKeyRef> BuildPackageList(string[] customFolders, SearchLists searchList, CancellationToken cancellationToken)
         {
             return BuildPackageListNEWParallel(customFolders, searchList, cancellationToken);
+        }
+
+        /// <summary>
+        /// The per-file step of the parallel search (the loop body of BuildPackageListNEW): every
+        /// type cache of the file is matched against the search lists of its type. Sim parts go to
+        /// cas_keyrefs, objects, lot traits and resource keys to obj_keyrefs.
+        /// </summary>
+        private void MatchFileEntry(KeyValuePair<string, FileTreeEntry> kvp, ParallelLoopState state, bool isCustomSource, SearchLists searchList, object syncobj,
+            bool hasCAS, bool hasSKN, bool hasASP, bool hasTRT, bool hasOBJ, bool hasKEY, bool hasLOTTRT, bool hasAnyOBJ, bool hasPreset, bool hasFaceSlider, bool hasBodySlider, bool hasSlider,
+            ILookup<CommonFileTypes, ResourceKey> resKeyGrouped, int initialResCount, ConcurrentBag<ResourceKeyRef> cas_keyrefs, ConcurrentBag<ResourceKeyRef> obj_keyrefs,
+            ConcurrentDictionary<ulong, byte> matchedCas, ConcurrentDictionary<ulong, byte> matchedSkn, ConcurrentDictionary<ulong, byte> matchedAsp, ConcurrentDictionary<ulong, byte> matchedTrt,
+            ConcurrentDictionary<ulong, byte> matchedObj, ConcurrentDictionary<ResourceKey, byte> matchedKey, ConcurrentDictionary<ulong, byte> matchedLotTrt, ConcurrentDictionary<ulong, byte> matchedPre,
+            ConcurrentDictionary<ulong, byte> matchedFSMOD, ConcurrentDictionary<ulong, byte> matchedBSMOD)
+        {
+            try
+            {
+                var source = kvp.Value.FileSource;
+                // A custom file counts only when its root folder is one of the searched folders.
+                if (isCustomSource && !GetFullFolderPaths(customSearchFolders).Contains(source.Root.FullName, EnvironmentHelper.StringComparer))
+                    return;
+                var typeList = kvp.Value.FileCache;
+                // A per-file copy of each key group, holding only the types this file contains.
+                var typeQueue = !hasKEY ? null
+                    : resKeyGrouped.Where(k => typeList.TypeCaches.ContainsKey(k.Key)).ToDictionary(k => k.Key, v => v.ToList());
+                var typeRefs = initialResCount;
+                foreach (var typeCache in typeList.TypeCaches)
+                {
+                    switch (typeCache.Key)
+                    {
+                        case CommonFileTypes.CASPART:
+                            if (hasCAS)
+                                CollectMatchesParallel((uint)CommonFileTypes.CASPART, searchList.CASParts, typeCache.Value, source, cas_keyrefs, matchedCas, syncobj);
+                            break;
+                        case CommonFileTypes.SKINTONE:
+                            if (hasSKN)
+                                CollectMatchesParallel((uint)CommonFileTypes.SKINTONE, searchList.SkinTones, typeCache.Value, source, cas_keyrefs, matchedSkn, syncobj);
+                            break;
+                        case CommonFileTypes.DATA:
+                            // Aspirations, sim traits and lot traits share the type and differ by group.
+                            if (hasASP)
+                                CollectMatchesParallel((uint)CommonFileTypes.DATA, 0x0020FC6Du, searchList.SimAspirations, typeCache.Value, source, cas_keyrefs, matchedAsp, syncobj);
+                            if (hasTRT)
+                                CollectMatchesParallel((uint)CommonFileTypes.DATA, 0x005FDD0Cu, searchList.SimTraits, typeCache.Value, source, cas_keyrefs, matchedTrt, syncobj);
+                            if (hasLOTTRT)
+                                CollectMatchesParallel((uint)CommonFileTypes.DATA, 0x001D87A5u, searchList.LotTraits, typeCache.Value, source, obj_keyrefs, matchedLotTrt, syncobj);
+                            break;
+                        case CommonFileTypes.SCPT:
+                            if (hasPreset)
+                                CollectMatchesParallel((uint)CommonFileTypes.SCPT, searchList.CASPresets, typeCache.Value, source, cas_keyrefs, matchedPre, syncobj);
+                            break;
+                        case CommonFileTypes.SMOD:
+                            if (hasFaceSlider)
+                                CollectMatchesParallel((uint)CommonFileTypes.SMOD, searchList.FaceSliders, typeCache.Value, source, cas_keyrefs, matchedFSMOD, syncobj);
+                            if (hasBodySlider)
+                                CollectMatchesParallel((uint)CommonFileTypes.SMOD, searchList.BodySliders, typeCache.Value, source, cas_keyrefs, matchedBSMOD, syncobj);
+                            break;
+                        default:
+                            if (hasOBJ && (typeCache.Key is CommonFileTypes.OBJCATALOG or CommonFileTypes.OBJECTDEFINITION))
+                                CollectMatchesParallel((uint)typeCache.Key, searchList.Objects, typeCache.Value, source, obj_keyrefs, matchedObj, syncobj);
+                            if (typeRefs > 0 && typeQueue.TryGetValue(typeCache.Key, out var keys))
+                            {
+                                // Looked up by instance; type and group are checked on the found entry.
+                                for (var i = 0; i < keys.Count && typeRefs > 0; i++)
+                                {
+                                    var key = keys[i];
+                                    if (typeCache.Value.TryGetValue(key.Instance, out Sims4.GameData.Package.IndexEntry found) && found.Equals(key.Type, key.Group, key.Instance))
+                                    {
+                                        obj_keyrefs.Add(new ResourceKeyRef(key, null, null, source));
+                                        matchedKey.TryAdd(key, 0);
+                                        keys.RemoveAt(i--);
+                                        typeRefs--;
+                                    }
+                                }
+                            }
+                            break;
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Game copies (Common and up) of one key found more than once: only the copy with the
+        /// highest GetPriority is kept. Mod copies all stay, so overrides remain visible.
+        /// </summary>
+        private List<ResourceKeyRef> DoPostProcess(List<ResourceKeyRef> keyrefs)
+        {
+            var cleanup = (from k in keyrefs where k.Origin >= FileOrigin.Common group k by k.Key into k where k.Skip(1).Any() from items in k.OrderByDescending(item => GetPriority(item)).Skip(1) select items).ToList();
+            if (cleanup.Count > 0)
+            {
+                return keyrefs.Except(cleanup, ResourceKeyRef.EqualityRefComparer.Default).ToList();
+            }
+            return keyrefs;
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace Sims4TrayImporter.CCTracking
             LoadCache(customFolders, cancellationToken);
             // Folder matching uses EnvironmentHelper.StringComparer. A null array yields an empty
             // set.
-            HashSet<string> customFoldersHash = new HashSet<string>(customFolders ?? new string[0], EnvironmentHelper.StringComparer);
+            HashSet<string> customFoldersHash = new HashSet<string>(GetFullFolderPaths(customFolders) ?? new string[0], EnvironmentHelper.StringComparer);
             brokenFiles = new List<FileSource>();
             int progressCurrent = 0;
             List<ResourceKeyRef> quickList = new List<ResourceKeyRef>(1000);
@@ -42,8 +42,8 @@ namespace Sims4TrayImporter.CCTracking
             {
                 if (cancellationToken.IsCancellationRequested)
                     cancellationToken.ThrowIfCancellationRequested();
-                // Origins above Custom are never scanned, and neither are empty trees.
-                if (fileTreeCache.Origin > FileOrigin.Custom || fileTreeCache.Count == 0)
+                // Game origins (Common and above) are never scanned, and neither are empty trees.
+                if (fileTreeCache.Origin >= FileOrigin.Common || fileTreeCache.Count == 0)
                     continue;
                 bool isCustom = fileTreeCache.Origin == FileOrigin.Custom;
                 // Custom content is scanned only when custom search is allowed and at least one
@@ -208,7 +208,7 @@ namespace Sims4TrayImporter.CCTracking
                         from k in buildObjectList.LotObjects
                         where k.Attributes != null && k.Attributes.Data != null
                         from data in k.Attributes.Data
-                        where data.Type == PersistenceMaster.PersistableData.DataType.persistable_mannequin_component && data.PersistableMannequinComponent?.SimInfoData != null
+                        where data.Type == PersistenceMaster.PersistableData.DataType.MannequinComponent && data.PersistableMannequinComponent?.SimInfoData != null
                         select data.PersistableMannequinComponent.SimInfoData;
                     int found = 0;
                     foreach (MannequinSimData simData in simDatas)
@@ -258,9 +258,9 @@ namespace Sims4TrayImporter.CCTracking
             List<ResourceKeyRef> pass3Extra = new List<ResourceKeyRef>();
 
             // Grouping by FileSource lets each package be opened once for all of its resources.
-            // References without a FileSource, or with an origin above Custom, are left out.
+            // References without a FileSource, or with a game origin (Common and above), are left out.
             foreach (IGrouping<FileSource, ResourceKeyRef> group in resourceKeyRefs
-                .Where(k => k.Origin <= Sims4.GameData.PackageHelper.FileOrigin.Custom && k.FileSource != null).GroupBy(k => k.FileSource))
+                .Where(k => k.Origin < FileOrigin.Common && k.FileSource != null).GroupBy(k => k.FileSource))
             {
                 if (cancellationToken.IsCancellationRequested)
                     cancellationToken.ThrowIfCancellationRequested();
@@ -351,7 +351,7 @@ namespace Sims4TrayImporter.CCTracking
                                         // entries with compression type 0xFFE0. Only the first
                                         // preset that contains a sculpt or modifier with the key's
                                         // instance is linked, because the break stops the search.
-                                        foreach (Sims4.GameData.Package.IndexEntry entry in package.Entries.Where(k => k.mType == 0xEAA32ADD && k.mnCompressionType != 0xFFE0))
+                                        foreach (Sims4.GameData.Package.IndexEntry entry in package.Entries.Where(k => k.mType == 0xEAA32ADD && k.mnCompressionType != Sims4.GameData.Package.CompressionType.DeletedRecord))
                                         {
                                             using (Stream caspresetStream = package.OpenResource(entry, false))
                                             {
@@ -445,14 +445,14 @@ namespace Sims4TrayImporter.CCTracking
                 {
                     ResourceContainers resourceContainers = ResourceContainers.None;
                     FileSource source = null;
-                    // A key found in this file's cache and owned by an origin at or below Custom
-                    // gets no dependency entry at all. A key found under a higher origin is
+                    // A key found in this file's cache and owned by a mod origin (below Common)
+                    // gets no dependency entry at all. A key found under a game origin is
                     // recorded with this file as its source. A key that is not found is recorded
                     // with a null FileSource, which ContainsMissingReferences treats as missing.
                     if (sortedTypes.TryGetValue((CommonFileTypes)key.Type, out TypeCache typeCache)
                         && typeCache.TryGetValue(key, out Sims4.GameData.Package.IndexEntry _))
                     {
-                        if (resourceKeyRef.Origin <= Sims4.GameData.PackageHelper.FileOrigin.Custom)
+                        if (resourceKeyRef.Origin < FileOrigin.Common)
                             continue;
                         resourceContainers = ResourceContainers.Self | ResourceContainers.Game;
                         source = resourceKeyRef.FileSource;
@@ -487,12 +487,12 @@ namespace Sims4TrayImporter.CCTracking
                     ResourceContainers resourceContainers = ResourceContainers.None;
                     FileSource source = null;
                     // The same resolution rules as the ResourceKeyInstanceFirst overload apply:
-                    // found at or below Custom means skipped, found higher means sourced from this
+                    // found under a mod origin means skipped, under a game origin means sourced from this
                     // file, not found means a null FileSource.
                     if (sortedTypes.TryGetValue((CommonFileTypes)key.Type, out TypeCache typeCache)
                         && typeCache.TryGetValue(key, out Sims4.GameData.Package.IndexEntry _))
                     {
-                        if (resourceKeyRef.Origin <= Sims4.GameData.PackageHelper.FileOrigin.Custom)
+                        if (resourceKeyRef.Origin < FileOrigin.Common)
                             continue;
                         resourceContainers = ResourceContainers.Self | ResourceContainers.Game;
                         source = resourceKeyRef.FileSource;
@@ -533,7 +533,7 @@ namespace Sims4TrayImporter.CCTracking
                             && typeCache.ResourceIds.TryGetValue(instance, out TypeCache.EntryRange range)
                             && range.Count > 0)
                         {
-                            if (resourceKeyRef.Origin <= Sims4.GameData.PackageHelper.FileOrigin.Custom)
+                            if (resourceKeyRef.Origin < FileOrigin.Common)
                                 continue;
                             resourceContainers = ResourceContainers.Self | ResourceContainers.Game;
                             source = resourceKeyRef.FileSource;

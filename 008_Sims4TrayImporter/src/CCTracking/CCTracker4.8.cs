@@ -86,7 +86,7 @@ namespace Sims4TrayImporter.CCTracking
                                         // The containment flag comes from this package's Origin;
                                         // the flags are ORed together over every package that
                                         // holds the key.
-                                        keyref.Containers |= fileSource.Origin >= FileOrigin.Custom ? ResourceContainers.Stock : fileSource.Origin == FileOrigin.Custom ? ResourceContainers.Innate : ResourceContainers.Custom;
+                                        keyref.Containers |= fileSource.Origin >= FileOrigin.Common ? ResourceContainers.Stock : fileSource.Origin == FileOrigin.UserMods ? ResourceContainers.Innate : ResourceContainers.Custom;
                                     }
                                 }
                             }
@@ -181,7 +181,7 @@ namespace Sims4TrayImporter.CCTracking
                                         reference.Containers |= ResourceContainers.External;
                                     }
 
-                                    reference.Containers |= fileSource.Origin >= FileOrigin.Custom ? ResourceContainers.Stock : fileSource.Origin == FileOrigin.Custom ? ResourceContainers.Innate : ResourceContainers.Custom;
+                                    reference.Containers |= fileSource.Origin >= FileOrigin.Common ? ResourceContainers.Stock : fileSource.Origin == FileOrigin.UserMods ? ResourceContainers.Innate : ResourceContainers.Custom;
                                 }
                             }
 
@@ -219,6 +219,9 @@ namespace Sims4TrayImporter.CCTracking
 
             public PackageUsage(int usageCount, string name, List<ResourceUsage> contents)
                 : this(usageCount, name, null, contents) { }
+
+            public PackageUsage(int usageCount, string name, string displayName)
+                : this(usageCount, name, displayName, null) { }
 
             public PackageUsage(int usageCount, string name, string displayName, List<ResourceUsage> contents)
             {

@@ -14,6 +14,7 @@ namespace Sims4TrayImporter.CCTracking
         public enum ScanSources
         {
             Default = 0,
+            None = Default,     // name of another version
             Game = 0x01,
             Mods = 0x02,
             Customs = 0x04,
@@ -22,6 +23,14 @@ namespace Sims4TrayImporter.CCTracking
             /// test against Default always matches nothing.
             /// </summary>
             All = Game | Mods | Customs
+        }
+        /// <summary>
+        /// Start counts of PackageUsage/ResourceUsage: Found is the first use, None an unused package.
+        /// </summary>
+        internal static class MatchFlags
+        {
+            public const int None = 0;
+            public const int Found = 1;
         }
         [Flags]
         enum FolderOriginFlags

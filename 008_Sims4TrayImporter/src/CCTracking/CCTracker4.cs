@@ -526,6 +526,7 @@ namespace Sims4TrayImporter.CCTracking
         /// </summary>
         IEnumerable<KeyValuePair<string, FileTreeEntry>> EnumerateFileCache(FolderOriginFlags origins, string[] customFolders, IComparer<string> comparer)
         {
+            customFolders = GetFullFolderPaths(customFolders);
             foreach (var c in _contentCache.GetAllOrigins())
             {
                 if (includeOriginals || c.Origin < FileOrigin.CoreMod)
@@ -544,12 +545,20 @@ namespace Sims4TrayImporter.CCTracking
 
                         foreach (var item in c.FileEntries.OrderBy(k => k.Key, comparer))
                         {
-                            if (!isCustomSource || Array.IndexOf(customFolders, item.Value.FileSource.Root.FullName) != -1)
+                            if (!isCustomSource || customFolders.Contains(item.Value.FileSource.Root.FullName, EnvironmentHelper.StringComparer))
                                 yield return item;
                         }
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The folders in the form the cache keeps its roots (GetSearchFoldersEx): variables expanded, full path.
+        /// </summary>
+        static string[] GetFullFolderPaths(string[] folders)
+        {
+            return folders?.Select(k => { try { return System.IO.Path.GetFullPath(Environment.ExpandEnvironmentVariables(k)); } catch { return k; } }).ToArray();
         }
 
         /// <summary>

@@ -34,7 +34,22 @@ namespace Sims4TrayImporter.CCTracking
         UserMods    = 2,        // user mods files
         Common      = 3,        // game content files
         Packs       = 4,        // game dlc files
-        Deltas      = 5         // update files
+        Deltas      = 5,        // update files
+
+        // Names of another version, same values (callers compare with them)
+        Unknown         = None,
+        CommonFolder    = None,     // grouped with Unknown as "Custom Paths"
+        Mods            = UserMods,
+        CoreMod         = Common,
+        User            = Common,
+        Game            = Common,
+        Premade         = Common,
+        Candidates3     = Common,
+        FileImport      = Common,   // export takes mod files only
+        HighPriority    = Common,
+        DataClient      = Common,
+        LowPriority     = Packs,
+        DataSimulation  = Packs,
     }
 
     /// <summary>

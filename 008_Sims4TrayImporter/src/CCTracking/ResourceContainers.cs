@@ -17,6 +17,8 @@ namespace Sims4TrayImporter.CCTracking
         Game = 0x100,
         Mods = 0x200,
         Custom = 0x400,
+        Stock = Game,       // names of another version
+        Innate = Mods,
 
         SourceMask = 0x00FF,
         LocationMask = 0xFF00,

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using ResourceKey = DRASANEX.Sims4.Network.ResourceKeys.ResourceKey;
 
 namespace Sims4TrayImporter.CCTracking
 {
@@ -93,54 +94,54 @@ namespace Sims4TrayImporter.CCTracking
 							{
 								switch (typeCache.Key)
 								{
-									case CommonFileTypes.CasPart:
+									case CommonFileTypes.CASPART:
 										if (matchParts)
 										{
-											CollectMatches((uint)CommonFileTypes.CasPart, searchList.CASParts, typeCache.Value, source, presentResult, hitParts);
+											CollectMatches((uint)CommonFileTypes.CASPART, searchList.CASParts, typeCache.Value, source, presentResult, hitParts);
 										}
 										break;
-									case CommonFileTypes.SkinTone:
+									case CommonFileTypes.SKINTONE:
 										if (matchTones)
 										{
-											CollectMatches((uint)CommonFileTypes.SkinTone, searchList.SkinTones, typeCache.Value, source, presentResult, hitTones);
+											CollectMatches((uint)CommonFileTypes.SKINTONE, searchList.SkinTones, typeCache.Value, source, presentResult, hitTones);
 										}
 										break;
-									case CommonFileTypes.Trait:
+									case CommonFileTypes.DATA:
 										if (matchAspirations)
 										{
 											// The same trait type holds aspirations, sim traits
 											// and lot traits; each is told apart by its own group
 											// value passed here.
-											CollectMatches((uint)CommonFileTypes.Trait, 2161773u, searchList.SimAspirations, typeCache.Value, source, presentResult, hitAspirations);
+											CollectMatches((uint)CommonFileTypes.DATA, 2161773u, searchList.SimAspirations, typeCache.Value, source, presentResult, hitAspirations);
 										}
 										if (matchTraits)
 										{
-											CollectMatches((uint)CommonFileTypes.Trait, 6282508u, searchList.SimTraits, typeCache.Value, source, presentResult, hitTraits);
+											CollectMatches((uint)CommonFileTypes.DATA, 6282508u, searchList.SimTraits, typeCache.Value, source, presentResult, hitTraits);
 										}
 										if (matchLotTraits)
 										{
 											// Lot traits go to presentList with objects and keys,
 											// not to presentResult, so they are reported in the
 											// second block.
-											CollectMatches((uint)CommonFileTypes.Trait, 1935269u, searchList.LotTraits, typeCache.Value, source, presentList, hitLotTraits);
+											CollectMatches((uint)CommonFileTypes.DATA, 1935269u, searchList.LotTraits, typeCache.Value, source, presentList, hitLotTraits);
 										}
 										break;
-									case CommonFileTypes.CasPreset:
+									case CommonFileTypes.SCPT:
 										if (matchPresets)
 										{
-											CollectMatches((uint)CommonFileTypes.CasPreset, searchList.CASPresets, typeCache.Value, source, presentResult, hitPresets);
+											CollectMatches((uint)CommonFileTypes.SCPT, searchList.CASPresets, typeCache.Value, source, presentResult, hitPresets);
 										}
 										break;
-									case CommonFileTypes.Data:
+									case CommonFileTypes.SMOD:
 										if (matchSliders)
 										{
 											if (matchFaceSlider)
 											{
-												CollectMatches((uint)CommonFileTypes.Data, searchList.FaceSliders, typeCache.Value, source, presentResult, hitFace);
+												CollectMatches((uint)CommonFileTypes.SMOD, searchList.FaceSliders, typeCache.Value, source, presentResult, hitFace);
 											}
 											if (matchBodySlider)
 											{
-												CollectMatches((uint)CommonFileTypes.Data, searchList.BodySliders, typeCache.Value, source, presentResult, hitBody);
+												CollectMatches((uint)CommonFileTypes.SMOD, searchList.BodySliders, typeCache.Value, source, presentResult, hitBody);
 											}
 										}
 										break;
@@ -149,7 +150,7 @@ namespace Sims4TrayImporter.CCTracking
 										{
 											// Objects are matched in geometry and tuning resources
 											// only.
-											if (matchObjects && (typeCache.Key is CommonFileTypes.Geometry or CommonFileTypes.Tuning))
+											if (matchObjects && (typeCache.Key is CommonFileTypes.OBJCATALOG or CommonFileTypes.OBJECTDEFINITION))
 											{
 												CollectMatches((uint)typeCache.Key, searchList.Objects, typeCache.Value, source, presentList, hitObjs);
 											}
@@ -164,7 +165,7 @@ namespace Sims4TrayImporter.CCTracking
 														// The cache is looked up by instance alone, so the
 														// type and group are checked against the found entry
 														// before it counts as a hit.
-														if (typeCache.Value.TryGetValue(keys[i].Instance, out var found))
+														if (typeCache.Value.TryGetValue(keys[i].Instance, out IndexEntry found))
 														{
 															var key = keys[i];
 															if (found.Equals(key.Type, key.Group, key.Instance))
@@ -214,19 +215,19 @@ namespace Sims4TrayImporter.CCTracking
 					{
 						if (matchParts)
 						{
-							AddOrphans(presentResult, searchList.CASParts, hitParts, (uint)CommonFileTypes.CasPart, 0u);
+							AddOrphans(presentResult, searchList.CASParts, hitParts, (uint)CommonFileTypes.CASPART, 0u);
 						}
 						if (matchTones)
 						{
-							AddOrphans(presentResult, searchList.SkinTones, hitTones, (uint)CommonFileTypes.SkinTone, 0u);
+							AddOrphans(presentResult, searchList.SkinTones, hitTones, (uint)CommonFileTypes.SKINTONE, 0u);
 						}
 						if (matchAspirations)
 						{
-							AddOrphans(presentResult, searchList.SimAspirations, hitAspirations, (uint)CommonFileTypes.Trait, 2161773u);
+							AddOrphans(presentResult, searchList.SimAspirations, hitAspirations, (uint)CommonFileTypes.DATA, 2161773u);
 						}
 						if (matchTraits)
 						{
-							AddOrphans(presentResult, searchList.SimTraits, hitTraits, (uint)CommonFileTypes.Trait, 6282508u);
+							AddOrphans(presentResult, searchList.SimTraits, hitTraits, (uint)CommonFileTypes.DATA, 6282508u);
 						}
 					}
 					if (presentResult.Count > 0)
@@ -252,7 +253,7 @@ namespace Sims4TrayImporter.CCTracking
 						}
 						if (matchLotTraits)
 						{
-							AddOrphans(presentList, searchList.LotTraits, hitLotTraits, (uint)CommonFileTypes.Trait, 1935269u);
+							AddOrphans(presentList, searchList.LotTraits, hitLotTraits, (uint)CommonFileTypes.DATA, 1935269u);
 						}
 					}
 					if (presentList.Count > 0)
@@ -280,7 +281,7 @@ namespace Sims4TrayImporter.CCTracking
 					if (matchedParts.Count != searchParts.Length)
 					{
 						var missing = searchParts.Except(matchedParts);
-						output.AddRange(missing.Select(k => new ResourceKeyRef(type, group, k)));
+						output.AddRange(missing.Select(k => new ResourceKeyRef(type, group, k, null)));
 					}
 				}
 				void AddOrphanKeys(List<ResourceKeyRef> output, ResourceKey[] searchParts, ICollection<ResourceKey> matchedParts)
@@ -288,7 +289,7 @@ namespace Sims4TrayImporter.CCTracking
 					if (matchedParts.Count != searchParts.Length)
 					{
 						var missing = searchParts.Except(matchedParts);
-						output.AddRange(missing.Select(k => new ResourceKeyRef(k)));
+						output.AddRange(missing.Select(k => new ResourceKeyRef(k, null)));
 					}
 				}
 			}

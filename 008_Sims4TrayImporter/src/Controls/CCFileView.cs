@@ -27,6 +27,7 @@ using ExchangeItemTypes = DRASANEX.Sims4.Network.Consts.ExchangeItemTypes;
 using Process = System.Diagnostics.Process;
 
 using ListViewItem = System.Windows.Forms.ListViewItem;
+using ResourceKey = DRASANEX.Sims4.Network.ResourceKeys.ResourceKey;
 
 namespace Sims4TrayImporter.Controls
 {

@@ -30,6 +30,8 @@ using System.Windows.Forms;
 
 namespace Sims4TrayImporter.Controls
 {
+    using SimData = DRASANEX.Sims4.Persistence.FileSerialization.SimData;
+
     internal partial class CCFileView : UserControl, ITrayItemView, IUpdateLocale, ITabStripControllerView
     {
         private Dictionary<ulong, BodyType> ReadBodyTypes(TrayItem trayItem)

@@ -37,8 +37,11 @@ namespace Sims4TrayImporter.Controls
             }
 
             hasAction = true;
+            // Without a synchronizing object, the action is posted back to the caller's context
+            // (the UI thread for a control), or runs on a thread-pool thread when there is none.
+            SynchronizationContext context = synchronizingObject == null ? SynchronizationContext.Current : null;
             this.delayTimer = new System.Timers.Timer(delay);
-            // Fires once. Without a synchronizing object, the action runs on a thread-pool thread.
+            // Fires once.
             this.delayTimer.AutoReset = false;
             this.delayTimer.SynchronizingObject = synchronizingObject;
             this.delayTimer.Elapsed += new ElapsedEventHandler((o, e) =>
@@ -48,7 +51,10 @@ namespace Sims4TrayImporter.Controls
                 if (t.Enabled)
                 {
                     t.Enabled = false;
-                    action();
+                    if (context != null)
+                        context.Post(_ => action(), null);
+                    else
+                        action();
                     // The timer disposes itself once the action has run.
                     t.Dispose();
                 }

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using SeldaZa.IO;
+using Sims4.GameData.IO;
 using SeldaZa.Windows.Forms;
 using Sims4TrayImporter.Dialogs;
 

@@ -740,7 +740,7 @@ namespace Sims4TrayImporter.Controls
             {
             }
             // An item flagged Invalid is shaded as bad even when its thumbnail loaded.
-            if (valid && item.StateFlags.HasFlag(ContentStateFlags.Invalid))
+            if (valid && item.StateFlags.HasFlag(TrayItemStates.Invalid))
             {
                 valid = false;
             }
@@ -803,7 +803,7 @@ namespace Sims4TrayImporter.Controls
                 rc.Height, rc.Height);
             if (mCommonCache != null)
             {
-                Image imgType = mCommonCache.GetContentImage(item.Metadata.Type);
+                Image imgType = mCommonCache.GetContentImage((ContentImage)item.Metadata.Type);
                 if (imgType != null)
                 {
                     e.Graphics.DrawImage(imgType, rcTyp);

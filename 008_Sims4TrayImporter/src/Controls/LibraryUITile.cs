@@ -484,7 +484,7 @@ namespace Sims4TrayImporter.Controls {
 
 
 			// Draw red box when item missed or modded
-			if( imagefound && (trayItem.StateFlags & TrayItemState.Broken) == TrayItemState.Broken ) {
+			if( imagefound && (trayItem.StateFlags & TrayItemStates.Broken) == TrayItemStates.Broken ) {
 				imagefound = false;
 			}
 			if( !imagefound ) {
@@ -525,7 +525,7 @@ namespace Sims4TrayImporter.Controls {
 			e.Graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
 			e.Graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
 			Rectangle typeIconRect = new Rectangle( itemBounds.Right - 12, itemBounds.Bottom - 36, 12, 12 );
-			Image typeImage = mCommonCache.GetContentImage( trayItem.Metadata.Type );
+			Image typeImage = mCommonCache.GetContentImage( (ContentImage)trayItem.Metadata.Type );
 			if( typeImage != null ) {
 				e.Graphics.DrawImage( typeImage, typeIconRect );
 			}

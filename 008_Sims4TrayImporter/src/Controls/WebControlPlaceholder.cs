@@ -325,7 +325,7 @@ namespace Sims4TrayImporter.Controls
             if (c.CoreWebView2 != null)
             {
                 AllowDrop = BrowserAllowDrop;
-                c.AllowDrop = BrowserAllowDrop;
+                ((Control)c).AllowDrop = BrowserAllowDrop;
                 
                 // AllowExternalDrop is set only on assembly version 1.0.1018 and later. The
                 // controller is read from a non-public field; if that field is absent the step is

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using SeldaZa.IO;
 using Sims4.UserData;
+using Sims4.GameData.IO;
 
 using System.Drawing.Imaging;
 using Sims4TrayImporter.Drawing;
@@ -16,6 +17,9 @@ using SeldaZa.Imaging;
 
 namespace Sims4TrayImporter.Dialogs
 {
+    // The tray image codec (017); Sims4TrayImporter.Utility would shadow it here.
+    using Utility = Sims4.UserData.Utility;
+
     /// <summary>
     /// Dialog with one row per collection. It shows each thumbnail size, replaces pictures and
     /// writes them back in the game's format.

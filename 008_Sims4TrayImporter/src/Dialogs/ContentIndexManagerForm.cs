@@ -128,12 +128,9 @@ namespace Sims4TrayImporter.Dialogs
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
                     MtxCatalogWriter writer = new MtxCatalogWriter(MtxCatalogWriterOptions.None);
-                    // FilterIndex is 1-based and is cast straight to MtxCatalogFormat, so the
-                    // filter entries must stay in the enum's order. An index the enum doesn't
-                    // define falls back to MTXCatalog.
-                    int index = dialog.FilterIndex;
-                    if (!Enum.IsDefined(typeof(MtxCatalogFormat), index))
-                        index = (int)MtxCatalogFormat.MTXCatalog;
+                    // FilterIndex is 1-based and follows the filter entries (MTX Catalog, Text,
+                    // Json, Json minimal); an index outside them falls back to MTXCatalog.
+                    int index = (int)CatalogHelper.GetFormat(dialog.FilterIndex);
 
                     writer.Options = MtxCatalogWriterOptions.PreferLongForm;
                     writer.Save(dialog.FileName, catalog, (MtxCatalogFormat)index);

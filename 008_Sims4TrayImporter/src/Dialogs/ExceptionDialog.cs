@@ -177,7 +177,7 @@ namespace Sims4TrayImporter.Dialogs
             };
             Button active = null;
             var activePriority = int.MaxValue;
-            foreach (var b in buttons.Reverse())
+            foreach (var b in Enumerable.Reverse(buttons))
             {
                 var info = b;
                 var button = new Button

@@ -6,6 +6,7 @@ using SharpCompress.Common;
 using SharpCompress.Readers;
 using Sims4.GameInfo;
 using Sims4.UserData;
+using Sims4.GameData.IO;
 using Sims4TrayImporter.Drawing;
 using Sims4TrayImporter.Helpers;
 using Sims4TrayImporter.Properties;
@@ -1216,7 +1217,7 @@ namespace Sims4TrayImporter.Dialogs
                 //
                 // Load image from source
                 //
-                string ext = trayItem.Type == ExchangeItemTypes.Residential ? ".hhi" : trayItem.Type == ExchangeItemTypes.Room ? ".bpi" : ".rmi";
+                string ext = trayItem.Type == ExchangeItemTypes.Residential ? ".hhi" : trayItem.Type == ExchangeItemTypes.Room ? ".rmi" : ".bpi";
                 // Thumbnails are searched for in the tray item's own folder, with any type prefix
                 // and the item's ID in lowercase hex. The match ignores case.
                 if (source.IsFromArchive)
@@ -1532,6 +1533,8 @@ namespace Sims4TrayImporter.Dialogs
             if (!Directory.Exists(destpathPNG)) Directory.CreateDirectory(destpathPNG);
             foreach (string copyFile in importItem.TrayItem.GetFiles())
             {
+                // A '?' name is GetFiles' placeholder for a missing household thumbnail.
+                if (Path.GetFileName(copyFile).Contains('?')) continue;
                 // File.Copy without overwrite: an existing destination throws, and the attempt is
                 // logged as a copy failure.
                 string destFile = Path.Combine(destpath, Path.GetFileName(copyFile));

@@ -377,10 +377,10 @@ namespace Sims4TrayImporter.Dialogs
 							}
 						}
 
-						foreach (var item in queue)
+						foreach (var mtxItem in queue)
 						{
-							total = item.ObjectKeys.Count;
-							var keys = item.ObjectKeys.Select(k => new ResourceKey(k.Type, k.Group, k.Instance)).ToArray();
+							total += mtxItem.ObjectKeys.Count;
+							var keys = mtxItem.ObjectKeys.Select(k => new ResourceKey(k.Type, k.Group, k.Instance)).ToArray();
 							foreach (var refer in ResourceFinder3.Default.FindAll(files, keys))
 							{
 								if (!refer.Entry.IsEmpty)

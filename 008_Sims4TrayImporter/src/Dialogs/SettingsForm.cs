@@ -400,7 +400,7 @@ namespace Sims4TrayImporter.Dialogs
         {
             if ( pageId == SettingsPageId.None ) return null;
 
-            if ( !_pageViews.TryGetValue( _selectedPage, out SettingsPageView pageView ) || pageView == null )
+            if ( !_pageViews.TryGetValue( pageId, out SettingsPageView pageView ) || pageView == null )
             {
                 var pageTypes = typeof( SettingsPageView ).Assembly.GetTypes()
                     .Where( t => t.IsSubclassOf( typeof( SettingsPageView ) ) && !t.IsAbstract )
@@ -421,7 +421,7 @@ namespace Sims4TrayImporter.Dialogs
                         {
                             pageView = (SettingsPageView)Activator.CreateInstance( pageType, new object[] { this } );
                         }
-                        _pageViews[ _selectedPage ] = pageView;
+                        _pageViews[ pageId ] = pageView;
                     }
                 }
                 catch { }

@@ -841,8 +841,7 @@ namespace Sims4TrayImporter.Dialogs
             }
             /// <summary>
             /// In auto-detect mode only the edition and the flag are written, so earlier manual
-            /// values stay stored and return when auto-detect is turned off. The save folder itself
-            /// is not kept: GameSavePath is cleared on every manual-mode save. Returns true when
+            /// values stay stored and return when auto-detect is turned off. Returns true when
             /// any stored value differed; the settings are saved either way.
             /// </summary>
             public bool Save()
@@ -854,7 +853,7 @@ namespace Sims4TrayImporter.Dialogs
                     SetNewValue("GamePath", this._gameFolder, ref changes);
                     SetNewValue("GameDataPath", this._gameDataFolder, ref changes);
                     SetNewValue("DocumentsPath", this._docsFolder, ref changes);
-                    SetNewValue("GameSavePath", null, ref changes);
+                    SetNewValue("GameSavePath", this._saveFolder, ref changes);
                 }
                 SetNewValue("GameEdition", this._gameEdition, ref changes);
                 // The default true matches the constructor's default, so a missing stored flag
@@ -2776,6 +2775,8 @@ namespace Sims4TrayImporter.Dialogs
         /// </summary>
         private void ToolTip_Reposition(ToolTip toolTip, DrawToolTipEventArgs e)
         {
+            // The tooltip window is moved with Win32 MoveWindow: Windows only.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             if (_toolTip_Handle == null)
             {
                 // ToolTip exposes its window handle only as a non-public property, so the handle

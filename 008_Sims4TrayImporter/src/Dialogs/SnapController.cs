@@ -16,6 +16,10 @@ namespace Sims4TrayImporter.Dialogs {
 
         public SnapController(Form childForm) {
             SnapForm = childForm ?? throw new ArgumentNullException(nameof(childForm));
+            // Snapping works through Win32 window messages (WM_NCLBUTTONDOWN, WM_MOVING): off
+            // Windows the controller stays inert.
+            if (!Standard.NativeMethods.User32.IsWindows)
+                return;
             SnapForm.Shown += SnapForm_Shown;
             SnapForm.FormClosed += SnapForm_FormClosed;
         }
@@ -56,7 +60,7 @@ namespace Sims4TrayImporter.Dialogs {
         void DetachEvents() {
             // Releasing the handle stops message interception before the form's handle is
             // destroyed.
-            nativeWindow.ReleaseHandle();
+            nativeWindow?.ReleaseHandle();
 
             SnapForm.Move -= Form_MoveResize;
             SnapForm.Resize -= Form_MoveResize;

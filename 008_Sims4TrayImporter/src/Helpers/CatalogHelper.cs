@@ -144,11 +144,7 @@ namespace Sims4TrayImporter.Helpers
                             var catalog = new MtxCatalogBuilder().BuildCatalog(categories, selectedPaths);
                             // FilterIndex is 1-based: 1 is the MTX Catalog entry, 2 is the first
                             // entry of StringsLocale.FilterText.
-                            var fileIndex = saveFileDialog.FilterIndex;
-                            // An index with no matching MtxCatalogFormat member is mapped to
-                            // format 0.
-                            if (!Enum.IsDefined(typeof(MtxCatalogFormat), fileIndex))
-                                fileIndex = 0;
+                            var fileIndex = (int)GetFormat(saveFileDialog.FilterIndex);
                             var writer = new MtxCatalogWriter()
                             {
                                 Options = MtxCatalogWriterOptions.Compress
@@ -224,9 +220,7 @@ namespace Sims4TrayImporter.Helpers
                     {
                         if (saveFileDialog.ShowDialog(form) == DialogResult.OK)
                         {
-                            var fileIndex = saveFileDialog.FilterIndex;
-                            if (!Enum.IsDefined(typeof(MtxCatalogFormat), fileIndex))
-                                fileIndex = 0;
+                            var fileIndex = (int)GetFormat(saveFileDialog.FilterIndex);
                             var writer = new MtxCatalogWriter()
                             {
                                 Options = MtxCatalogWriterOptions.Compress
@@ -268,6 +262,16 @@ namespace Sims4TrayImporter.Helpers
         {
             return Path.Combine(Path.GetDirectoryName(path),
                                 Path.GetFileNameWithoutExtension(path) + "-lite" + Path.GetExtension(path));
+        }
+
+        /// <summary>
+        /// Maps a 1-based filter index of the save dialogs (MTX Catalog, Text, Json, Json minimal)
+        /// to its format; any other index gives MTXCatalog.
+        /// </summary>
+        internal static MtxCatalogFormat GetFormat(int filterIndex)
+        {
+            var formats = new[] { MtxCatalogFormat.MTXCatalog, MtxCatalogFormat.Text, MtxCatalogFormat.Json, MtxCatalogFormat.JsonMinimal };
+            return filterIndex >= 1 && filterIndex <= formats.Length ? formats[filterIndex - 1] : MtxCatalogFormat.MTXCatalog;
         }
 
         public static void OpenCatalogManager(Form form)

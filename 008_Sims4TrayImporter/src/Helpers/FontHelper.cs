@@ -4,7 +4,7 @@ using System.Linq;
 using DRASANEX.Sims4.Network.ResourceKeys;
 using Sims4.Common.Enums;
 using Sims4.GameData.PackageHelper;
-using Sims4TrayImporter.GamePackHelper;
+using ResourceKey = DRASANEX.Sims4.Network.ResourceKeys.ResourceKey;
 
 namespace Sims4TrayImporter.Helpers
 {
@@ -57,6 +57,14 @@ namespace Sims4TrayImporter.Helpers
             }
             return fontSize;
         }
+    }
+
+    /// <summary>
+    /// The icons of a game pack (GamePackDescription.ImageList).
+    /// </summary>
+    internal class ImageCollection
+    {
+        public System.Collections.Generic.List<System.Drawing.Image> Images { get; } = new System.Collections.Generic.List<System.Drawing.Image>();
     }
 
     internal class GamePackDescription
@@ -146,7 +154,7 @@ namespace Sims4TrayImporter.Helpers
                 if (enumGamePackIDs == null) enumGamePackIDs = ((GamePackID[])Enum.GetValues(typeof(GamePackID))).ToDictionary(k => k.ToString().ToUpperInvariant(), v => v);
 
                 GamePackID id;
-                enumGamePackIDs.TryGetValue(gamepackinfo.packId, out id);
+                var known = enumGamePackIDs.TryGetValue(gamepackinfo.packId, out id);
 
                 string title = null;
 
@@ -157,9 +165,9 @@ namespace Sims4TrayImporter.Helpers
                 else
                     title = gamepackinfo.credits_title == 0x00 ? gamepackinfo.packId : ResourceFinder.Default.FindLocaleString(gamepackinfo.credits_title);
 
-                LocaleStringFinder3.Find(gamepackinfo.filter_name);
+                LocaleStringFinder3.GetString(gamepackinfo.filter_name);
 
-                if (id != GamePackID.Undefined)
+                if (known)
                 {
                     // For known ids, a blank title or one that is just the enum name is looked up
                     // again from credits_title.

@@ -107,10 +107,10 @@ namespace Sims4TrayImporter.Helpers
             int ignoreCount = ignorePaths == null ? 0 : ignorePaths.Count;
             var lastError = new LastError();
             var stack = new List<PathEntry>();
-            stack.Push(new PathEntry(path, 0));
+            Push(stack, new PathEntry(path, 0));
             while (stack.Count > 0)
             {
-                var currentDir = stack.Pop();
+                var currentDir = Pop(stack);
                 if (ignoreCount > 0)
                 {
                     // An ignored folder is skipped together with its whole subtree, and each
@@ -129,7 +129,7 @@ namespace Sims4TrayImporter.Helpers
                 }
                 if (searchDepth == -1 || currentDir._depth < searchDepth)
                 {
-                    stack.PushMany(GetDirectories(currentDir._path, "*", logErrors, lastError).Select(k => new PathEntry(k, currentDir._depth + 1)), true);
+                    PushMany(stack, GetDirectories(currentDir._path, "*", logErrors, lastError).Select(k => new PathEntry(k, currentDir._depth + 1)), true);
                 }
                 // The failure marker lasts for one folder, so the subfolder scan of a folder whose
                 // file scan failed logs no second error.

@@ -56,7 +56,7 @@ namespace Sims4TrayImporter.ItemData
 
         private static Image ConvertImage(string filename)
         {
-            return Utility.LoadImageWithAlpha(filename);
+            return Sims4.UserData.Utility.LoadImageWithAlpha(filename);
         }
 
         public override string ToString()

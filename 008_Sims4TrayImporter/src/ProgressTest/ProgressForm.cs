@@ -508,7 +508,7 @@ namespace Sims4TrayImporter.ProgressTest {
                     return;
                 }
                 BeginUpdateView();
-                progressBar.SetState(state);
+                progressBar.SetState((SeldaZa.UI.ProgressBarState)state);
                 progressBar.AddStyle(0);
                 EndUpdateView(false);
 

@@ -7,6 +7,7 @@ using Sims4TrayImporter.TraitData;
 
 namespace Sims4TrayImporter.SimData
 {
+    using TraitType = Sims4TrayImporter.TraitData.TraitType; // the model's type; SimData.TraitType is the older enum
     // Display trait data [in player's sim] or types of available trait data view component 
     class TraitView : IDisposable
     {

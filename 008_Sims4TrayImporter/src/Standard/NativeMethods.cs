@@ -114,14 +114,16 @@ namespace Sims4TrayImporter.Standard.NativeMethods
             return wp;
         }
 
-        public static bool GetWindowRect(HandleRef hWnd, out RECT rect)
+        public static bool GetWindowRect(HandleRef hWnd, out Rectangle rect)
         {
             if (User32.IsWindows)
             {
-                return _GetWindowRect(hWnd, out rect);
+                var result = _GetWindowRect(hWnd, out RECT r);
+                rect = r.ToRectangle();
+                return result;
             }
             var control = Control.FromHandle(hWnd.Handle);
-            rect = control != null ? new RECT(control.Bounds) : default(RECT);
+            rect = control != null ? control.Bounds : Rectangle.Empty;
             return control != null;
         }
     }

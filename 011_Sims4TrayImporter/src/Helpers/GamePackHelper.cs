@@ -96,7 +96,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 16762109979068106219),
-                    pack_type = GamePackType.Deluxe,
+                    pack_type = GamePackType.DigitalContent,
                     webstore_id = "mac-pc-download-base-game-digital-deluxe-edition",
                     pack_release_order = packReleaseOrder["BASE_DELUX"]
                 },
@@ -114,7 +114,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 16762109979068106219),
-                    pack_type = GamePackType.Special,
+                    pack_type = GamePackType.Reward,
                     webstore_id = "rewards",
                     pack_release_order = packReleaseOrder["BASE_REWARDS_TS3"]
                 },
@@ -132,7 +132,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 16762109979068106219),
-                    pack_type = GamePackType.Special,
+                    pack_type = GamePackType.Reward,
                     webstore_id = "",
                     pack_release_order = packReleaseOrder["BASE_PRIMA"]
                 },
@@ -150,7 +150,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 12665492178959431384),
-                    pack_type = GamePackType.Game,
+                    pack_type = GamePackType.ExpansionPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-get-to-work",
                     pack_release_order = packReleaseOrder["EP01"]
                 },
@@ -168,7 +168,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 10840855930962577589),
-                    pack_type = GamePackType.Game,
+                    pack_type = GamePackType.ExpansionPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-get-together",
                     pack_release_order = packReleaseOrder["EP02"]
                 },
@@ -186,7 +186,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 9286485706970218359),
-                    pack_type = GamePackType.Holiday,
+                    pack_type = GamePackType.FreePack,
                     webstore_id = "mac-pc-download-addon-holiday-celebration-pack",
                     pack_release_order = packReleaseOrder["FP01"]
                 },
@@ -204,7 +204,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 3846649429963530270),
-                    pack_type = GamePackType.Pack,
+                    pack_type = GamePackType.GamePack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-outdoor-retreat",
                     pack_release_order = packReleaseOrder["GP01"]
                 },
@@ -222,7 +222,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 4618078882750511759),
-                    pack_type = GamePackType.Pack,
+                    pack_type = GamePackType.GamePack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-spa-day",
                     pack_release_order = packReleaseOrder["GP02"]
                 },
@@ -240,7 +240,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 8828562733730010962),
-                    pack_type = GamePackType.Kit,
+                    pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-luxury-party-stuff",
                     pack_release_order = packReleaseOrder["SP01"]
                 },
@@ -258,7 +258,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 9294046478958064467),
-                    pack_type = GamePackType.Kit,
+                    pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-perfect-patio-stuff",
                     pack_release_order = packReleaseOrder["SP02"]
                 },
@@ -276,7 +276,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 10065453941512481736),
-                    pack_type = GamePackType.Kit,
+                    pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-cool-kitchen-stuff",
                     pack_release_order = packReleaseOrder["SP03"]
                 },
@@ -294,7 +294,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 10653238564145480393),
-                    pack_type = GamePackType.Kit,
+                    pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-spooky-stuff",
                     pack_release_order = packReleaseOrder["SP04"]
                 },
@@ -312,7 +312,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 11179903534401596454),
-                    pack_type = GamePackType.Kit,
+                    pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-movie-hangout-stuff",
                     pack_release_order = packReleaseOrder["SP05"]
                 },
@@ -330,7 +330,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 11951332987188577943),
-                    pack_type = GamePackType.Kit,
+                    pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-romantic-garden-stuff",
                     pack_release_order = packReleaseOrder["SP06"]
                 },
@@ -348,7 +348,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 5205964660453305892),
-                    pack_type = GamePackType.Pack,
+                    pack_type = GamePackType.GamePack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-dine-out",
                     pack_release_order = packReleaseOrder["GP03"]
                 },
@@ -366,7 +366,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 12416671596881707628),
-                    pack_type = GamePackType.Kit,
+                    pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-kids-room-stuff",
                     pack_release_order = packReleaseOrder["SP07"]
                 },
@@ -384,7 +384,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 13188224194971048717),
-                    pack_type = GamePackType.Kit,
+                    pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-backyard-stuff",
                     pack_release_order = packReleaseOrder["SP08"]
                 },
@@ -402,7 +402,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 11306159356283604450),
-                    pack_type = GamePackType.Game,
+                    pack_type = GamePackType.ExpansionPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-city-living",
                     pack_release_order = packReleaseOrder["EP03"]
                 },
@@ -420,7 +420,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                         11720834, 0, 13776004419557534554),
-                    pack_type = GamePackType.Kit,
+                    pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-vintage-glamour-stuff",
                     pack_release_order = packReleaseOrder["SP09"]
                 },
@@ -438,7 +438,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 723865982365424829),
-                    pack_type = GamePackType.Pack,
+                    pack_type = GamePackType.GamePack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-vampires",
                     pack_release_order = packReleaseOrder["GP04"]
                 },
@@ -456,7 +456,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 2647456945884626584),
-                    pack_type = GamePackType.Kit,
+                    pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-bowling-night-stuff",
                     pack_release_order = packReleaseOrder["SP10"]
                 },
@@ -474,7 +474,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 1495308629291944778),
-                    pack_type = GamePackType.Pack,
+                    pack_type = GamePackType.GamePack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-parenthood",
                     pack_release_order = packReleaseOrder["GP05"]
                 },
@@ -492,7 +492,7 @@ namespace Sims4TrayImporter.Helpers
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
                             11720834, 0, 16762109979068106219),
-                    pack_type = GamePackType.NotDefined,
+                    pack_type = GamePackType.Unknown,
                     webstore_id = "mac-pc-download-base-game-standard-edition",
                     pack_release_order = 4096
                 }

@@ -27,7 +27,8 @@ namespace Sims4TrayImporter.Helpers
             CAS = 0x1,
             Buy = 0x2,
             Build = 0x4,
-            All = 0x7
+            All = 0x7,
+            ALL = All
         }
 
         [DebuggerDisplay("{Source}")]
@@ -557,7 +558,7 @@ namespace Sims4TrayImporter.Helpers
                 {
                     // Entries with this compression type are skipped before their type is even
                     // checked, so they never reach any category.
-                    if (index.mnCompressionType == (ushort) PackageCompression.InternalMinimalCompressed) continue;
+                    if (index.mnCompressionType == Package.CompressionType.DeletedRecord) continue;
                     var type = (MtxCatalogResourceType) index.mType;
                     if (!resourceTypes.Contains(type)) continue;
 
@@ -577,7 +578,7 @@ namespace Sims4TrayImporter.Helpers
                                 // that are still empty.
                                 if (!casGroups.TryGetValue(part.CatalogGroup, out item))
                                 {
-                                    item = new MtxItem(part.PackID, (short) part.PackFlags, part.CatalogGroup);
+                                    item = new MtxItem((GamePackIDEx)part.PackID, (short) part.PackFlags, part.CatalogGroup);
                                     casGroups[part.CatalogGroup] = item;
                                     cases.Add(item);
 
@@ -636,7 +637,7 @@ namespace Sims4TrayImporter.Helpers
                                 MtxItem item;
                                 if (!buyGroups.TryGetValue(part.CatalogGroup, out item))
                                 {
-                                    item = new MtxItem(part.PackID, (short) part.PackFlags, part.CatalogGroup);
+                                    item = new MtxItem((GamePackIDEx)part.PackID, (short) part.PackFlags, part.CatalogGroup);
                                     buyGroups[part.CatalogGroup] = item;
                                     deco.Add(item);
 
@@ -689,7 +690,7 @@ namespace Sims4TrayImporter.Helpers
                                 MtxItem item;
                                 if (!casGroups.TryGetValue(featuredLook.CatalogGroup, out item))
                                 {
-                                    item = new MtxItem(featuredLook.PackID, (short) featuredLook.PackFlags,
+                                    item = new MtxItem((GamePackIDEx)featuredLook.PackID, (short) featuredLook.PackFlags,
                                         featuredLook.CatalogGroup);
                                     casGroups[featuredLook.CatalogGroup] = item;
                                     cases.Add(item);
@@ -734,7 +735,7 @@ namespace Sims4TrayImporter.Helpers
                                     MtxItem item;
                                     if (!build1Groups.TryGetValue(part.CatalogGroup, out item))
                                     {
-                                        item = new MtxItem(part.PackID, (short) part.PackFlags, part.CatalogGroup);
+                                        item = new MtxItem((GamePackIDEx)part.PackID, (short) part.PackFlags, part.CatalogGroup);
                                         build1Groups[part.CatalogGroup] = item;
                                         build1.Add(item);
 

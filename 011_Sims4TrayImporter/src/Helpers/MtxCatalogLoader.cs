@@ -55,11 +55,13 @@ namespace Sims4TrayImporter.Helpers
 
         public MtxCatalog Load(string filename)
         {
-            // A ".txt" extension (any case) selects the text parser; everything else goes to the
-            // stream loader.
+            // A ".txt" or ".mtxCatalog" extension (any case) selects the text parser; everything
+            // else goes to the stream loader.
             using (FileStream stream = File.OpenRead(filename))
             {
-                if (Path.GetExtension(filename).Equals(".txt", StringComparison.InvariantCultureIgnoreCase))
+                var extension = Path.GetExtension(filename);
+                if (extension.Equals(".txt", StringComparison.InvariantCultureIgnoreCase) ||
+                    extension.Equals(readableExtension, StringComparison.InvariantCultureIgnoreCase))
                 {
                     return LoadFromText(stream);
                 }

@@ -32,6 +32,11 @@ namespace Sims4TrayImporter.Helpers
         NoHexSpecifier = 0x20,
 
         LightWeight = 0x40,
+
+        // Names callers use for the members above
+        Compress = CompactValues,
+        PreferLongForm = NoCompactNames,
+        WriteLessMetadata = LightWeight,
     }
 
     /// <summary>
@@ -48,5 +53,10 @@ namespace Sims4TrayImporter.Helpers
         Json,
 
         JsonMinimal,
+
+        // Names callers use for the members above; an .mtxCatalog file is the readable (text) form
+        MTXCatalog = Text,
+        ReadableFormat = Text,
+        DefaultFormat = Default,
     }
 }

@@ -17,6 +17,12 @@ namespace Sims4TrayImporter.Helpers
 			Sims4Deluxe = 0xAB5C,
 
 			UnknownDLC = 0xFFFF,
+
+			// Names callers use for the members above
+			BaseDeluxe = Sims4Deluxe,
+			BaseRewards_TS3 = Sims3Bonus,
+			BasePrima = Sims4Prima,
+			NotDefined = UnknownDLC,
 		}
 
 		/// <summary>

@@ -7,6 +7,7 @@ using SimGender = Sims4.GameData.Enums.SimGender;
 using SimAge = Sims4.GameData.Enums.SimAge;
 
 namespace Sims4TrayImporter.Helpers {
+	using SimData = DRASANEX.Sims4.Persistence.FileSerialization.SimData;
 	public static class StringTableFormater {
 		private struct TextRangeIndexed {
 			public readonly int index;
@@ -44,7 +45,7 @@ namespace Sims4TrayImporter.Helpers {
 			public SimInfo(SimData simData) {
 				_simData = simData;
 			}
-			public SimInfo() : this(SimGender.MALE, SimAge.YOUNGADULT) { }
+			public SimInfo() : this(SimGender.Male, SimAge.YoungAdult) { }
 			public SimInfo(SimGender gender, SimAge age) {
 				_simData = new SimData() {
 					HouseholdName = "<NO NAME>",
@@ -82,7 +83,7 @@ namespace Sims4TrayImporter.Helpers {
 			public SimGender Gender {
 				get {
 					if(_simData == null) {
-						return SimGender.MALE;
+						return SimGender.Male;
 					}
 					return (SimGender) _simData.Gender;
 				}
@@ -90,7 +91,7 @@ namespace Sims4TrayImporter.Helpers {
 			public SimAge Age {
 				get {
 					if(_simData == null) {
-						return SimAge.YOUNGADULT;
+						return SimAge.YoungAdult;
 					}
 					return (SimAge) _simData.Age;
 				}
@@ -107,15 +108,15 @@ namespace Sims4TrayImporter.Helpers {
 						if(nameLen > 1) {
 							switch(objName[parmInd + 1]) {
 								case 'F':
-									Gender = SimGender.FEMALE;
+									Gender = SimGender.Female;
 									defined = true;
 									break;
 								case 'M':
-									Gender = SimGender.MALE;
+									Gender = SimGender.Male;
 									defined = true;
 									break;
 								default:
-									Gender = SimGender.MALE;
+									Gender = SimGender.Male;
 									break;
 							}
 						}
@@ -204,11 +205,11 @@ namespace Sims4TrayImporter.Helpers {
 						if(d == 'M') {
 							// A null sims array counts as male, so masculine text is shown and
 							// feminine text is dropped.
-							if(sims == null || sims[ranges[r].index].Gender == SimGender.MALE) {
+							if(sims == null || sims[ranges[r].index].Gender == SimGender.Male) {
 								sb.Append(s.Substring(ranges[r].start + 4, ranges[r].end - 1 - (ranges[r].start + 4)));
 							}
 						} else if(d == 'F') {
-							if(sims[ranges[r].index].Gender == SimGender.FEMALE) {
+							if(sims[ranges[r].index].Gender == SimGender.Female) {
 								sb.Append(s.Substring(ranges[r].start + 4, ranges[r].end - 1 - (ranges[r].start + 4)));
 							}
 						}

@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Sims4.GameData.Component;
+using Sims4.GameData.Component.Keys;
 using Sims4.GameData.PackageHelper;
 using Sims4.GameData.Resources;
 using Sims4.GameInfo;
 using Sims4TrayImporter.Converters;
 using Sims4TrayImporter.SimData;
+using Sims4TrayImporter.TraitData;
 
 namespace Sims4TrayImporter.Helpers {
     /// <summary>
@@ -67,7 +69,7 @@ namespace Sims4TrayImporter.Helpers {
         /// Only keys of trait type 1415235194 in group 2161773 or 6282508 are accepted; anything
         /// else throws instead of returning null, while an unknown instance still yields null.
         /// </summary>
-        public TraitModel GetTrait(Sims4.GameData.Component.ResourceKey key) {
+        public TraitModel GetTrait(Sims4.GameData.Component.Keys.ResourceKey key) {
             if (key.IsEmpty) {
                 throw new ArgumentException("ResourceKey is empty!");
             }
@@ -81,7 +83,7 @@ namespace Sims4TrayImporter.Helpers {
         }
 
         public TraitModel GetTrait(DRASANEX.Sims4.Network.ResourceKeys.ResourceKey key) {
-            return GetTrait(new Sims4.GameData.Component.ResourceKey(key.Type, key.Group, key.Instance));
+            return GetTrait(new Sims4.GameData.Component.Keys.ResourceKey(key.Type, key.Group, key.Instance));
         }
 
         /// <summary>
@@ -243,14 +245,14 @@ namespace Sims4TrayImporter.Helpers {
                     // An empty resource key returns false; an unsupported target type also returns
                     // false without throwing.
                     if (!val.IsEmpty) {
-                        if (typeof(T) == typeof(Sims4.GameData.Component.ResourceKeyInstanceFirst)) {
+                        if (typeof(T) == typeof(Sims4.GameData.Component.Keys.ResourceKeyInstanceFirst)) {
                             result = (T)aux;
                             return true;
-                        } else if (typeof(T) == typeof(Sims4.GameData.Component.ResourceKeyInverted)) {
-                            result = (T)(object)(Sims4.GameData.Component.ResourceKeyInverted)val;
+                        } else if (typeof(T) == typeof(Sims4.GameData.Component.Keys.ResourceKeyInverted)) {
+                            result = (T)(object)(Sims4.GameData.Component.Keys.ResourceKeyInverted)val;
                             return true;
-                        } else if (typeof(T) == typeof(Sims4.GameData.Component.ResourceKey)) {
-                            result = (T)(object)(Sims4.GameData.Component.ResourceKey)val;
+                        } else if (typeof(T) == typeof(Sims4.GameData.Component.Keys.ResourceKey)) {
+                            result = (T)(object)(Sims4.GameData.Component.Keys.ResourceKey)val;
                             return true;
                         } else if (typeof(T) == typeof(DRASANEX.Sims4.Network.ResourceKeys.ResourceKey)) {
                             DRASANEX.Sims4.Network.ResourceKeys.ResourceKey val2 = new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(val.Type, val.Group, val.Instance);

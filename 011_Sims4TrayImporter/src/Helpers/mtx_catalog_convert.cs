@@ -30,8 +30,8 @@ namespace Sims4TrayImporter.Helpers
 
             foreach (var item in root)
             {
-                // Items with no pack ID are collected under GamePackID.None.
-                var packId = item.Original.PackId ?? Sims4.Common.Enums.GamePackID.None;
+                // Items with no pack ID are collected under GamePackID.NOTDEFINED.
+                var packId = item.Original.PackId ?? Sims4.Common.Enums.GamePackID.NOTDEFINED;
 
                 // The cached group is reused while consecutive items share a pack, so the linear
                 // search runs only when the pack changes. Items of one pack that are not adjacent

@@ -11,6 +11,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using ResourceKey = Sims4.GameData.Component.Keys.ResourceKey;
 
 #pragma warning disable CA1036 // Override methods on comparable types
 

@@ -56,12 +56,12 @@ namespace Sims4TrayImporter.PackData
             {
                 var daRoot = GameInstallation.InstallDir;
                 DataParser dataParser = null;
-                using (Package pack = Package.Open(SIO.Path.Combine(daRoot, "Data", "Client", "ClientDeltaBuild0.package"), isReadOnly: false))
+                using (Package pack = Package.Open(SIO.Path.Combine(daRoot, "Data", "Client", "ClientDeltaBuild0.package")))
                 {
                     Package.IndexEntry? idx = pack.Find(0x545AC67A, 0x006CA304, resId);
                     if (idx != null)
                     {
-                        using (var stream = pack.OpenResource(idx.Value.mType, idx.Value.mGroup, idx.Value.FullInstance, isReadOnly: false))
+                        using (var stream = pack.OpenResource(idx.Value.mType, idx.Value.mGroup, idx.Value.FullInstance))
                         {
 
                             if (stream != null)
@@ -385,7 +385,7 @@ namespace Sims4TrayImporter.PackData
                 {
                     // The package is disposed at the end of each outer iteration, before the next
                     // file is opened.
-                    using var package = Package.Open(packPath, isReadOnly: false);
+                    using var package = Package.Open(packPath);
                     foreach (var pack in packList)
                     {
                         var iconList = pack.Icons;
@@ -461,7 +461,7 @@ namespace Sims4TrayImporter.PackData
         {
             // The extra entries share the base game's icon array, so loading an image into one
             // also shows on the others.
-            var baseGame = packList.FirstOrDefault(k => (k.PackId == GamePackID.BaseGame));
+            var baseGame = packList.FirstOrDefault(k => (k.PackId == GamePackID.Base));
             // Inserted right after the first sorted entry. Their negative orders map to 4196, 4296
             // and 4396 in the comparer, so a re-sort moves them after the regular packs.
             packList.InsertRange(1, [
@@ -475,7 +475,7 @@ namespace Sims4TrayImporter.PackData
 		            FilterNameLocKey = 0x02E5130A,
 		            FilterName = GetLocalizedString(0x02E5130A),
 		            Icons = baseGame.Icons,
-		            PackType = GamePackType.Deluxe,
+		            PackType = GamePackType.DigitalContent,
 		            WebStoreId = "mac-pc-download-base-game-digital-deluxe-edition",
 		            ReleaseOrder = -100,
 		            IsExtra = true
@@ -489,7 +489,7 @@ namespace Sims4TrayImporter.PackData
 		            FilterNameLocKey = 0xE1C1B99A,
 		            FilterName = GetLocalizedString(0xE1C1B99A),
 		            Icons = baseGame.Icons,
-		            PackType = GamePackType.Rewards,
+		            PackType = GamePackType.Reward,
 		            WebStoreId = "rewards",
 		            ReleaseOrder = -200,
 		            IsExtra = true
@@ -505,7 +505,7 @@ namespace Sims4TrayImporter.PackData
 		            ShortDescriptionLocKey = 0x6B4275FC,
 		            ShortDescription = GetLocalizedString(0x6B4275FC),
 		            Icons = baseGame.Icons,
-		            PackType = GamePackType.Rewards,
+		            PackType = GamePackType.Reward,
 		            WebStoreId = "",
 		            ReleaseOrder = -300,
 		            IsExtra = true

@@ -140,7 +140,7 @@ namespace Sims4TrayImporter.SimData
                         return 1;
                     case SimAge.Teen:
                         return 2;
-                    case SimAge.Young:
+                    case SimAge.YoungAdult:
                     case SimAge.Adult:
                     case SimAge.Elder:
                         return 3;

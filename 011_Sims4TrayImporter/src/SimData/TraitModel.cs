@@ -3,6 +3,7 @@ using System.Drawing;
 
 using DRASANEX.Sims4.Network.Exchange;
 using DRASANEX.Sims4.Network.ResourceKeys;
+using Sims4TrayImporter.TraitData;
 
 namespace Sims4TrayImporter.SimData {
 	/// <summary>

@@ -74,6 +74,10 @@ namespace Sims4TrayImporter.TraitData
         // Lot Trait (0x100000000)
         LotTrait = 0x0000000100000000,
 
+        // Environment score badge (TraitView draws it with a wider shadow); a lot-side kind,
+        // so it matches LotTraitMask.
+        EnvironmentScore = 0x0000000200000000,
+
         /// <summary>
         /// All bits are set, so Invalid matches both masks.
         /// </summary>

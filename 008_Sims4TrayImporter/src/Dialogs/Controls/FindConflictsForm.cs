@@ -392,6 +392,9 @@ namespace Sims4TrayImporter.Dialogs.Controls
                 this.separator3 = new MenuItem("-"),
                 this.commandCopyName = new MenuItem(StringsLocale.Cmd_Copy, Commands_Click) { Name = "miCopyName" },
                 this.commandCopyPath = new MenuItem(StringsLocale.Cmd_CopyPath, Commands_Click) { Name = "miCopyPath" },
+                this.separator4 = new MenuItem("-"),
+                this.commandMoveFilesTo = new MenuItem(StringsLocale.Cmd_MoveToFolder, Commands_Click) { Name = "miMoveFilesTo" },
+                this.commandDelete = new MenuItem(StringsLocale.Cmd_MoveToRecycleBin, Commands_Click) { Name = "miDelete" },
             });
 
             this.contextMenu.Popup += ContextMenu_Popup;
@@ -444,6 +447,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
             this.commandOpen.Enabled = y_file;
             this.commandCopyName.Enabled = sels.Any();
             this.commandCopyPath.Enabled = y_file;
+            this.commandMoveFilesTo.Enabled = y_file;
 
             if (this.commandDelete != null)
                 this.commandDelete.Enabled = y_file && ApplicationSettingsExtensions.GetValueOrDefault<bool>(Settings.Default, "CanDeleteFiles", false);
@@ -537,6 +541,16 @@ namespace Sims4TrayImporter.Dialogs.Controls
             if (mi == commandOpen)
             {   // Open With S4Studio
                 OpenWithS4Studio(items.Select(k => k.Tag).OfType<FileSource>().Select(k => k.FullName).ToArray());
+                return;
+            }
+            if (mi == commandMoveFilesTo)
+            {   // Move Files To Folder
+                MoveFilesTo(items.Select(k => k.Tag).OfType<FileSource>().Select(k => k.FullName).Distinct().ToArray());
+                return;
+            }
+            if (mi == commandDelete)
+            {   // Move Files To Recycle Bin
+                global::SeldaZa.IOShell.FileOperations.MoveToRecycleBin(items.Select(k => k.Tag).OfType<FileSource>().Select(k => k.FullName).Distinct().ToArray());
                 return;
             }
         }
@@ -2324,7 +2338,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
                 {
                     for (int i = 0; i < total; ++i)
                     {
-                        if (mem[i].mnCompressionType != 0xFFE0)
+                        if (mem[i].mnCompressionType != Package.CompressionType.DeletedRecord)
                         {
                             // Entries whose four key fields are all zero are skipped. The pointer
                             // cast copies the leading 16 bytes of the entry as a ResKey, which
@@ -2478,6 +2492,32 @@ namespace Sims4TrayImporter.Dialogs.Controls
         /// Only the first four bytes of the MD5 digest are kept. BitConverter reads them in the
         /// machine's byte order.
         /// </summary>
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
+        private struct Block16 { }
+
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 32)]
+        private struct Block32 { }
+
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 64)]
+        private struct Block64 { }
+
+        /// <summary>
+        /// MD5 of the raw key array (16 bytes per key), folded to 64 bits.
+        /// </summary>
+        private unsafe ulong ComputeKeysHash(ResKey[] keys)
+        {
+            var bytes = new byte[keys.Length * sizeof(ResKey)];
+            if (bytes.Length > 0)
+            {
+                fixed (ResKey* src = keys)
+                fixed (byte* dest = bytes)
+                {
+                    MemoryCopy((byte*)src, dest, (ulong)bytes.Length);
+                }
+            }
+            return ComputeLazyHashLong(bytes);
+        }
+
         private uint ComputeLazyHash(byte[] inputBytes)
         {
             using (MD5 md5 = System.Security.Cryptography.MD5.Create())
@@ -2533,6 +2573,31 @@ namespace Sims4TrayImporter.Dialogs.Controls
             if (files == null) return;
             var fb = new FileBrowser(files);
             fb.BrowseFiles(false);
+        }
+        /// <summary>
+        /// A file whose name already exists in the chosen folder stays where it is.
+        /// </summary>
+        private void MoveFilesTo(params string[] files)
+        {
+            if (files == null || files.Length == 0) return;
+            using (var fbd = new FolderBrowserDialog { SelectedPath = GetDirectoryName(files[0]) })
+            {
+                if (fbd.ShowDialog(this) != DialogResult.OK)
+                    return;
+                foreach (var file in files)
+                {
+                    var dest = Path.Combine(fbd.SelectedPath, GetFileName(file));
+                    try
+                    {
+                        if (File.Exists(file) && !File.Exists(dest))
+                            File.Move(file, dest);
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.WriteLine(ex);
+                    }
+                }
+            }
         }
         private void CopyToClipboard(params string[] items)
         {

@@ -15,7 +15,6 @@ using Sims4TrayImporter.Properties;
 using static Sims4TrayImporter.CCTracking.CCTracker4;
 using Sims4TrayImporter.Standard;
 using Sims4TrayImporter.Standard.NativeMethods;
-using Sims4TrayImporter.UI.SeldaZa.Windows.Forms;
 using Sims4.GameInfo;
 using Sims4.UserData;
 using DRASANEX.Sims4.Network.Exchange;
@@ -24,9 +23,12 @@ using DRASANEX.Sims4.Persistence.FileSerialization;
 using DRASANEX.Sims4.Persistence.Outfits;
 using Sims4.GameData.Component.Keys;
 using Directory = System.IO.Directory;
+using ResourceKey = DRASANEX.Sims4.Network.ResourceKeys.ResourceKey;
 
 namespace Sims4TrayImporter.Dialogs.Controls
 {
+    using SimData = DRASANEX.Sims4.Persistence.FileSerialization.SimData;
+
     internal partial class PackageUsagesForm : System.Windows.Forms.Form
     {
         private PackageUsagesDialog _dlg = null;

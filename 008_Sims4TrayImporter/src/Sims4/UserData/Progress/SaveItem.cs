@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using DRASANEX.Sims4.Persistence.FileSerialization;
-using Sims4.GameData.Package;
+using static Sims4.GameData.Package;
 
 namespace Sims4.UserData.Progress
 {

@@ -1,0 +1,274 @@
+using System;
+using System.Collections;
+using System.Configuration;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DRASANEX.Sims4.Network.Consts;
+using DRASANEX.Sims4.Network.Exchange;
+using DRASANEX.Sims4.Persistence.FileSerialization;
+using ProtoBuffer.Serialization;
+using SeldaZa.Web;
+using Sims4.GameInfo;
+using Sims4.UserData;
+using Sims4TrayImporter.Stubs;
+using Xunit;
+
+namespace Sims4TrayImporter.Tests
+{
+    /// <summary>
+    /// The dialogs of issues 16 and 17 (internal types of the app, reached by name) on a sample
+    /// game, with the loopback update server of stubs/UpdateServer standing in for the maker's site.
+    /// </summary>
+    [Collection("GameInstallation")]
+    public class DialogsTests : IDisposable
+    {
+        static readonly Assembly App = Assembly.Load("Sims4TrayImporter");
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        readonly SynchronizationContext previousContext = SynchronizationContext.Current;
+        readonly HelperSampleGame game = new HelperSampleGame();
+
+        public DialogsTests()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        }
+
+        public void Dispose()
+        {
+            SynchronizationContext.SetSynchronizationContext(previousContext);
+            GameInstallation.Reset();
+            GameInstallation.Update();
+            try { Directory.Delete(game.Root, true); } catch { }
+        }
+
+        static Type AppType(string name) => App.GetType("Sims4TrayImporter." + name, true);
+
+        static object New(string type, params object[] args) => Activator.CreateInstance(AppType(type), All, null, args, null);
+
+        static object Field(object o, string name) => o.GetType().GetField(name, All).GetValue(o);
+
+        static object Prop(object o, string name) => o.GetType().GetProperty(name, All).GetValue(o);
+
+        static void SetProp(object o, string name, object value) => o.GetType().GetProperty(name, All).SetValue(o, value);
+
+        static object Call(object o, string name, params object[] args) => o.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+
+        static ApplicationSettingsBase Settings(string name) => (ApplicationSettingsBase)AppType("Properties." + name).GetProperty("Default").GetValue(null);
+
+        static void Pump(Func<bool> done)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>Closes any message box the code under test shows, so its modal loop returns.</summary>
+        static System.Windows.Forms.Timer CloseMessageBoxes(Form main)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Modal).ToList()) f.Close();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        static byte[] Framed(byte[] body) => BitConverter.GetBytes(0u).Concat(BitConverter.GetBytes((uint)body.Length)).Concat(body).ToArray();
+
+        static byte[] Proto(IProtoSupportSerialization message) => ((MemoryStream)ProtoFactory.CreateStream(message)).ToArray();
+
+        static string TrayName(string type, ulong id, string ext) => $"0x{type}!0x{id:x16}.{ext}";
+
+        static byte[] Thumbnail(Color color, int width, int height)
+        {
+            using (var bm = new Bitmap(width, height, PixelFormat.Format32bppArgb))
+            using (var png = new MemoryStream())
+            using (var hhi = new MemoryStream())
+            {
+                using (var g = Graphics.FromImage(bm)) g.Clear(color);
+                bm.Save(png, ImageFormat.Png);
+                png.Position = 0;
+                TrayImageUtility.WriteImageFromStream(hhi, png);
+                return hhi.ToArray();
+            }
+        }
+
+        void CheckUpdate(UpdateServer server, Action<Form> check)
+        {
+            Settings("UpdateSettings")["UpdatePageUri"] = server.Url;
+            using (var form = (Form)New("Dialogs.CheckUpdateForm"))
+            {
+                form.Show();
+                Call(form, "LoadPage");
+                Pump(() => ((Label)Field(form, "lbLatestVersionValue")).Text != "" || server.Requests > 1);
+                Pump(() => ((Control)Field(form, "lbLatestUriValue")).Text != "");
+                check(form);
+            }
+        }
+
+        [Fact]
+        public void UpdateCheckReportsANewerVersionWithItsChangeLogAndAnOlderOneAsUpToDate()
+        {
+            var settings = Settings("UpdateSettings");
+            try
+            {
+                using (var server = new UpdateServer("9.1.0", new DateTime(2024, 5, 1), new[] { "Fixed the importer", "Added Steam" }))
+                {
+                    CheckUpdate(server, form =>
+                    {
+                        Assert.Equal("9.1.0", ((Label)Field(form, "lbLatestVersionValue")).Text);
+                        Assert.Equal(server.Url + "download/", ((Control)Field(form, "lbLatestUriValue")).Text);
+                        Assert.True((bool)settings["UpdateAvailable"]);
+                        Assert.Equal(new DateTime(2024, 5, 1), ((DateTime)settings["UpdateDate"]).ToUniversalTime().Date);
+                        Assert.True(((Button)Field(form, "btnUpdateNow")).Enabled);
+
+                        var page = new BasicHtmlDocument { Text = new WebClient().DownloadString(server.Url) };
+                        var info = New("Dialogs.CheckUpdateForm+UpdateInfo");
+                        Assert.True((bool)Call(form, "CheckVersionNewSite2", page, info));
+                        Assert.Equal("- Fixed the importer" + Environment.NewLine + "- Added Steam" + Environment.NewLine, Field(info, "ChangeLog"));
+                    });
+                }
+                using (var server = new UpdateServer("0.9.0", new DateTime(2020, 1, 2), new[] { "Old" }))
+                {
+                    CheckUpdate(server, form =>
+                    {
+                        Assert.Equal("0.9.0", ((Label)Field(form, "lbLatestVersionValue")).Text);
+                        Assert.False((bool)settings["UpdateAvailable"]);
+                        Assert.False(((Button)Field(form, "btnUpdateNow")).Enabled);
+                    });
+                }
+            }
+            finally
+            {
+                settings.Reset();
+            }
+        }
+
+        [Fact]
+        public void ImportInstallsTheHouseholdAndTheModOfAZipAndSkipsADamagedArchive()
+        {
+            game.Setup();
+            GameInstallation.Update();
+            string tray = GameInstallation.UserDataTrayDir, mods = GameInstallation.UserDataModsDir;
+            Directory.CreateDirectory(tray);
+            const ulong id = 0xb1;
+
+            string zip = Path.Combine(game.Root, "household.zip");
+            using (var archive = ZipFile.Open(zip, ZipArchiveMode.Create))
+            {
+                void Add(string name, byte[] data)
+                {
+                    using (var s = archive.CreateEntry(name).Open()) s.Write(data, 0, data.Length);
+                }
+                Add("Tray/" + TrayName("00000001", id, "trayitem"), Framed(Proto(new TrayMetadata { Id = id, Type = ExchangeItemTypes.Household, Name = "Zipped" })));
+                Add("Tray/" + TrayName("00000000", id, "householdbinary"), Framed(Proto(new FamilyData { FamilyAccount = new AccountFamilyData {
+                    AccountId = 1, FamilyId = id, FamilyName = "Zipped", Sims = new[] { new SimData { SimId = id + 1, HouseholdId = id, FirstName = "A", LastName = "Zipped" } } } })));
+                Add("Mods/zipped.package", new byte[] { (byte)'D', (byte)'B', (byte)'P', (byte)'F', 2, 0, 0, 0 });
+            }
+            string broken = Path.Combine(game.Root, "broken.zip");
+            File.WriteAllBytes(broken, Enumerable.Range(0, 512).Select(i => (byte)(i * 7)).ToArray());
+
+            var dialog = New("Dialogs.ImportItemsDialog", (object)new[] { broken, zip });
+            var console = new StringWriter();
+            var stdout = Console.Out;
+            using (var form = (Form)New("Dialogs.ImportItemsForm", dialog))
+            {
+                Console.SetOut(console);
+                try { form.Show(); }
+                finally { Console.SetOut(stdout); }
+                Assert.NotEqual("", console.ToString().Trim());
+                Assert.Equal(1, ((ListView)Field(form, "lvContentList")).VirtualListSize);
+
+                SetProp(form, "SkipModsActivated", false);
+                using (CloseMessageBoxes(form))
+                {
+                    Call(form, "btnInstall_Click", null, EventArgs.Empty);
+                }
+            }
+
+            Assert.True(File.Exists(Path.Combine(tray, TrayName("00000001", id, "trayitem"))));
+            Assert.True(File.Exists(Path.Combine(tray, TrayName("00000000", id, "householdbinary"))));
+            Assert.True(File.Exists(Path.Combine(mods, "zipped.package")));
+            Assert.Equal(new[] { id }, ((IEnumerable)Prop(dialog, "InstalledItems")).Cast<ulong>());
+            Assert.Equal(2, Directory.GetFiles(tray).Length);
+        }
+
+        [Fact]
+        public void ApplyingAReplacedImageWritesTheNewThumbnailAndKeepsABackup()
+        {
+            string dir = Path.Combine(game.Root, "tray");
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, TrayName("00000003", 0xa1, "hhi"));
+            byte[] old = Thumbnail(Color.SteelBlue, 591, 394);
+            File.WriteAllBytes(file, old);
+
+            var collectionType = AppType("Dialogs.TrayImageCollectionType");
+            var image = New("Dialogs.TrayImage", Enum.Parse(collectionType, "Household"), file);
+            Assert.Equal("Large", Prop(image, "Size").ToString());
+            var collection = New("Dialogs.TrayImageCollection", Enum.Parse(collectionType, "Household"), 0xa1UL, 0);
+            SetProp(image, "Collection", collection);
+            ((IList)Prop(collection, "Images")).Add(image);
+            var dialog = New("Dialogs.AddImageDialog");
+            ((IList)Prop(dialog, "Images")).Add(collection);
+
+            using (var form = (Form)New("Dialogs.AddImageForm", dialog))
+            using (var picture = new Bitmap(591, 394))
+            {
+                using (var g = Graphics.FromImage(picture)) g.Clear(Color.OrangeRed);
+                // What btnReplaceImage_Click leaves behind for the picture the user opened.
+                ((IDictionary)Field(form, "_applyImageCache"))[image] = picture;
+                ((IDictionary)Field(form, "_applyImageSettings"))[image] = New("Dialogs.AddImageForm+ImageSettings");
+                SetProp(image, "IsDirty", true);
+                SetProp(collection, "IsDirty", true);
+
+                Call(form, "btnApply_Click", null, EventArgs.Empty);
+            }
+
+            Assert.Equal(old, File.ReadAllBytes(file + ".bak"));
+            using (var written = Sims4.UserData.Utility.LoadImageWithAlpha(file))
+            {
+                Assert.Equal(new Size(591, 394), written.Size);
+                var pixel = ((Bitmap)written).GetPixel(300, 200);
+                Assert.True(pixel.R > 200 && pixel.B < 80, pixel.ToString());
+            }
+        }
+
+        [Fact]
+        public void GamePageSettingsAreUsedByTheNextGameSetup()
+        {
+            var settings = Settings("GameSettings");
+            string saves = Path.Combine(game.Root, "saves");
+            Directory.CreateDirectory(saves);
+            try
+            {
+                settings["AutoDetect"] = false;
+                var data = New("Dialogs.SettingsGameView+GameSettingData");
+                SetProp(data, "GameFolder", game.Game);
+                SetProp(data, "DocsFolder", game.Docs);
+                SetProp(data, "SaveFolder", saves);
+                Assert.True((bool)Call(data, "Save"));
+
+                AppType("Program").GetMethod("SetupGame", All).Invoke(null, null);
+                GameInstallation.Update();
+                Assert.True(GameInstallation.IsInstalled);
+                Assert.Equal(Path.GetFullPath(game.Game).TrimEnd('/'), Path.GetFullPath(GameInstallation.InstallDir).TrimEnd('/'));
+                Assert.Equal(saves, GameInstallation.UserDataDir);
+            }
+            finally
+            {
+                settings.Reset();
+            }
+        }
+    }
+}

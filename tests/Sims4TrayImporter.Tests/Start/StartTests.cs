@@ -1,0 +1,138 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Sims4TrayImporter.Tests
+{
+    /// <summary>
+    /// Program start (internal types of the app, reached by name): command line, crash check,
+    /// window placement.
+    /// </summary>
+    [Collection("Views")]
+    public class StartTests : IDisposable
+    {
+        static readonly Assembly App = Assembly.Load("Sims4TrayImporter");
+        const BindingFlags Any = BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        static object Call(string type, string method, params object[] args)
+        {
+            try
+            {
+                return App.GetType(type, true).GetMethod(method, Any, null, Array.ConvertAll(args, a => a.GetType()), null).Invoke(null, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        static object AppSettingsProperties => App.GetType("Sims4TrayImporter.AppSettings").GetProperty("Default", Any).GetValue(null).GetType().GetProperty("Properties").GetValue(App.GetType("Sims4TrayImporter.AppSettings").GetProperty("Default", Any).GetValue(null));
+
+        static bool SafeMode
+        {
+            get => (bool)AppSettingsProperties.GetType().GetProperty("Item").GetValue(AppSettingsProperties, new object[] { "SafeMode" });
+            set => AppSettingsProperties.GetType().GetProperty("Item").SetValue(AppSettingsProperties, value, new object[] { "SafeMode" });
+        }
+
+        static string StateFile => (string)App.GetType("Sims4TrayImporter.AppMonitor").GetMethod("GetStateFile", Any).Invoke(null, null);
+
+        readonly string savedState;
+
+        public StartTests()
+        {
+            SafeMode = false;
+            savedState = File.Exists(StateFile) ? File.ReadAllText(StateFile) : null;
+        }
+
+        public void Dispose()
+        {
+            SafeMode = false;
+            if (savedState != null) File.WriteAllText(StateFile, savedState);
+            else if (File.Exists(StateFile)) File.Delete(StateFile);
+        }
+
+        static bool Parse(params string[] args) => (bool)Call("Sims4TrayImporter.Program", "ParseCommandLines", new object[] { args });
+
+        [Fact]
+        public void SafeModeOptionIsReadInAnyCaseAndStartGoesOn()
+        {
+            Assert.True(Parse("/SAFEMODE"));
+            Assert.True(SafeMode);
+            SafeMode = false;
+            Assert.True(Parse("-other"));
+            Assert.False(SafeMode);
+        }
+
+        [Fact]
+        public void ResetPutsSettingsBackAndRemovesCachedFilesThenSafeModeStillCounts()
+        {
+            var settings = App.GetType("Sims4TrayImporter.Properties.Settings").GetProperty("Default", Any).GetValue(null) as System.Configuration.ApplicationSettingsBase;
+            var dataDir = (string)Type.GetType("SeldaZa.Windows.Forms.ApplicationHelper, SeldaZa").GetProperty("CommonAppDataPath").GetValue(null);
+            var log = Path.Combine(dataDir, "installContent_log.txt");
+            File.WriteAllText(log, "x");
+            var defaultLanguage = settings["Language"];
+            settings["Language"] = "xx-test";
+
+            Assert.True(Parse("-reset", "-safeMode"));
+
+            Assert.Equal(defaultLanguage, settings["Language"]);
+            Assert.False(File.Exists(log));
+            Assert.True(SafeMode);
+        }
+
+        [Fact]
+        public void CrashCheckFailsWhileAStartNeverEndedAndIsSkippedInSafeMode()
+        {
+            int deadId;
+            using (var p = Process.Start(new ProcessStartInfo("/bin/true") { UseShellExecute = false }))
+            {
+                p.WaitForExit();
+                deadId = p.Id;
+            }
+            if (File.Exists(StateFile)) File.Delete(StateFile);
+
+            Call("Sims4TrayImporter.AppMonitor", "Register", deadId);
+            Assert.False((bool)Call("Sims4TrayImporter.AppMonitor", "Check"));
+
+            SafeMode = true;
+            Assert.True((bool)Call("Sims4TrayImporter.AppMonitor", "Check"));
+            SafeMode = false;
+
+            Call("Sims4TrayImporter.AppMonitor", "Unregister", new[] { deadId });
+            Assert.True((bool)Call("Sims4TrayImporter.AppMonitor", "Check"));
+        }
+
+        [Fact]
+        public void WindowPlacementIsSavedAndRestored()
+        {
+            string saved;
+            var bounds = new Rectangle(40, 30, 500, 400);
+            using (var form = new Form { StartPosition = FormStartPosition.Manual, DesktopBounds = bounds })
+            {
+                form.Show();
+                form.DesktopBounds = bounds;
+                saved = (string)Call("Sims4TrayImporter.FormStateHelper", "PositionToString", form);
+            }
+            Assert.StartsWith("0|40,30,500,400|", saved);
+
+            using (var form = new Form())
+            {
+                Call("Sims4TrayImporter.FormStateHelper", "PositionFromString", saved, form);
+                Assert.Equal(FormStartPosition.Manual, form.StartPosition);
+                Assert.Equal(bounds, form.DesktopBounds);
+            }
+
+            using (var form = new Form())
+            {
+                // Another screen layout: only the window state comes back.
+                Call("Sims4TrayImporter.FormStateHelper", "PositionFromString", "2|40,30,500,400|1,2,3,4", form);
+                Assert.Equal(FormWindowState.Maximized, form.WindowState);
+                Assert.NotEqual(FormStartPosition.Manual, form.StartPosition);
+            }
+        }
+    }
+}
