@@ -125,7 +125,12 @@ namespace Sims4TrayImporter
 
         public static string AppUri
         {
-            get { return "https://tray-importer.example/files/file/73-s/"; }
+            get
+            {
+                // The update settings may point the program at another page (UpdatePageUri).
+                var uri = Properties.UpdateSettings.Default.UpdatePageUri;
+                return string.IsNullOrWhiteSpace(uri) ? "https://tray-importer.example/files/file/73-s/" : uri;
+            }
         }
 
         public static string AppSupportUri

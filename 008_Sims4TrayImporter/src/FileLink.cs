@@ -26,6 +26,20 @@ namespace Sims4TrayImporter
             }
         }
 
+        /// <summary>
+        /// Two links are equal when file name and source are equal (ordinal), so a new link finds
+        /// a dictionary entry made with another instance.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return obj is FileLink other && string.Equals(filename, other.filename, System.StringComparison.Ordinal) && string.Equals(source, other.source, System.StringComparison.Ordinal);
+        }
+
+        public override int GetHashCode()
+        {
+            return ((filename?.GetHashCode() ?? 0) * 397) ^ (source?.GetHashCode() ?? 0);
+        }
+
         public string FullPath
         {
             get

@@ -577,6 +577,12 @@ internal partial class MainForm : FormEx, IUpdateLocale
 
     private void miPPUsages_Click(object sender, EventArgs e)
     {
+        new PackageUsagesDialog
+        {
+            TrayItems = mCommonCache,
+            SelectedItemsGetter = () => CurrentView.IsMultiselectEnabled ? CurrentView.SelectedItems : SelectedItem != null ? new[] { SelectedItem } : new TrayItem[] { },
+            SelectedItemGetter = () => SelectedItem,
+        }.ShowDialog(this);
     }
 
     private void tabStripCheckButton1_CheckedChanged(object sender, EventArgs e)

@@ -99,6 +99,7 @@ namespace Sims4TrayImporter.CCTracking
     internal enum CCGroupCategory
     {
         None,
+        Default = None,     // name of another version
 
         /// <summary>
         /// These three share one filter row, in the order listed.

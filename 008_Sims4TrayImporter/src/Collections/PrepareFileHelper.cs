@@ -102,11 +102,9 @@ namespace Sims4TrayImporter.Collections
                     ContentMessage = "Choose between Yes and No to continue, or choose Cancel to return to the previous dialog.",
                     DialogButtons = System.Windows.Forms.MessageBoxButtons.YesNoCancel
                 }.ShowMessage(owner ?? System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().LastOrDefault());
-                // The dialog is set to Yes/No/Cancel, yet the result is compared with OK and
-                // Ignore, so the outcome depends on how the message box maps its buttons.
-                if (dialogResult == System.Windows.Forms.DialogResult.OK)
+                if (dialogResult == System.Windows.Forms.DialogResult.Yes)
                     return ConflictCheckResult.Continue;
-                else if (dialogResult == System.Windows.Forms.DialogResult.Ignore)
+                else if (dialogResult == System.Windows.Forms.DialogResult.No)
                 {
                     var newCollection = new List<FileSource>(fileList);
                     modifiedCollection = newCollection;

@@ -175,12 +175,11 @@ namespace Sims4TrayImporter.Exporter
         }
 
         /// <summary>
-        /// SortedSet needs an ordering for FileEntry; this type shows no IComparable, so sorting
-        /// depends on one being supplied elsewhere.
+        /// Ordered by FullAltName (ordinal, the same string equality uses).
         /// </summary>
         private SortedSet<FileEntry> FlattenSortedInternal()
         {
-            SortedSet<FileEntry> flattened = new SortedSet<FileEntry>();
+            SortedSet<FileEntry> flattened = new SortedSet<FileEntry>(Comparer<FileEntry>.Create((a, b) => string.CompareOrdinal(a.FullAltName, b.FullAltName)));
 
             Stack<FileEntry> dfs = new Stack<FileEntry>();
             dfs.Push(this);

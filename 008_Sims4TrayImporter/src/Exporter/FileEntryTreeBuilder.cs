@@ -100,10 +100,9 @@ namespace Sims4TrayImporter.Exporter
             {
                 FileEntry current = treeRoot;
                 string itemRoot = fileSources[i].Root.FullName;
-                // Cutting off the root prefix leaves the relative path; the split is only on
-                // backslashes, so forward-slash separators stay inside one part.
+                // Cutting off the root prefix leaves the relative path, split on either separator.
                 string itemRelativePath = fileSources[i].FullName.Substring(itemRoot.Length).TrimStart('\\', '/');
-                string[] parts = itemRelativePath.Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] parts = itemRelativePath.Split(new[] { '\\', '/' }, StringSplitOptions.RemoveEmptyEntries);
                 for (int k = 0; k < parts.Length - 1; k++)
                 {
                     // Folders are matched by real Name, so sources from different roots that share

@@ -127,6 +127,18 @@ namespace Sims4TrayImporter.Properties
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string UpdatePageUri {
+            get {
+                return ((string)(this["UpdatePageUri"]));
+            }
+            set {
+                this["UpdatePageUri"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public global::System.DateTime UpdateDialogShown {
             get {
                 return ((global::System.DateTime)(this["UpdateDialogShown"]));

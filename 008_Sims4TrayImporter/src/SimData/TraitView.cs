@@ -7,7 +7,6 @@ using Sims4TrayImporter.TraitData;
 
 namespace Sims4TrayImporter.SimData
 {
-    using TraitType = Sims4TrayImporter.TraitData.TraitType; // the model's type; SimData.TraitType is the older enum
     // Display trait data [in player's sim] or types of available trait data view component 
     class TraitView : IDisposable
     {
@@ -353,7 +352,7 @@ namespace Sims4TrayImporter.SimData
             int mn = large ? -1 : -1;
             // Environment score traits get a wider shadow: for a large badge, 55.5 at -3,-3 and
             // 57.5 at -4,-4.
-            if (_traitModel != null && _traitModel.Type == TraitType.EnvironmentScore)
+            if (_traitModel != null && _traitModel.Type == TraitData.TraitType.EnvironmentScore)
             {
                 mn -= 2;
                 width += 3.5;

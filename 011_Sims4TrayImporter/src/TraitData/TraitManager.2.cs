@@ -1,5 +1,6 @@
 using DRASANEX.Sims4.Network.ResourceKeys;
 using Sims4.GameData.Resources;
+using System;
 using System.IO;
 using System.Xml.Linq;
 

@@ -104,15 +104,14 @@ namespace Sims4TrayImporter.Tests
             }
         }
 
-        void CheckUpdate(UpdateServer server, Action<Form> check)
+        void CheckUpdate(UpdateServer server, string version, Action<Form> check)
         {
             Settings("UpdateSettings")["UpdatePageUri"] = server.Url;
             using (var form = (Form)New("Dialogs.CheckUpdateForm"))
             {
                 form.Show();
                 Call(form, "LoadPage");
-                Pump(() => ((Label)Field(form, "lbLatestVersionValue")).Text != "" || server.Requests > 1);
-                Pump(() => ((Control)Field(form, "lbLatestUriValue")).Text != "");
+                Pump(() => ((Label)Field(form, "lbLatestVersionValue")).Text == version);
                 check(form);
             }
         }
@@ -125,7 +124,7 @@ namespace Sims4TrayImporter.Tests
             {
                 using (var server = new UpdateServer("9.1.0", new DateTime(2024, 5, 1), new[] { "Fixed the importer", "Added Steam" }))
                 {
-                    CheckUpdate(server, form =>
+                    CheckUpdate(server, "9.1.0", form =>
                     {
                         Assert.Equal("9.1.0", ((Label)Field(form, "lbLatestVersionValue")).Text);
                         Assert.Equal(server.Url + "download/", ((Control)Field(form, "lbLatestUriValue")).Text);
@@ -141,7 +140,7 @@ namespace Sims4TrayImporter.Tests
                 }
                 using (var server = new UpdateServer("0.9.0", new DateTime(2020, 1, 2), new[] { "Old" }))
                 {
-                    CheckUpdate(server, form =>
+                    CheckUpdate(server, "0.9.0", form =>
                     {
                         Assert.Equal("0.9.0", ((Label)Field(form, "lbLatestVersionValue")).Text);
                         Assert.False((bool)settings["UpdateAvailable"]);

@@ -1,0 +1,52 @@
+#!/bin/sh
+# Starts the program against the game's stand-in (stubs/SampleGame): writes sample/ at the repository root
+# when it is missing, points the game settings at it and runs the app under Mono.
+# The settings are the app's own user.config (GameSettings: AutoDetect=False, GamePath, DocumentsPath,
+# GameLocale, GameEdition), kept inside sample/: Mono's settings provider reads it from
+# $XDG_DATA_HOME/<company>/<exe name>_Url_<sha1 of the exe's file:// URL>/user.config.
+# Delete sample/ to start again from scratch. Arguments are passed to the app.
+set -e
+unset S4TI_OBJ
+root=$(cd "$(dirname "$0")/.." && pwd)
+sample="$root/sample"
+gen="$root/stubs/SampleGame/bin/Debug/net48/SampleGame.exe"
+exe="$root/008_Sims4TrayImporter/bin/Debug/net48/Sims4TrayImporter.exe"
+
+if [ ! -d "$sample" ]; then
+    [ -f "$gen" ] || dotnet build "$root/stubs/SampleGame/SampleGame.csproj"
+    mono "$gen" "$sample"
+fi
+[ -f "$exe" ] || dotnet build "$root/008_Sims4TrayImporter/Sims4TrayImporter.csproj"
+
+export XDG_DATA_HOME="$sample/appdata"
+hash=$(printf '%s' "file://$exe" | sed 's/ /%20/g' | sha1sum | cut -d' ' -f1)
+config="$XDG_DATA_HOME/SeldaZa/Sims4TrayImporter.exe_Url_$hash/user.config"
+if [ ! -f "$config" ]; then
+    xml() { printf '%s' "$1" | sed 's/&/\&amp;/g; s/</\&lt;/g; s/>/\&gt;/g'; }
+    mkdir -p "$(dirname "$config")"
+    cat > "$config" <<XML
+<?xml version="1.0" encoding="utf-8"?>
+<configuration>
+  <configSections>
+    <sectionGroup name="userSettings" type="System.Configuration.UserSettingsGroup, System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089">
+      <section name="Sims4TrayImporter.Properties.GameSettings" type="System.Configuration.ClientSettingsSection, System, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089" allowExeDefinition="MachineToLocalUser" requirePermission="false" />
+    </sectionGroup>
+  </configSections>
+  <userSettings>
+    <Sims4TrayImporter.Properties.GameSettings>
+      <setting name="AutoDetect" serializeAs="String"><value>False</value></setting>
+      <setting name="GamePath" serializeAs="String"><value>$(xml "$sample/game")</value></setting>
+      <setting name="DocumentsPath" serializeAs="String"><value>$(xml "$sample/docs")</value></setting>
+      <setting name="GameLocale" serializeAs="String"><value>en_US</value></setting>
+      <setting name="GameEdition" serializeAs="String"><value>Base</value></setting>
+    </Sims4TrayImporter.Properties.GameSettings>
+  </userSettings>
+</configuration>
+XML
+fi
+
+cd "$root"
+if [ -z "$DISPLAY" ] && command -v xvfb-run >/dev/null; then
+    MONO_IOMAP=all exec xvfb-run -a mono "$exe" "$@"
+fi
+MONO_IOMAP=all exec mono "$exe" "$@"

@@ -1,0 +1,46 @@
+using System.IO;
+using System.Linq;
+using DRASANEX.Sims4.Network.Consts;
+using Sims4.GameInfo;
+using Sims4.UserData;
+using Xunit;
+using static Sims4.GameInfo.GameInstallation;
+
+namespace Sims4TrayImporter.Tests
+{
+    [Collection("GameInstallation")]
+    public class SampleGameTests
+    {
+        [Fact]
+        public void SampleOpensThroughTheReaders()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "s4ti-sample-" + Path.GetRandomFileName());
+            try
+            {
+                SampleGame.Program.Generate(root);
+                GameInstallation.Setup(new SetupParams
+                {
+                    ValidOptions = SetupParamsOptions.GamePath | SetupParamsOptions.DocumentsPath | SetupParamsOptions.Language | SetupParamsOptions.GameEdition,
+                    GamePath = Path.Combine(root, "game"), DocumentsPath = Path.Combine(root, "docs"), Language = "en_US", GameEdition = "Base"
+                });
+                GameInstallation.Update();
+                Assert.True(GameInstallation.IsInstalled);
+
+                var items = Directory.GetFiles(GameInstallation.UserDataTrayDir, "*.trayitem").Select(TrayItem.Open).OrderBy(i => i.Metadata.Id).ToArray();
+                Assert.Equal(new[] { ("Sample Family", ExchangeItemTypes.Household), ("Sample Lot", ExchangeItemTypes.Blueprint),
+                    ("Sample Bedroom", ExchangeItemTypes.Room), ("[BROKEN]", ExchangeItemTypes.Blueprint) },
+                    items.Select(i => (i.Metadata.Name, i.Metadata.Type)));
+                Assert.True(items[3].StateFlags.HasFlag(TrayItemStates.BrokenFixed));
+                items[0].GetFiles(null, out bool errors, out _);
+                Assert.False(errors);
+                Assert.Equal(new[] { "Alex", "Sam" }, TrayContentFileAll.FromTrayItem(items[0]).HhContent.HhMetadata.FamilyAccount.Sims.Select(s => s.FirstName));
+            }
+            finally
+            {
+                GameInstallation.Reset();
+                GameInstallation.Update();
+                Directory.Delete(root, true);
+            }
+        }
+    }
+}
