@@ -48,5 +48,11 @@ namespace System.Drawing
                 graphics.DrawImage(image, target, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
             }
         }
+
+        /// <summary>Draws the whole image into dest with the attributes.</summary>
+        public static void DrawImage(this Graphics graphics, Image image, Rectangle dest, ImageAttributes attributes)
+        {
+            graphics.DrawImage(image, dest, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
+        }
     }
 }

@@ -46,11 +46,12 @@ namespace Sims4TrayImporter.Controls
             this.delayTimer.SynchronizingObject = synchronizingObject;
             this.delayTimer.Elapsed += new ElapsedEventHandler((o, e) =>
             {
-                active = false;
                 System.Timers.Timer t = o as System.Timers.Timer;
-                if (t.Enabled)
+                // With AutoReset off the timer clears Enabled before raising Elapsed, so a stopped
+                // or replaced timer is told apart by the field and the active flag.
+                if (t == this.delayTimer && active)
                 {
-                    t.Enabled = false;
+                    active = false;
                     if (context != null)
                         context.Post(_ => action(), null);
                     else

@@ -159,6 +159,8 @@ namespace Sims4TrayImporter.Dialogs
 
         private void btnInstall_Click(object sender, EventArgs e)
         {
+            if (catalog != null)
+                CatalogHelper.InstallCatalog(catalog);
         }
 
         private void btnBack_Click(object sender, EventArgs e)

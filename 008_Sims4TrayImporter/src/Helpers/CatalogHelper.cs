@@ -265,6 +265,21 @@ namespace Sims4TrayImporter.Helpers
         }
 
         /// <summary>
+        /// Writes the catalog as the application's ContentIndex.txt plus its lite copy, where
+        /// GetOrDefault looks, and drops the cached catalogs so the next call loads it.
+        /// </summary>
+        internal static void InstallCatalog(MtxCatalog catalog)
+        {
+            string path = Path.Combine(Application.StartupPath, "ContentIndex.txt");
+            var writer = new MtxCatalogWriter();
+            writer.Save(path, catalog, MtxCatalogFormat.Text);
+            writer.Options = MtxCatalogWriterOptions.LightWeight;
+            writer.Save(GetLiteFileName(path), catalog, MtxCatalogFormat.Text);
+            MtxCatalogLoader.Catalog = null;
+            MtxCatalogLoader.CatalogLite = null;
+        }
+
+        /// <summary>
         /// Maps a 1-based filter index of the save dialogs (MTX Catalog, Text, Json, Json minimal)
         /// to its format; any other index gives MTXCatalog.
         /// </summary>

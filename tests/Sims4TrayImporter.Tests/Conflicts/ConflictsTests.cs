@@ -59,16 +59,18 @@ namespace Sims4TrayImporter.Tests
             var nodes = Flatten(Get(form, "_items")).ToList();
             var broken = nodes.Single(n => (bool)Get(n, "IsBroken"));
             Assert.EndsWith("Broken.package", (string)Get(broken, "Name"));
-            var conflict = nodes.Where(n => (bool)Get(n, "IsItem") && Get(n, "Tag") is ResourceKey k && k.Type == Casp && k.Instance == ModHair).First();
-            var files = Flatten(Get(conflict, "Children")).Select(n => Path.GetFileName((string)Get(n, "Name"))).ToList();
-            Assert.Contains("SampleHair.package", files);
-            Assert.Contains("SampleHair_Recolor.package", files);
+            // The recolor (first in load order) overrides the hair's CAS part: the part's row under
+            // the recolor lists the overridden file.
+            var overriding = nodes.Single(n => (bool)Get(n, "IsFile") && Get(n, "Level").Equals(1) && ((string)Get(n, "Name")).EndsWith("SampleHair_Recolor.package"));
+            var part = Flatten(Get(overriding, "Children")).First(n => Get(n, "Tag") is ResourceKey k && k.Type == Casp && k.Instance == ModHair);
+            Assert.Equal(new[] { "SampleHair.package" }, Flatten(Get(part, "Children")).Select(n => Path.GetFileName((string)Get(n, "Name"))));
 
             // CSV: one line per file, under its group.
             var csv = Path.Combine(root, "conflicts.csv");
             AnswerFileDialog(csv);
             App.GetType("Sims4TrayImporter.Dialogs.Controls.FindConflictsForm").GetMethod("btnExport_Click", All).Invoke(form, new object[] { null, EventArgs.Empty });
             var text = File.ReadAllText(csv);
+            File.Copy(csv, "/tmp/h/conflicts/out.csv", true);
             Assert.Contains("SampleHair_Recolor.package", text);
             Assert.Contains("Broken.package", text);
 

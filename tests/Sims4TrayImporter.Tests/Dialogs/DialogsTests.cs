@@ -13,7 +13,8 @@ using System.Threading;
 using System.Windows.Forms;
 using DRASANEX.Sims4.Network.Consts;
 using DRASANEX.Sims4.Network.Exchange;
-using DRASANEX.Sims4.Persistence.FileSerialization;
+using DRASANEX.Sims4.Network.Sims;
+using ProtoBuffer;
 using ProtoBuffer.Serialization;
 using SeldaZa.Web;
 using Sims4.GameInfo;
@@ -23,6 +24,8 @@ using Xunit;
 
 namespace Sims4TrayImporter.Tests
 {
+    using SimData = DRASANEX.Sims4.Persistence.FileSerialization.SimData;
+
     /// <summary>
     /// The dialogs of issues 16 and 17 (internal types of the app, reached by name) on a sample
     /// game, with the loopback update server of stubs/UpdateServer standing in for the maker's site.
@@ -120,13 +123,14 @@ namespace Sims4TrayImporter.Tests
         public void UpdateCheckReportsANewerVersionWithItsChangeLogAndAnOlderOneAsUpToDate()
         {
             var settings = Settings("UpdateSettings");
+            const string newer = "9.1.0"; // the app is 1.0.0.0
             try
             {
-                using (var server = new UpdateServer("9.1.0", new DateTime(2024, 5, 1), new[] { "Fixed the importer", "Added Steam" }))
+                using (var server = new UpdateServer(newer, new DateTime(2024, 5, 1), new[] { "Fixed the importer", "Added Steam" }))
                 {
-                    CheckUpdate(server, "9.1.0", form =>
+                    CheckUpdate(server, newer, form =>
                     {
-                        Assert.Equal("9.1.0", ((Label)Field(form, "lbLatestVersionValue")).Text);
+                        Assert.Equal(newer, ((Label)Field(form, "lbLatestVersionValue")).Text);
                         Assert.Equal(server.Url + "download/", ((Control)Field(form, "lbLatestUriValue")).Text);
                         Assert.True((bool)settings["UpdateAvailable"]);
                         Assert.Equal(new DateTime(2024, 5, 1), ((DateTime)settings["UpdateDate"]).ToUniversalTime().Date);

@@ -10,7 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DRASANEX.Sims4.Network.Consts;
 using DRASANEX.Sims4.Network.Exchange;
-using DRASANEX.Sims4.Persistence.FileSerialization;
+using DRASANEX.Sims4.Network.Sims;
 using ProtoBuffer;
 using ProtoBuffer.Serialization;
 using Sims4.GameInfo;
@@ -19,6 +19,8 @@ using Xunit;
 
 namespace Sims4TrayImporter.Tests
 {
+    using SimData = DRASANEX.Sims4.Persistence.FileSerialization.SimData;
+
     /// <summary>
     /// The selected item's views (internal types of the app, reached by name) on a sample Tray
     /// folder with two households, each with its tray item, household file and two thumbnails.
@@ -89,8 +91,12 @@ namespace Sims4TrayImporter.Tests
         [Fact]
         public void FileViewListsTheItemsFilesAndPreviewsAThumbnail()
         {
-            using (var view = (Control)Create("FileView"))
+            using (var form = new Form())
             {
+                var view = (Control)Create("FileView");
+                form.Controls.Add(view);
+                Assert.NotNull(Sims4.UserData.Utility.LoadImageWithAlpha(Name("00000002", 0xa1, "hhi")));
+                Assert.NotEqual(IntPtr.Zero, form.Handle);
                 view.GetType().GetProperty("SelectedItem").SetValue(view, Item(0xa1));
 
                 var names = ((IEnumerable<string>)view.GetType().GetProperty("FileNames").GetValue(view)).ToList();
@@ -100,6 +106,7 @@ namespace Sims4TrayImporter.Tests
                 var list = (ListView)Field(view, "lvFileList");
                 Assert.Equal(names.Count, list.Items.Count);
                 list.Items.Cast<ListViewItem>().First(k => k.Name.EndsWith(".hhi")).Selected = true;
+                Assert.Equal(1, list.SelectedItems.Count);
                 Call(view, "LoadPreview");
                 var preview = (PictureBox)Field(view, "pictureBoxHQ1");
                 Assert.NotNull(preview.Image);
@@ -135,9 +142,11 @@ namespace Sims4TrayImporter.Tests
         public void EventDelayerRunsTheActionOnTheCallersThread()
         {
             var previous = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using (var form = new Form())
             try
             {
+                Assert.NotEqual(IntPtr.Zero, form.Handle);
+                Assert.IsType<WindowsFormsSynchronizationContext>(SynchronizationContext.Current);
                 var delayer = (IDisposable)Create("EventDelayer");
                 int ranOn = -1;
                 Call(delayer, "DelayEvent", 20, (MethodInvoker)(() => ranOn = Thread.CurrentThread.ManagedThreadId), null);

@@ -16,11 +16,12 @@ namespace Sims4TrayImporter.Dialogs.Controls
 
         static DataGridViewDataConnectionWrapper()
         {
-            // The grid's non-public data connection field is read through reflection, so this
-            // static constructor throws if that private field is not present.
+            // The grid's non-public data connection field is read through reflection; Mono's grid
+            // has no such field and keeps its binding in the non-public DataManager property.
             var dgvDataField = typeof(DataGridView).GetField("dataConnection", BindingFlags.Instance | BindingFlags.NonPublic);
-            var dataListField = dgvDataField.FieldType.GetProperty("List", BindingFlags.Instance | BindingFlags.Public).GetGetMethod();
-            _getDataConnection = dgv => dgvDataField.GetValue(dgv);
+            var dgvDataProperty = dgvDataField == null ? typeof(DataGridView).GetProperty("DataManager", BindingFlags.Instance | BindingFlags.NonPublic) : null;
+            var dataListField = (dgvDataField?.FieldType ?? dgvDataProperty.PropertyType).GetProperty("List", BindingFlags.Instance | BindingFlags.Public).GetGetMethod();
+            _getDataConnection = dgv => dgvDataField != null ? dgvDataField.GetValue(dgv) : dgvDataProperty.GetValue(dgv);
             _getDataList = data => (IList)dataListField.Invoke(data, null);
         }
 

@@ -420,11 +420,11 @@ namespace Sims4TrayImporter.Dialogs.Controls
             oldView.STATE_TrayItemFirstIndex = dgvTrayItems.FirstDisplayedScrollingRowIndex;
             oldView.STATE_SimFirstIndex = dgvSims.FirstDisplayedScrollingRowIndex;
 
-            // On the first scan the grid has no rows, so the index is -1 and _lastScan, still
-            // null, is not read.
-            oldView.STATE_FileFirst = dgv.FirstDisplayedScrollingRowIndex == -1 ? null : _lastScan.DisplayedUsages[oldView.STATE_FileFirstIndex];
-            oldView.STATE_ResourceFirst = dgvTGIs.FirstDisplayedScrollingRowIndex == -1 ? null : _viewInfo.STATE_FileFirst?.Contents[oldView.STATE_ResourceFirstIndex];
-            oldView.STATE_TrayItemFirst = dgvTrayItems.FirstDisplayedScrollingRowIndex == -1 ? null : _viewInfo.STATE_ResourceFirst?.Owners[oldView.STATE_TrayItemFirstIndex];
+            // On the first scan the grid has no rows, so the index is -1 (Mono gives 0 for an
+            // empty grid, hence the row counts) and _lastScan, still null, is not read.
+            oldView.STATE_FileFirst = dgv.FirstDisplayedScrollingRowIndex == -1 || dgv.RowCount == 0 ? null : _lastScan.DisplayedUsages[oldView.STATE_FileFirstIndex];
+            oldView.STATE_ResourceFirst = dgvTGIs.FirstDisplayedScrollingRowIndex == -1 || dgvTGIs.RowCount == 0 ? null : _viewInfo.STATE_FileFirst?.Contents[oldView.STATE_ResourceFirstIndex];
+            oldView.STATE_TrayItemFirst = dgvTrayItems.FirstDisplayedScrollingRowIndex == -1 || dgvTrayItems.RowCount == 0 ? null : _viewInfo.STATE_ResourceFirst?.Owners[oldView.STATE_TrayItemFirstIndex];
             oldView.STATE_SimFirst = null;
 
             // Only Current survives into the fresh view state. After a new scan it becomes the

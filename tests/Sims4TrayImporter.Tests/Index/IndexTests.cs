@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Sims4.GameData.PackageHelper;
+using Sims4.GameInfo;
+using Sims4TrayImporter.Helpers;
+using Xunit;
+using static Sims4.GameInfo.GameInstallation;
+
+namespace Sims4TrayImporter.Tests
+{
+    /// <summary>
+    /// Content index (011 MtxCatalog*) and "Can I run this?" (RequiredPacksForm2) on the sample game:
+    /// base hair 0xA101 in Data/Client, jacket 0xE101 in EP01 (pack id 3).
+    /// </summary>
+    [Collection("GameInstallation")]
+    public class IndexTests : IDisposable
+    {
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+        static readonly Assembly App = typeof(MtxCatalog).Assembly;
+        readonly string root = Path.Combine(Path.GetTempPath(), "s4ti-index-" + Path.GetRandomFileName());
+
+        public IndexTests()
+        {
+            SampleGame.Program.Generate(root);
+            GameInstallation.Setup(new SetupParams
+            {
+                ValidOptions = SetupParamsOptions.GamePath | SetupParamsOptions.DocumentsPath | SetupParamsOptions.Language | SetupParamsOptions.GameEdition,
+                GamePath = Path.Combine(root, "game"), DocumentsPath = Path.Combine(root, "docs"), Language = "en_US", GameEdition = "Base"
+            });
+            GameInstallation.Update();
+        }
+
+        public void Dispose()
+        {
+            GameInstallation.Reset();
+            GameInstallation.Update();
+            MtxCatalogLoader.Catalog = MtxCatalogLoader.CatalogLite = null;
+            foreach (var name in new[] { "ContentIndex.txt", "ContentIndex-lite.txt" })
+                File.Delete(Path.Combine(Application.StartupPath, name));
+            Directory.Delete(root, true);
+        }
+
+        // What the Rebuild Index dialog offers: Data/Client, the delta and the pack folders.
+        static MtxCatalog BuildFromGame() => new MtxCatalogBuilder().BuildCatalog(MtxCatalogBuilder.Categories.ALL,
+            ResourceFinder3.GetGameDirectories(GameDirectories.Common | GameDirectories.Deltas | GameDirectories.Packs).ToArray());
+
+        static IEnumerable<string> Describe(MtxItemCollection items) => items.Items
+            .Select(i => $"{(int)i.PackId}:{i.CatalogGroupId:X}:{string.Join(";", (i.ObjectKeys ?? new List<Sims4.GameData.Component.Keys.ResourceKeyInstanceFirst>()).Select(k => $"{k.Type:X}-{k.Group:X}-{k.Instance:X}"))}")
+            .OrderBy(s => s);
+
+        [Theory]
+        [InlineData(MtxCatalogFormat.Text, ".txt")]
+        [InlineData(MtxCatalogFormat.MTXCatalog, ".mtxCatalog")]
+        [InlineData(MtxCatalogFormat.Binary, ".mtxBinCatalog")]
+        [InlineData(MtxCatalogFormat.BinaryProto, ".mtxProto")]
+        public void NewIndexSavedInEachFormatLoadsBackTheSameItems(MtxCatalogFormat format, string extension)
+        {
+            var catalog = BuildFromGame();
+            Assert.Contains(catalog.CreateASim.Items, i => i.CatalogGroupId == 0xA101 && (int)i.PackId == 0);
+            Assert.Contains(catalog.CreateASim.Items, i => i.CatalogGroupId == 0xE101 && i.PackId.Name == "EP01");
+
+            string file = Path.Combine(root, "index" + extension);
+            new MtxCatalogWriter().Save(file, catalog, format);
+            var loaded = new MtxCatalogLoader().Load(file);
+
+            Assert.NotNull(loaded);
+            Assert.Equal(Describe(catalog.CreateASim), Describe(loaded.CreateASim));
+            Assert.Equal(Describe(catalog.BuyMode), Describe(loaded.BuyMode));
+            Assert.Equal(Describe(catalog.BuildMode), Describe(loaded.BuildMode));
+            Assert.Equal("EP01", loaded.CreateASim.Items.First(i => i.CatalogGroupId == 0xE101).PackId.Name);
+        }
+
+        [Fact]
+        public void SaveDialogFilterIndexesMapToTheirFormats()
+        {
+            // MTX Catalog (.mtxCatalog, the readable form), Text, Json, Json (Minimal)
+            var getFormat = App.GetType("Sims4TrayImporter.Helpers.CatalogHelper").GetMethod("GetFormat", Any);
+            Assert.Equal(new[] { MtxCatalogFormat.Text, MtxCatalogFormat.Text, MtxCatalogFormat.Json, MtxCatalogFormat.JsonMinimal, MtxCatalogFormat.Text },
+                new[] { 1, 2, 3, 4, 0 }.Select(i => (MtxCatalogFormat)getFormat.Invoke(null, new object[] { i })));
+        }
+
+        [Fact]
+        public void InstalledIndexAnswersCanIRunThisWithInstalledAndMissingPacks()
+        {
+            var helper = App.GetType("Sims4TrayImporter.Helpers.CatalogHelper");
+            helper.GetMethod("InstallCatalog", Any).Invoke(null, new object[] { BuildFromGame() });
+
+            // Both the full and the lite (grouped ids) copies find the jacket's pack.
+            foreach (var lite in new[] { false, true })
+            {
+                var installed = (MtxCatalog)helper.GetMethod("GetOrDefault", Any).Invoke(null, new object[] { lite });
+                var mapping = new MtxCatalogCollector().CollectPackInfosEx(installed, new ulong[] { 0xE101, 0x999 }, out var orphans);
+                Assert.Equal(new ulong[] { 0xE101 }, mapping.Single(k => k.Key.Name == "EP01").Value);
+                Assert.Equal(new ulong[] { 0x999 }, orphans);
+            }
+
+            var items = LoadRequiredPacks(0xA101, 0xE101, 0x999);
+            Assert.Equal(("EP01", "Available", new uint[] { 0xE101 }), items.Single(i => i.pack == "EP01"));
+            Assert.Equal(new uint[] { 0x999 }, items.Single(i => i.pack == "NOTDEFINED").ids);
+
+            // A pack is installed when its folder is in the game folder.
+            Directory.Move(Path.Combine(root, "game", "EP01"), Path.Combine(root, "game", "EP01.off"));
+            Assert.Equal("Unavailable", LoadRequiredPacks(0xE101).Single(i => i.pack == "EP01").state);
+        }
+
+        /// <summary>
+        /// The list RequiredPacksForm2 shows for the given content ids: pack, state and ids per row.
+        /// </summary>
+        static List<(string pack, string state, uint[] ids)> LoadRequiredPacks(params ulong[] mtxIds)
+        {
+            var dialog = Activator.CreateInstance(App.GetType("Sims4TrayImporter.Dialogs.RequiredPacksDialog"), true);
+            dialog.GetType().GetProperty("MtxIds").SetValue(dialog, mtxIds.ToList());
+            using (var form = (Form)Activator.CreateInstance(App.GetType("Sims4TrayImporter.Dialogs.RequiredPacksForm2"), Any, null, new[] { dialog }, null))
+            {
+                var rows = (Array)form.GetType().GetMethod("LoadItems", Any).Invoke(form, null);
+                return rows.Cast<object>().Select(r => (
+                    (string)r.GetType().GetField("packId").GetValue(r),
+                    r.GetType().GetField("state").GetValue(r).ToString(),
+                    (uint[])r.GetType().GetField("mtxIds").GetValue(r))).ToList();
+            }
+        }
+    }
+}
