@@ -52,6 +52,8 @@ namespace Sims4TrayImporter.Tests
         {
             var form = (Form)Activator.CreateInstance(App.GetType("Sims4TrayImporter.Dialogs.Controls.FindConflictsForm"), true);
             form.Show();
+            // No type filters remembered from an earlier form of this process.
+            Set(form, "_scanFilters", Activator.CreateInstance(form.GetType().GetNestedType("ScanFilters", All)));
             ((CheckBox)Get(form, "folderGameToggle")).Checked = false;
             ((CheckBox)Get(form, "folderModsToggle")).Checked = true;
             Run(form, "btnFind_Click", null, EventArgs.Empty);
@@ -70,7 +72,6 @@ namespace Sims4TrayImporter.Tests
             AnswerFileDialog(csv);
             App.GetType("Sims4TrayImporter.Dialogs.Controls.FindConflictsForm").GetMethod("btnExport_Click", All).Invoke(form, new object[] { null, EventArgs.Empty });
             var text = File.ReadAllText(csv);
-            File.Copy(csv, "/tmp/h/conflicts/out.csv", true);
             Assert.Contains("SampleHair_Recolor.package", text);
             Assert.Contains("Broken.package", text);
 

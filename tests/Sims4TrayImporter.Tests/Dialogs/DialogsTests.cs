@@ -10,6 +10,7 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DRASANEX.Sims4.Network.Consts;
 using DRASANEX.Sims4.Network.Exchange;
@@ -109,6 +110,7 @@ namespace Sims4TrayImporter.Tests
 
         void CheckUpdate(UpdateServer server, string version, Action<Form> check)
         {
+            Settings("UpdateSettings").Reset();
             Settings("UpdateSettings")["UpdatePageUri"] = server.Url;
             using (var form = (Form)New("Dialogs.CheckUpdateForm"))
             {
@@ -142,11 +144,11 @@ namespace Sims4TrayImporter.Tests
                         Assert.Equal("- Fixed the importer" + Environment.NewLine + "- Added Steam" + Environment.NewLine, Field(info, "ChangeLog"));
                     });
                 }
-                using (var server = new UpdateServer("0.9.0", new DateTime(2020, 1, 2), new[] { "Old" }))
+                using (var server = new UpdateServer("1.0.0", new DateTime(2020, 1, 2), new[] { "Old" }))
                 {
-                    CheckUpdate(server, "0.9.0", form =>
+                    CheckUpdate(server, "1.0.0", form =>
                     {
-                        Assert.Equal("0.9.0", ((Label)Field(form, "lbLatestVersionValue")).Text);
+                        Assert.Equal("1.0.0", ((Label)Field(form, "lbLatestVersionValue")).Text);
                         Assert.False((bool)settings["UpdateAvailable"]);
                         Assert.False(((Button)Field(form, "btnUpdateNow")).Enabled);
                     });
@@ -159,7 +161,7 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
-        public void ImportInstallsTheHouseholdAndTheModOfAZipAndSkipsADamagedArchive()
+        public void ImportInstallsAZippedHouseholdWithItsModAndALooseOneAndSkipsADamagedArchive()
         {
             game.Setup();
             GameInstallation.Update();
@@ -179,10 +181,16 @@ namespace Sims4TrayImporter.Tests
                     AccountId = 1, FamilyId = id, FamilyName = "Zipped", Sims = new[] { new SimData { SimId = id + 1, HouseholdId = id, FirstName = "A", LastName = "Zipped" } } } })));
                 Add("Mods/zipped.package", new byte[] { (byte)'D', (byte)'B', (byte)'P', (byte)'F', 2, 0, 0, 0 });
             }
+            const ulong looseId = 0xc1;
+            string loose = Path.Combine(game.Root, "loose");
+            Directory.CreateDirectory(loose);
+            File.WriteAllBytes(Path.Combine(loose, TrayName("00000001", looseId, "trayitem")), Framed(Proto(new TrayMetadata { Id = looseId, Type = ExchangeItemTypes.Household, Name = "Loose" })));
+            File.WriteAllBytes(Path.Combine(loose, TrayName("00000000", looseId, "householdbinary")), Framed(Proto(new FamilyData { FamilyAccount = new AccountFamilyData {
+                AccountId = 1, FamilyId = looseId, FamilyName = "Loose", Sims = new[] { new SimData { SimId = looseId + 1, HouseholdId = looseId, FirstName = "B", LastName = "Loose" } } } })));
             string broken = Path.Combine(game.Root, "broken.zip");
             File.WriteAllBytes(broken, Enumerable.Range(0, 512).Select(i => (byte)(i * 7)).ToArray());
 
-            var dialog = New("Dialogs.ImportItemsDialog", (object)new[] { broken, zip });
+            var dialog = New("Dialogs.ImportItemsDialog", (object)new[] { broken, zip, Path.Combine(loose, TrayName("00000001", looseId, "trayitem")) });
             var console = new StringWriter();
             var stdout = Console.Out;
             using (var form = (Form)New("Dialogs.ImportItemsForm", dialog))
@@ -191,7 +199,7 @@ namespace Sims4TrayImporter.Tests
                 try { form.Show(); }
                 finally { Console.SetOut(stdout); }
                 Assert.NotEqual("", console.ToString().Trim());
-                Assert.Equal(1, ((ListView)Field(form, "lvContentList")).VirtualListSize);
+                Assert.Equal(2, ((ListView)Field(form, "lvContentList")).VirtualListSize);
 
                 SetProp(form, "SkipModsActivated", false);
                 using (CloseMessageBoxes(form))
@@ -203,8 +211,10 @@ namespace Sims4TrayImporter.Tests
             Assert.True(File.Exists(Path.Combine(tray, TrayName("00000001", id, "trayitem"))));
             Assert.True(File.Exists(Path.Combine(tray, TrayName("00000000", id, "householdbinary"))));
             Assert.True(File.Exists(Path.Combine(mods, "zipped.package")));
-            Assert.Equal(new[] { id }, ((IEnumerable)Prop(dialog, "InstalledItems")).Cast<ulong>());
-            Assert.Equal(2, Directory.GetFiles(tray).Length);
+            Assert.True(File.Exists(Path.Combine(tray, TrayName("00000001", looseId, "trayitem"))));
+            Assert.True(File.Exists(Path.Combine(tray, TrayName("00000000", looseId, "householdbinary"))));
+            Assert.Equal(new[] { id, looseId }, ((IEnumerable)Prop(dialog, "InstalledItems")).Cast<ulong>().OrderBy(k => k));
+            Assert.Equal(4, Directory.GetFiles(tray).Length);
         }
 
         [Fact]
@@ -245,6 +255,38 @@ namespace Sims4TrayImporter.Tests
                 var pixel = ((Bitmap)written).GetPixel(300, 200);
                 Assert.True(pixel.R > 200 && pixel.B < 80, pixel.ToString());
             }
+        }
+
+        [Fact]
+        public void ProgressDialogRunsTheJobUntilTheWindowIsClosedAndThenCloses()
+        {
+            var progress = New("ProgressTest.ProgressDialog");
+            SetProp(progress, "CanCancel", true);
+            SetProp(progress, "Maximum", 1000);
+            int steps = 0;
+            bool cancelled = false;
+            SetProp(progress, "ActionToRunAsync", (Func<Task>)(async () =>
+            {
+                while (!(cancelled = (bool)Prop(progress, "IsCancellationRequested")) && steps < 1000)
+                {
+                    SetProp(progress, "Value", ++steps);
+                    await Task.Delay(10);
+                }
+            }));
+            SetProp(progress, "ActionDone", (Action)(() => Call(progress, "Close")));
+            using (var timer = new System.Windows.Forms.Timer { Interval = 1500 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "ProgressForm").Close();
+                };
+                timer.Start();
+                Call(progress, "ShowDialog", (IWin32Window)null);
+            }
+            Assert.True(cancelled);
+            Assert.InRange(steps, 1, 999);
+            Assert.Equal(steps, Prop(progress, "Value"));
         }
 
         [Fact]

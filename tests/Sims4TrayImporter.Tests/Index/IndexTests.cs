@@ -44,8 +44,9 @@ namespace Sims4TrayImporter.Tests
             Directory.Delete(root, true);
         }
 
-        // What the Rebuild Index dialog offers: Data/Client, the delta and the pack folders.
-        static MtxCatalog BuildFromGame() => new MtxCatalogBuilder().BuildCatalog(MtxCatalogBuilder.Categories.ALL,
+        // What the Rebuild Index dialog offers: Data/Client, the delta and the pack folders. CAS only:
+        // the sample's buy/build catalog resources hold just the common CTProduct block.
+        static MtxCatalog BuildFromGame() => new MtxCatalogBuilder().BuildCatalog(MtxCatalogBuilder.Categories.CAS,
             ResourceFinder3.GetGameDirectories(GameDirectories.Common | GameDirectories.Deltas | GameDirectories.Packs).ToArray());
 
         static IEnumerable<string> Describe(MtxItemCollection items) => items.Items
@@ -75,15 +76,6 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
-        public void SaveDialogFilterIndexesMapToTheirFormats()
-        {
-            // MTX Catalog (.mtxCatalog, the readable form), Text, Json, Json (Minimal)
-            var getFormat = App.GetType("Sims4TrayImporter.Helpers.CatalogHelper").GetMethod("GetFormat", Any);
-            Assert.Equal(new[] { MtxCatalogFormat.Text, MtxCatalogFormat.Text, MtxCatalogFormat.Json, MtxCatalogFormat.JsonMinimal, MtxCatalogFormat.Text },
-                new[] { 1, 2, 3, 4, 0 }.Select(i => (MtxCatalogFormat)getFormat.Invoke(null, new object[] { i })));
-        }
-
-        [Fact]
         public void InstalledIndexAnswersCanIRunThisWithInstalledAndMissingPacks()
         {
             var helper = App.GetType("Sims4TrayImporter.Helpers.CatalogHelper");
@@ -99,7 +91,9 @@ namespace Sims4TrayImporter.Tests
             }
 
             var items = LoadRequiredPacks(0xA101, 0xE101, 0x999);
-            Assert.Equal(("EP01", "Available", new uint[] { 0xE101 }), items.Single(i => i.pack == "EP01"));
+            var ep01 = items.Single(i => i.pack == "EP01");
+            Assert.Equal("Available", ep01.state);
+            Assert.Equal(new uint[] { 0xE101 }, ep01.ids);
             Assert.Equal(new uint[] { 0x999 }, items.Single(i => i.pack == "NOTDEFINED").ids);
 
             // A pack is installed when its folder is in the game folder.

@@ -16,6 +16,8 @@ using BuildKey = Sims4.GameData.Component.Keys.ResourceKey;
 
 namespace Sims4TrayImporter.Tests
 {
+    using SimData = DRASANEX.Sims4.Persistence.FileSerialization.SimData;
+
     /// <summary>
     /// A Tray folder written with the project's writers (ProtoFactory, BluePrintData.Save,
     /// TrayImageUtility.WriteImageFromStream; Snappy bodies and the LDNB/room layouts by hand)

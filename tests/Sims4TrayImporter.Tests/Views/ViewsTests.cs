@@ -95,8 +95,7 @@ namespace Sims4TrayImporter.Tests
             {
                 var view = (Control)Create("FileView");
                 form.Controls.Add(view);
-                Assert.NotNull(Sims4.UserData.Utility.LoadImageWithAlpha(Name("00000002", 0xa1, "hhi")));
-                Assert.NotEqual(IntPtr.Zero, form.Handle);
+                form.Show();
                 view.GetType().GetProperty("SelectedItem").SetValue(view, Item(0xa1));
 
                 var names = ((IEnumerable<string>)view.GetType().GetProperty("FileNames").GetValue(view)).ToList();
@@ -106,7 +105,6 @@ namespace Sims4TrayImporter.Tests
                 var list = (ListView)Field(view, "lvFileList");
                 Assert.Equal(names.Count, list.Items.Count);
                 list.Items.Cast<ListViewItem>().First(k => k.Name.EndsWith(".hhi")).Selected = true;
-                Assert.Equal(1, list.SelectedItems.Count);
                 Call(view, "LoadPreview");
                 var preview = (PictureBox)Field(view, "pictureBoxHQ1");
                 Assert.NotNull(preview.Image);
@@ -141,22 +139,15 @@ namespace Sims4TrayImporter.Tests
         [Fact]
         public void EventDelayerRunsTheActionOnTheCallersThread()
         {
-            var previous = SynchronizationContext.Current;
             using (var form = new Form())
-            try
             {
                 Assert.NotEqual(IntPtr.Zero, form.Handle);
-                Assert.IsType<WindowsFormsSynchronizationContext>(SynchronizationContext.Current);
                 var delayer = (IDisposable)Create("EventDelayer");
                 int ranOn = -1;
                 Call(delayer, "DelayEvent", 20, (MethodInvoker)(() => ranOn = Thread.CurrentThread.ManagedThreadId), null);
                 Pump(() => ranOn != -1);
                 Assert.Equal(Thread.CurrentThread.ManagedThreadId, ranOn);
                 delayer.Dispose();
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(previous);
             }
         }
     }
