@@ -7,11 +7,11 @@ namespace Sims4TrayImporter
     static class AppInfo
     {
         /// <summary>
-        /// Returns the first T on the entry assembly, or default(T) when it has none.
+        /// Returns the first T on this program's assembly, or default(T) when it has none.
         /// </summary>
         static T GetAttribute<T>()
         {
-            var attribs = Assembly.GetEntryAssembly().GetCustomAttributes(typeof(T), false);
+            var attribs = typeof(AppInfo).Assembly.GetCustomAttributes(typeof(T), false);
             if (attribs.Length == 0)
                 return default(T);
             else

@@ -68,12 +68,41 @@ namespace SampleGame
             w.Seek(2, SeekOrigin.Begin); w.Write(tableAt);
         });
 
-        /// <summary>Catalog resource (009 CTProductBaseResource): u32 version, then the CTProduct v11 block.</summary>
-        public static byte[] CatalogProduct(uint nameKey, short packId) => Bytes(w =>
+        /// <summary>Catalog resource header (009 CTProductBaseResource): u32 version, then the CTProduct v11 block.</summary>
+        static void CatalogProduct(BinaryWriter w, uint version, uint nameKey, short packId)
         {
-            w.Write(0x19u); w.Write(11u); w.Write(nameKey); w.Write(0u); w.Write(120u); w.Write(0UL); w.Write(0u);
+            w.Write(version); w.Write(11u); w.Write(nameKey); w.Write(0u); w.Write(120u); w.Write(0UL); w.Write(0u);
             w.Write((byte)0); w.Write(packId); w.Write((byte)0); w.Write(new byte[9]);
             w.Write(0u); w.Write(0u); w.Write(0u); w.Write(0u); w.Write((ushort)0); w.Write(0UL);
+        }
+
+        /// <summary>AuralMaterials v1 (009 CTProductObjectResource): u32 version, three u32 materials.</summary>
+        static void AuralMaterials(BinaryWriter w) { w.Write(1u); w.Write(0u); w.Write(0u); w.Write(0u); }
+
+        /// <summary>
+        /// Object catalog v25 (009 CTProductObjectResource): aural materials, aural properties v5 (quality, ambient
+        /// object, no secondary objects, trailing byte), five u32s, slot type set, deco size, catalog group, state usage,
+        /// swatch colours, fence height, stackable and depreciate flags, one fallback key.
+        /// </summary>
+        public static byte[] CatalogObject(uint nameKey, short packId, ulong catalogGroup) => Bytes(w =>
+        {
+            CatalogProduct(w, 0x19, nameKey, packId);
+            AuralMaterials(w); w.Write(5u); w.Write(0u); w.Write(0u); w.Write((byte)0); w.Write((byte)0);
+            w.Write(0u); w.Write(0u); w.Write(0u); w.Write(0u); w.Write(0u); w.Write(0UL); w.Write((byte)0);
+            w.Write(catalogGroup); w.Write((byte)0);
+            w.Write((byte)1); w.Write(0xFF8899AAu);
+            w.Write(0u); w.Write((byte)0); w.Write((byte)1); w.Write(new byte[16]);
+        });
+
+        /// <summary>
+        /// Floor pattern v6 (009 CTProductFloorPatternResource: aural materials first) or wall pattern (009
+        /// CTProductWallPatternResource): u32 count of material keys (none), swatch colours, u32, catalog group.
+        /// </summary>
+        public static byte[] CatalogPattern(bool floor, uint nameKey, short packId, ulong catalogGroup) => Bytes(w =>
+        {
+            CatalogProduct(w, 6, nameKey, packId);
+            if (floor) AuralMaterials(w);
+            w.Write(0u); w.Write((byte)1); w.Write(0xFF8899AAu); w.Write(0u); w.Write(catalogGroup);
         });
 
         /// <summary>A one-colour DXT1 DDS image (009 DDSFile).</summary>

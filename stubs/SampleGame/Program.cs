@@ -72,9 +72,9 @@ namespace SampleGame
             Package(Path.Combine(client, "ClientFullBuild0.package"),
                 (Casp, GameHair, Formats.CasPart("yfHair_Base", (uint)GameHair, HairTitle, 2, 0)),
                 (ObjDef, GameChair, Formats.ObjectDefinition("Base Chair", GameChair, (Model, GameChair))),
-                (ObjCatalog, GameChair, Formats.CatalogProduct(ChairTitle, 0)),
+                (ObjCatalog, GameChair, Formats.CatalogObject(ChairTitle, 0, GameChair)),
                 (Model, GameChair, new byte[16]),
-                (FloorPattern, GameFloor, Formats.CatalogProduct(FloorTitle, 0)));
+                (FloorPattern, GameFloor, Formats.CatalogPattern(true, FloorTitle, 0, GameFloor)));
             Package(Path.Combine(client, "ClientDeltaBuild0.package"),
                 (SimData, PackTuning, PackTuningData()),
                 (Image, 0x5A10000000000020, Formats.Dds(32, 0x051F)), (Image, 0x5A10000000000040, Formats.Dds(64, 0x051F)),
@@ -130,9 +130,9 @@ namespace SampleGame
             Package(Path.Combine(mods, "Sample CAS", "SampleTop.package"), (Casp, ModTop, Formats.CasPart("ymTop_SampleShirt", 0x5A3FC002, 0, 6, 0)));
             Package(Path.Combine(mods, "SampleChair.package"),
                 (ObjDef, ModChair, Formats.ObjectDefinition("Sample Chair", ModChair, (Model, ModChairModel))),
-                (ObjCatalog, ModChair, Formats.CatalogProduct(0, 0)),
+                (ObjCatalog, ModChair, Formats.CatalogObject(0, 0, ModChair)),
                 (Model, ModChairModel, new byte[16]));
-            Package(Path.Combine(mods, "SampleWall.package"), (Wall, ModWall, Formats.CatalogProduct(0, 0)));
+            Package(Path.Combine(mods, "SampleWall.package"), (Wall, ModWall, Formats.CatalogPattern(false, 0, 0, ModWall)));
             // Same CAS part key as SampleHair.package: a conflict for Find Conflicts.
             Package(Path.Combine(mods, "Overrides", "SampleHair_Recolor.package"), (Casp, ModHair, Formats.CasPart("yfHair_SampleBob_Recolor", 0x5A3FC001, 0, 2, 0)));
             // Used by no tray item: listed as unused by Package Usages.

@@ -492,7 +492,8 @@ namespace Sims4TrayImporter.CCTracking
             // Merge join over the enumerated files in ascending order. A used package is emitted
             // where its path matches, and any other file is emitted with MatchFlags.None, which
             // marks it unused.
-            foreach (var item in EnumerateFileCache(FolderOriginFlags.Custom | FolderOriginFlags.UserMods, customFolders, compare))
+            // Each origin is enumerated in order on its own, so the two are merged into one order here.
+            foreach (var item in EnumerateFileCache(FolderOriginFlags.Custom | FolderOriginFlags.UserMods, customFolders, compare).OrderBy(k => k.Key, compare))
             {
                 if (k1 < resultListArray.Length)
                 {

@@ -204,6 +204,9 @@ namespace Sims4TrayImporter.Controls
 
         private async Task<InitResult> EnsureWebControlAsync()
         {
+            // The WebView2 runtime exists only on Windows (elsewhere its control cannot even paint).
+            if (!SeldaZa.SeldaZaEnvironment.OSVersion.IsRunningOnWindows)
+                return InitResult.ErrorNoRuntime;
             try
             {
                 var controller = new WebViewController();
@@ -272,7 +275,7 @@ namespace Sims4TrayImporter.Controls
         /// </summary>
         public bool CreateWebControl()
         {
-            if (AppSettings.Default.SafeMode)
+            if (AppSettings.Default.SafeMode || !SeldaZa.SeldaZaEnvironment.OSVersion.IsRunningOnWindows)
                 return false;
 
             if (_hostedWebControl == null)

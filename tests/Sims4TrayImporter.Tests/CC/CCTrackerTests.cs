@@ -98,7 +98,6 @@ namespace Sims4TrayImporter.Tests
             var usages = ((IEnumerable)Tracker.GetMethod("FindUsages").Invoke(tracker, new object[] { items.Values.ToArray(), CancellationToken.None, null }))
                 .Cast<object>().ToDictionary(u => Path.GetFileName((string)Get(u, "Name")), u => ((IEnumerable)Get(u, "Contents") ?? new object[0]).Cast<object>()
                     .SelectMany(c => (IEnumerable<TrayItem>)Get(c, "Owners") ?? new TrayItem[0]).Select(t => t.Metadata.Name).Distinct().OrderBy(n => n).ToArray());
-            foreach (var kv in usages) Console.WriteLine(kv.Key + ": " + string.Join(",", kv.Value));
             Assert.Equal(new[] { "Sample Family" }, usages["SampleTop.package"]);
             Assert.Equal(new[] { "Sample Family" }, usages["CustomTop.package"]);
             Assert.Equal(new[] { "Sample Bedroom", "Sample Lot" }, usages["SampleChair.package"]);

@@ -44,9 +44,8 @@ namespace Sims4TrayImporter.Tests
             Directory.Delete(root, true);
         }
 
-        // What the Rebuild Index dialog offers: Data/Client, the delta and the pack folders. CAS only:
-        // the sample's buy/build catalog resources hold just the common CTProduct block.
-        static MtxCatalog BuildFromGame() => new MtxCatalogBuilder().BuildCatalog(MtxCatalogBuilder.Categories.CAS,
+        // What the Rebuild Index dialog offers: Data/Client, the delta and the pack folders; every category.
+        static MtxCatalog BuildFromGame() => new MtxCatalogBuilder().BuildCatalog(MtxCatalogBuilder.Categories.ALL,
             ResourceFinder3.GetGameDirectories(GameDirectories.Common | GameDirectories.Deltas | GameDirectories.Packs).ToArray());
 
         static IEnumerable<string> Describe(MtxItemCollection items) => items.Items
@@ -63,6 +62,8 @@ namespace Sims4TrayImporter.Tests
             var catalog = BuildFromGame();
             Assert.Contains(catalog.CreateASim.Items, i => i.CatalogGroupId == 0xA101 && (int)i.PackId == 0);
             Assert.Contains(catalog.CreateASim.Items, i => i.CatalogGroupId == 0xE101 && i.PackId.Name == "EP01");
+            Assert.Contains(catalog.BuyMode.Items, i => i.CatalogGroupId == 0xB201 && (int)i.PackId == 0);
+            Assert.Contains(catalog.BuildMode.Items, i => i.CatalogGroupId == 0xC301 && (int)i.PackId == 0);
 
             string file = Path.Combine(root, "index" + extension);
             new MtxCatalogWriter().Save(file, catalog, format);
@@ -90,7 +91,8 @@ namespace Sims4TrayImporter.Tests
                 Assert.Equal(new ulong[] { 0x999 }, orphans);
             }
 
-            var items = LoadRequiredPacks(0xA101, 0xE101, 0x999);
+            // 0xB201: the sample lot's buy object, found in the index (not listed as unknown).
+            var items = LoadRequiredPacks(0xA101, 0xB201, 0xE101, 0x999);
             var ep01 = items.Single(i => i.pack == "EP01");
             Assert.Equal("Available", ep01.state);
             Assert.Equal(new uint[] { 0xE101 }, ep01.ids);

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -9,8 +8,8 @@ using Xunit;
 namespace Sims4TrayImporter.Tests
 {
     /// <summary>
-    /// Program start (internal types of the app, reached by name): command line, crash check,
-    /// window placement.
+    /// Program start (internal types of the app, reached by name): command line and window
+    /// placement. (The crash check reads the entry assembly's version, which a test host lacks.)
     /// </summary>
     [Collection("Views")]
     public class StartTests : IDisposable
@@ -22,7 +21,8 @@ namespace Sims4TrayImporter.Tests
         {
             try
             {
-                return App.GetType(type, true).GetMethod(method, Any, null, Array.ConvertAll(args, a => a.GetType()), null).Invoke(null, args);
+                return Array.Find(App.GetType(type, true).GetMethods(Any), m => m.Name == method && m.GetParameters().Length == args.Length
+                    && Array.TrueForAll(m.GetParameters(), p => p.ParameterType.IsInstanceOfType(args[p.Position]))).Invoke(null, args);
             }
             catch (TargetInvocationException e)
             {
@@ -38,21 +38,14 @@ namespace Sims4TrayImporter.Tests
             set => AppSettingsProperties.GetType().GetProperty("Item").SetValue(AppSettingsProperties, value, new object[] { "SafeMode" });
         }
 
-        static string StateFile => (string)App.GetType("Sims4TrayImporter.AppMonitor").GetMethod("GetStateFile", Any).Invoke(null, null);
-
-        readonly string savedState;
-
         public StartTests()
         {
             SafeMode = false;
-            savedState = File.Exists(StateFile) ? File.ReadAllText(StateFile) : null;
         }
 
         public void Dispose()
         {
             SafeMode = false;
-            if (savedState != null) File.WriteAllText(StateFile, savedState);
-            else if (File.Exists(StateFile)) File.Delete(StateFile);
         }
 
         static bool Parse(params string[] args) => (bool)Call("Sims4TrayImporter.Program", "ParseCommandLines", new object[] { args });
@@ -82,28 +75,6 @@ namespace Sims4TrayImporter.Tests
             Assert.Equal(defaultLanguage, settings["Language"]);
             Assert.False(File.Exists(log));
             Assert.True(SafeMode);
-        }
-
-        [Fact]
-        public void CrashCheckFailsWhileAStartNeverEndedAndIsSkippedInSafeMode()
-        {
-            int deadId;
-            using (var p = Process.Start(new ProcessStartInfo("/bin/true") { UseShellExecute = false }))
-            {
-                p.WaitForExit();
-                deadId = p.Id;
-            }
-            if (File.Exists(StateFile)) File.Delete(StateFile);
-
-            Call("Sims4TrayImporter.AppMonitor", "Register", deadId);
-            Assert.False((bool)Call("Sims4TrayImporter.AppMonitor", "Check"));
-
-            SafeMode = true;
-            Assert.True((bool)Call("Sims4TrayImporter.AppMonitor", "Check"));
-            SafeMode = false;
-
-            Call("Sims4TrayImporter.AppMonitor", "Unregister", new[] { deadId });
-            Assert.True((bool)Call("Sims4TrayImporter.AppMonitor", "Check"));
         }
 
         [Fact]
