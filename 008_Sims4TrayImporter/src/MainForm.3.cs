@@ -298,7 +298,9 @@ namespace Sims4TrayImporter
 
         private void miExit_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            // Closing the main window ends the program like Application.Exit, and raises
+            // FormClosed (which saves the settings) on Mono too.
+            Close();
         }
 
         private void miEdit_Popup(object sender, EventArgs e)

@@ -91,12 +91,12 @@ namespace Sims4TrayImporter
                         (!hideReported || !metadata.Metadata.WasReported) &&
                         (!hideReviewed || !metadata.Metadata.WasReviewedAndCleared)))
                     {
-                        // Lot items pass only when all three type toggles are off, or when
+                        // Both items (household and lot) pass only when all three type toggles are off, or when
                         // allTypes is true. Any other type passes when its own toggle is on. An
                         // item with null metadata passes only when allTypes is true.
                         if (allTypes ||
                             (metadata is not null) &&
-                            (metadata.Type != ExchangeItemTypes.Lot || !(showhhtype || showbptype || showrotype)) &&
+                            (metadata.Type != ExchangeItemTypes.Both || !(showhhtype || showbptype || showrotype)) &&
                             (metadata.Type != ExchangeItemTypes.Household || showhhtype) &&
                             (metadata.Type != ExchangeItemTypes.Blueprint || showbptype) &&
                             (metadata.Type != ExchangeItemTypes.Room || showrotype))

@@ -80,6 +80,10 @@ namespace Sims4TrayImporter.Controls
             lvContentListXPColumn1 = null;
             //
             lvContentList.VirtualMode = true;
+            // lvContentList_DrawItem paints each row over the list's own selection background.
+            lvContentListAero.OwnerDrawMode = ListViewAeroOwnerDrawMode.Items;
+            // As on the XP list: a click anywhere on the row selects it (Mono only takes clicks on the empty label).
+            lvContentList.FullRowSelect = true;
             lvContentList.Columns[0].Width =
                 lvContentList.ClientSize.Width - SystemInformation.VerticalScrollBarWidth;
             // Overrides the designer setting so no item tooltips are shown.

@@ -336,7 +336,7 @@ namespace Sims4TrayImporter.Controls {
 			this.rootLayout.RowCount = 3;
 			this.rootLayout.RowStyles.Add( new System.Windows.Forms.RowStyle() );
 			this.rootLayout.RowStyles.Add( new System.Windows.Forms.RowStyle() );
-			this.rootLayout.RowStyles.Add( new System.Windows.Forms.RowStyle( System.Windows.Forms.SizeType.Absolute, 20F ) );
+			this.rootLayout.RowStyles.Add( new System.Windows.Forms.RowStyle( System.Windows.Forms.SizeType.Percent, 100F ) );
 			this.rootLayout.Size = new System.Drawing.Size( 544, 450 );
 			this.rootLayout.TabIndex = 5;
 			// 

@@ -198,6 +198,7 @@ namespace Sims4TrayImporter.Controls
             ShowNotInstalled(InitializationError >= InitResult.Error);
 
             InitializationFailed?.Invoke(this, e);
+            foreach (Control k in Controls) Console.Error.WriteLine("WCP child " + k.Name + " " + k.Bounds + " vis=" + k.Visible + " text=" + k.Text + " me=" + Bounds + " " + Visible + " err=" + InitializationError);
         }
 
 

@@ -41,7 +41,8 @@ namespace Sims4TrayImporter.Dialogs
                     layoutPath.Visible = true;
                     try
                     {
-                        MtxCatalog cat = new MtxCatalogLoader().Load(open.FileName);
+                        // The loader returns null for a file it cannot read.
+                        MtxCatalog cat = new MtxCatalogLoader().Load(open.FileName) ?? throw new InvalidDataException();
                         ToggleButtons(true, true);
                         catalog = cat;
                         SwitchTasks(Task.Actions);

@@ -746,11 +746,11 @@ namespace Sims4TrayImporter.Helpers
             }
             else if (value is ulong)
             {
-                sb.AppendFormat("0x{0:" + format + "}", (ulong) value);
+                sb.AppendFormat("0x{0:" + (format ?? "x8") + "}", (ulong) value);
             }
             else if (value is uint)
             {
-                sb.AppendFormat("0x{0:" + format + "}", (uint) value);
+                sb.AppendFormat("0x{0:" + (format ?? "x8") + "}", (uint) value);
             }
             else
             {

@@ -14,7 +14,7 @@ namespace SeldaZa.Windows.Forms
     {
         /// <summary>The list view paints everything.</summary>
         None,
-        /// <summary>The DrawItem handler paints the whole item.</summary>
+        /// <summary>The list view paints the background (selection), DrawItem paints the whole content.</summary>
         Items,
         /// <summary>The list view paints the background and check box, DrawItem paints the rest.</summary>
         OwnerDrawContent,
@@ -196,6 +196,17 @@ namespace SeldaZa.Windows.Forms
             base.OnItemChecked(e);
         }
 
+        protected override void OnRetrieveVirtualItem(RetrieveVirtualItemEventArgs e)
+        {
+            base.OnRetrieveVirtualItem(e);
+            // Mono sizes icon cells by the widest item text and, when every text is empty, by the
+            // whole control width: a blank gives owner-drawn items cells of their image's size.
+            if (!NativeMethods.IsWindows && ownerDrawMode == ListViewAeroOwnerDrawMode.Items && e.Item != null && e.Item.Text.Length == 0)
+            {
+                e.Item.Text = " ";
+            }
+        }
+
         protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
         {
             e.DrawDefault = true;
@@ -204,10 +215,10 @@ namespace SeldaZa.Windows.Forms
 
         protected override void OnDrawItem(DrawListViewItemEventArgs e)
         {
-            if (ownerDrawMode == ListViewAeroOwnerDrawMode.OwnerDrawContent)
+            if (ownerDrawMode != ListViewAeroOwnerDrawMode.None)
             {
                 DrawItemBackground(e);
-                if (CheckBoxes)
+                if (ownerDrawMode == ListViewAeroOwnerDrawMode.OwnerDrawContent && CheckBoxes)
                 {
                     bool isChecked = AutoCheck ? e.Item.Selected : e.Item.Checked;
                     var state = isChecked ? CheckBoxState.CheckedNormal : CheckBoxState.UncheckedNormal;

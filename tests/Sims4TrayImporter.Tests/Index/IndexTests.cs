@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Sims4.GameData;
 using Sims4.GameData.PackageHelper;
 using Sims4.GameInfo;
 using Sims4TrayImporter.Helpers;
@@ -102,6 +103,39 @@ namespace Sims4TrayImporter.Tests
             Directory.Move(Path.Combine(root, "game", "EP01"), Path.Combine(root, "game", "EP01.off"));
             Assert.Equal("Unavailable", LoadRequiredPacks(0xE101).Single(i => i.pack == "EP01").state);
         }
+
+        // Tools > Package It (MainForm.miCreatePackage_Click) on the sample household: every tray file but the
+        // .sgi images goes into one package, its group and instance taken from the file name.
+        [Fact]
+        public void PackageItWritesEveryFileOfTheItemIntoOnePackage()
+        {
+            var item = Sims4.UserData.TrayItem.Open(Directory.GetFiles(UserDataTrayDir, "*!0x00000000000a1001.trayitem").Single());
+            var expected = item.GetFiles(null).Where(f => Path.GetExtension(f) != ".sgi")
+                .Select(f => Path.GetFileNameWithoutExtension(f) + "=" + Convert.ToBase64String(File.ReadAllBytes(f))).OrderBy(s => s);
+            string file = Path.Combine(root, "household.package");
+            using (var form = (Form)Activator.CreateInstance(App.GetType("Sims4TrayImporter.MainForm"), true))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                var view = form.GetType().GetField("generalView", Any).GetValue(form);
+                view.GetType().GetProperty("SelectedItem").SetValue(view, item);
+                // Answers the save dialog (Mono's managed one) with the file name; closes any message box.
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    var name = dialog == null ? null : Descendants(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (name == null) { dialog?.Close(); return; }
+                    name.Text = file;
+                    Descendants(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+                };
+                timer.Start();
+                form.GetType().GetMethod("miCreatePackage_Click", Any).Invoke(form, new object[] { null, EventArgs.Empty });
+            }
+
+            using (var package = Package.Open(file))
+                Assert.Equal(expected, package.Entries.Select(e => $"0x{e.mGroup:x8}!0x{e.FullInstance:x16}=" + Convert.ToBase64String(package.ExtractResourceAsBytes(e))).OrderBy(s => s));
+        }
+
+        static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
 
         /// <summary>
         /// The list RequiredPacksForm2 shows for the given content ids: pack, state and ids per row.
