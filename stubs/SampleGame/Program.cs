@@ -159,7 +159,7 @@ namespace SampleGame
         {
             Directory.CreateDirectory(tray);
             string Name(string type, ulong id, string ext) => Path.Combine(tray, $"0x{type}!0x{id:x16}.{ext}");
-            var created = (ulong)new DateTime(2024, 5, 1, 12, 0, 0, DateTimeKind.Utc).ToFileTimeUtc();
+            var created = (ulong)(new DateTime(2024, 5, 1, 12, 0, 0, DateTimeKind.Utc).Ticks / TimeSpan.TicksPerSecond + 60 * 60 * 24); // seconds, one day ahead (as 007 GetItemDatestamp reads it)
 
             TraySimMetadata Sim(ulong id, string first, SimGender gender) => new TraySimMetadata { Id = id, FirstName = first, LastName = "Sample", Gender = gender, Age = SimAge.YoungAdult };
             WriteItem(Name("00000001", HouseholdId, "trayitem"), new TrayMetadata

@@ -198,7 +198,6 @@ namespace Sims4TrayImporter.Controls
             ShowNotInstalled(InitializationError >= InitResult.Error);
 
             InitializationFailed?.Invoke(this, e);
-            foreach (Control k in Controls) Console.Error.WriteLine("WCP child " + k.Name + " " + k.Bounds + " vis=" + k.Visible + " text=" + k.Text + " me=" + Bounds + " " + Visible + " err=" + InitializationError);
         }
 
 
@@ -443,7 +442,8 @@ namespace Sims4TrayImporter.Controls
                             VisitedLinkColor = ControlColors.CommandVisited,
                             DisabledLinkColor = ControlColors.CommandDisabled,
                             Dock = DockStyle.Fill,
-                            TextAlign = ContentAlignment.MiddleCenter
+                            // Mono's LinkLabel draws centred text out of its bounds: top-left there.
+                            TextAlign = SeldaZa.SeldaZaEnvironment.OSVersion.IsRunningOnWindows ? ContentAlignment.MiddleCenter : ContentAlignment.TopLeft
                         };
                         // The localized text must contain both names; each link covers the last
                         // occurrence. WIN is only formatted into the text, not linked.

@@ -67,7 +67,7 @@ namespace Sims4TrayImporter.UniPlugin
         webBrowser.Navigate("about:blank");
       }
 
-      webBrowser.Document.OpenNew(false);
+      webBrowser.Document?.OpenNew(false);
       string content;
       using (Stream s = ManifestResourceHelper.GetManifestResource("uniPlugin-6.html"))
       using (StreamReader sr = new StreamReader(s, Encoding.UTF8))
@@ -105,6 +105,12 @@ namespace Sims4TrayImporter.UniPlugin
       }
       webBrowser.ObjectForScripting = obj;
 
+      // Mono's WebBrowser has no engine, so no Document even after Navigate: the page goes in as DocumentText.
+      if (webBrowser.Document == null)
+      {
+        webBrowser.DocumentText = html;
+        return;
+      }
       webBrowser.Document.Write(html);
       webBrowser.Refresh();
     }

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Linq;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -8,8 +10,8 @@ using Xunit;
 namespace Sims4TrayImporter.Tests
 {
     /// <summary>
-    /// Program start (internal types of the app, reached by name): command line and window
-    /// placement. (The crash check reads the entry assembly's version, which a test host lacks.)
+    /// Program start (internal types of the app, reached by name): command line, crash check and
+    /// window placement.
     /// </summary>
     [Collection("Views")]
     public class StartTests : IDisposable
@@ -75,6 +77,36 @@ namespace Sims4TrayImporter.Tests
             Assert.Equal(defaultLanguage, settings["Language"]);
             Assert.False(File.Exists(log));
             Assert.True(SafeMode);
+        }
+
+        [Fact]
+        public void CrashCheckOffersSafeModeAfterAStartThatNeverEnded()
+        {
+            int gone;
+            using (var p = Process.Start(new ProcessStartInfo("true") { UseShellExecute = false }))
+            {
+                p.WaitForExit();
+                gone = p.Id;
+            }
+            Call("Sims4TrayImporter.AppMonitor", "Register", gone);
+            Assert.False((bool)Call("Sims4TrayImporter.AppMonitor", "Check"));
+
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var button = Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.Find("SafeMode", true)).OfType<Button>().FirstOrDefault();
+                    if (button != null)
+                    {
+                        timer.Stop();
+                        button.PerformClick();
+                    }
+                };
+                timer.Start();
+                Assert.True((bool)Call("Sims4TrayImporter.ProgramHelpers", "CheckLastBoot"));
+            }
+            Assert.True(SafeMode);
+            Call("Sims4TrayImporter.AppMonitor", "Unregister", new[] { gone });
         }
 
         [Fact]
