@@ -76,7 +76,9 @@ namespace SampleGame
                 (Model, GameChair, new byte[16]),
                 (FloorPattern, GameFloor, Formats.CatalogPattern(true, FloorTitle, 0, GameFloor)));
             Package(Path.Combine(client, "ClientDeltaBuild0.package"),
-                (SimData, PackTuning, PackTuningData()),
+                (SimData, PackTuning, PackTuningData()));
+            // RequiredPacksForm2 looks for pack icons in ClientDeltaBuild6-8 only.
+            Package(Path.Combine(client, "ClientDeltaBuild6.package"),
                 (Image, 0x5A10000000000020, Formats.Dds(32, 0x051F)), (Image, 0x5A10000000000040, Formats.Dds(64, 0x051F)),
                 (Image, 0x5A10000000000080, Formats.Dds(128, 0x051F)), (Image, 0x5A10000000000320, Formats.Dds(32, 0x07E0)),
                 (Image, 0x5A10000000000340, Formats.Dds(64, 0x07E0)), (Image, 0x5A10000000000380, Formats.Dds(128, 0x07E0)));

@@ -343,7 +343,8 @@ namespace Sims4TrayImporter.Dialogs
                 // Until the padded text is assigned below, the item falls back to its default
                 // formatting.
                 locales[i].DisplayText = null;
-                localeNameWidths[i] = TextRenderer.MeasureText(localeNames[i] = locales[i].NativeName + "  ", localeFont).Width;
+                // Measured up to the "(" that follows, so the trailing spaces count (Mono drops them).
+                localeNameWidths[i] = TextRenderer.MeasureText((localeNames[i] = locales[i].NativeName + "  ") + "(", localeFont).Width;
                 if (localeNameWidths[i] > maxLocaleNameWidth)
                 {
                     maxLocaleNameWidth = localeNameWidths[i];
@@ -357,7 +358,7 @@ namespace Sims4TrayImporter.Dialogs
                 {
                     // The loop stops before the padded name would reach the widest width, so no
                     // padded name measures wider than the widest one.
-                    while (TextRenderer.MeasureText(l1 + " ", localeFont).Width < maxLocaleNameWidth)
+                    while (TextRenderer.MeasureText(l1 + " (", localeFont).Width < maxLocaleNameWidth)
                     {
                         l1 += " ";
                     }

@@ -77,6 +77,15 @@ namespace Sims4TrayImporter.Tests
             Assert.Equal("EP01", loaded.CreateASim.Items.First(i => i.CatalogGroupId == 0xE101).PackId.Name);
         }
 
+        // Save As "Json" in the Content Index Manager: ids are hex, as their 0x prefix says.
+        [Fact]
+        public void JsonIndexWritesIdsInHex()
+        {
+            string file = Path.Combine(root, "index.json");
+            new MtxCatalogWriter().Save(file, BuildFromGame(), MtxCatalogFormat.Json);
+            Assert.Contains("\"GroupId\": 0x0000a101", File.ReadAllText(file));
+        }
+
         [Fact]
         public void InstalledIndexAnswersCanIRunThisWithInstalledAndMissingPacks()
         {
