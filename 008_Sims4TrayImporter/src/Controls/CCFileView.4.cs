@@ -24,6 +24,13 @@ namespace Sims4TrayImporter.Controls
     {
         #region Locale
 
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // As FileView does: the texts are set once the control is loaded.
+            UpdateLocale();
+        }
+
         public void UpdateLocale()
         {
             SuspendLayout();

@@ -170,7 +170,8 @@ namespace Sims4TrayImporter.Dialogs
 			this.tblCurrent.Controls.Add(this.lbCurrentDateValue, 1, 2);
 			this.tblCurrent.Controls.Add(this.lbCurrentUri, 0, 3);
 			this.tblCurrent.Controls.Add(this.lbCurrentUriValue, 1, 3);
-			this.tblCurrent.Dock = System.Windows.Forms.DockStyle.Fill;
+			// Top, not Fill: Mono sizes an auto-size group box from a filling child and never shrinks it.
+			this.tblCurrent.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tblCurrent.Location = new System.Drawing.Point(6, 19);
 			this.tblCurrent.Name = "tblCurrent";
 			this.tblCurrent.RowCount = 4;
@@ -293,7 +294,7 @@ namespace Sims4TrayImporter.Dialogs
 			this.tblLatest.Controls.Add(this.lbLatestUri, 0, 3);
 			this.tblLatest.Controls.Add(this.lbLatestUriValue, 1, 3);
 			this.tblLatest.Controls.Add(this.lbSeeChanges, 1, 4);
-			this.tblLatest.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tblLatest.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tblLatest.Location = new System.Drawing.Point(6, 19);
 			this.tblLatest.Name = "tblLatest";
 			this.tblLatest.RowCount = 5;

@@ -106,11 +106,12 @@ namespace Sims4TrayImporter.Dialogs
             var initialPage = _dlg.InitialPage;
             var isInitialPageLocked = _dlg.IsInitialPageLocked;
 
-            // None or an undefined value falls back to the first visible tab.
+            // None or an undefined value falls back to the first visible tab. Available, not
+            // Visible: the form is not shown yet, so Visible is false for every item (Mono).
             if ( initialPage == SettingsPageId.None || !Enum.IsDefined( typeof( SettingsPageId ), initialPage ) )
             {
                 var firstTabItem = tabStripController.TabItems
-                    .FirstOrDefault( k => k.Visible && ( k != null && tabStripController.ItemHasTag( k, "TAB" ) ) );
+                    .FirstOrDefault( k => k.Available && ( k != null && tabStripController.ItemHasTag( k, "TAB" ) ) );
 
                 if ( firstTabItem != null )
                 {
@@ -127,7 +128,7 @@ namespace Sims4TrayImporter.Dialogs
             {
                 var tagName = initialPage.ToString();
                 var tabItem = tabStripController.TabItems
-                    .FirstOrDefault( k => k.Visible && ( k != null && tabStripController.ItemHasTag( k, "TAB" ) ) &&
+                    .FirstOrDefault( k => k.Available && ( k != null && tabStripController.ItemHasTag( k, "TAB" ) ) &&
 
                     ( tabStripController.GetTagName( k.Tag as string ) == tagName ) );
 

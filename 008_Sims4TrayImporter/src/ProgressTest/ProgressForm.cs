@@ -1019,7 +1019,9 @@ namespace Sims4TrayImporter.ProgressTest {
             // 
             // rootLayout
             // 
-            this.rootLayout.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            // Not anchored Right: the form sizes itself to this panel, and on Mono a right anchor
+            // shrinks both a little more on every layout until the Cancel button is cut off.
+            this.rootLayout.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.rootLayout.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.rootLayout.ColumnCount = 1;
             this.rootLayout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());

@@ -127,14 +127,6 @@ namespace SeldaZa.Windows.Forms
                 Font = SystemFonts.MessageBoxFont;
 
                 tbPath = new TextBox { Dock = DockStyle.Fill };
-                tbPath.KeyDown += (s, e) =>
-                {
-                    if (e.KeyCode == Keys.Enter)
-                    {
-                        e.SuppressKeyPress = true;
-                        if (Directory.Exists(tbPath.Text)) LoadFolder(tbPath.Text);
-                    }
-                };
                 btnUp = new Button { Text = "Up", AutoSize = true, Dock = DockStyle.Right };
                 btnUp.Click += (s, e) =>
                 {
@@ -176,6 +168,17 @@ namespace SeldaZa.Windows.Forms
             }
 
             public string CurrentFolder { get; private set; }
+
+            /// <summary>Enter in the path box opens the typed folder instead of pressing OK.</summary>
+            protected override bool ProcessDialogKey(Keys keyData)
+            {
+                if (keyData == Keys.Enter && tbPath.Focused)
+                {
+                    if (Directory.Exists(tbPath.Text)) LoadFolder(tbPath.Text);
+                    return true;
+                }
+                return base.ProcessDialogKey(keyData);
+            }
 
             /// <summary>The selected sub-folders, or the current folder.</summary>
             public string[] Result =>
