@@ -2119,7 +2119,8 @@ namespace Sims4TrayImporter.Dialogs
                         line[j / 8] |= (byte)(0x80 >> (j % 8));
                     }
                     // Only line.Length bytes are copied per row; the bitmap stride may be wider.
-                    Marshal.Copy(line, 0, (IntPtr)((int)(IntPtr)bitmapData.Scan0
+                    // Row address in 64 bits: an int cast cuts the pointer in a 64-bit process.
+                    Marshal.Copy(line, 0, (IntPtr)((long)bitmapData.Scan0
                         + bitmapData.Stride * i), line.Length);
                 }
 

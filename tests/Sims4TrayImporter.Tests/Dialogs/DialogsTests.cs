@@ -217,8 +217,10 @@ namespace Sims4TrayImporter.Tests
             Assert.Equal(4, Directory.GetFiles(tray).Length);
         }
 
-        [Fact]
-        public void ApplyingAReplacedImageWritesTheNewThumbnailAndKeepsABackup()
+        [Theory]
+        [InlineData(PixelFormat.Format32bppArgb)]
+        [InlineData(PixelFormat.Format24bppRgb)] // no alpha: an empty mask is inserted
+        public void ApplyingAReplacedImageWritesTheNewThumbnailAndKeepsABackup(PixelFormat format)
         {
             string dir = Path.Combine(game.Root, "tray");
             Directory.CreateDirectory(dir);
@@ -236,7 +238,7 @@ namespace Sims4TrayImporter.Tests
             ((IList)Prop(dialog, "Images")).Add(collection);
 
             using (var form = (Form)New("Dialogs.AddImageForm", dialog))
-            using (var picture = new Bitmap(591, 394))
+            using (var picture = new Bitmap(591, 394, format))
             {
                 using (var g = Graphics.FromImage(picture)) g.Clear(Color.OrangeRed);
                 // What btnReplaceImage_Click leaves behind for the picture the user opened.
@@ -254,6 +256,22 @@ namespace Sims4TrayImporter.Tests
                 Assert.Equal(new Size(591, 394), written.Size);
                 var pixel = ((Bitmap)written).GetPixel(300, 200);
                 Assert.True(pixel.R > 200 && pixel.B < 80, pixel.ToString());
+            }
+        }
+
+        [Fact]
+        public void AppReportListsTheGameFoldersOfTheSample()
+        {
+            game.Setup();
+            GameInstallation.Update();
+            using (var form = (Form)New("Dialogs.AppReportsForm"))
+            {
+                form.Show();
+                Application.DoEvents();
+                string report = ((RichTextBox)Field(form, "richTextBox1")).Text;
+                Assert.Contains("InstallDir       : " + GameInstallation.InstallDir, report);
+                Assert.Contains("TrayDir          : " + GameInstallation.UserDataTrayDir, report);
+                Assert.Contains("ModsDir          : " + GameInstallation.UserDataModsDir, report);
             }
         }
 
