@@ -42,6 +42,7 @@ namespace Sims4TrayImporter
             if (mainfilenames.Count == 0 && selectedViewSection != ViewSection.Files)
             {
                 this.SetSelectedItem(this.fileView);
+                mainfilenames = this.fileView.FileNames;
             }
 
             if (mainfilenames.Count == 0)
