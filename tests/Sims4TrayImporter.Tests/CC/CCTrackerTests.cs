@@ -34,12 +34,7 @@ namespace Sims4TrayImporter.Tests
 
         public CCTrackerTests()
         {
-            SampleGame.Program.Generate(root);
-            GameInstallation.Setup(new SetupParams
-            {
-                ValidOptions = SetupParamsOptions.GamePath | SetupParamsOptions.DocumentsPath | SetupParamsOptions.Language | SetupParamsOptions.GameEdition,
-                GamePath = Path.Combine(root, "game"), DocumentsPath = Path.Combine(root, "docs"), Language = "en_US", GameEdition = "Base"
-            });
+            SampleSetup.Use(root);
             mods = GameInstallation.UserDataModsDir;
             File.Delete(Path.Combine(mods, "SampleWall.package"));
             byte[] hairPart;

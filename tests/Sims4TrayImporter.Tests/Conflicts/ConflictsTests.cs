@@ -30,12 +30,7 @@ namespace Sims4TrayImporter.Tests
 
         public ConflictsTests()
         {
-            SampleGame.Program.Generate(root);
-            GameInstallation.Setup(new SetupParams
-            {
-                ValidOptions = SetupParamsOptions.GamePath | SetupParamsOptions.DocumentsPath | SetupParamsOptions.Language | SetupParamsOptions.GameEdition,
-                GamePath = Path.Combine(root, "game"), DocumentsPath = Path.Combine(root, "docs"), Language = "en_US", GameEdition = "Base"
-            });
+            SampleSetup.Use(root);
             mods = GameInstallation.UserDataModsDir;
             File.WriteAllBytes(Path.Combine(mods, "Broken.package"), Encoding.ASCII.GetBytes("DBPF but not really a package"));
             App.GetType("Sims4TrayImporter.CCTracking.CCTracker4").GetMethod("ResetCache", All, null, Type.EmptyTypes, null).Invoke(null, null);

@@ -17,12 +17,7 @@ namespace Sims4TrayImporter.Tests
             string root = Path.Combine(Path.GetTempPath(), "s4ti-sample-" + Path.GetRandomFileName());
             try
             {
-                SampleGame.Program.Generate(root);
-                GameInstallation.Setup(new SetupParams
-                {
-                    ValidOptions = SetupParamsOptions.GamePath | SetupParamsOptions.DocumentsPath | SetupParamsOptions.Language | SetupParamsOptions.GameEdition,
-                    GamePath = Path.Combine(root, "game"), DocumentsPath = Path.Combine(root, "docs"), Language = "en_US", GameEdition = "Base"
-                });
+                SampleSetup.Use(root);
                 GameInstallation.Update();
                 Assert.True(GameInstallation.IsInstalled);
 

@@ -27,12 +27,7 @@ namespace Sims4TrayImporter.Tests
 
         public MainWindowTests()
         {
-            SampleGame.Program.Generate(root);
-            GameInstallation.Setup(new SetupParams
-            {
-                ValidOptions = SetupParamsOptions.GamePath | SetupParamsOptions.DocumentsPath | SetupParamsOptions.Language | SetupParamsOptions.GameEdition,
-                GamePath = Path.Combine(root, "game"), DocumentsPath = Path.Combine(root, "docs"), Language = "en_US", GameEdition = "Base"
-            });
+            SampleSetup.Use(root);
             form = (Form)Activator.CreateInstance(App.GetType("Sims4TrayImporter.MainForm", true), true);
             Assert.NotEqual(IntPtr.Zero, form.Handle);
         }
