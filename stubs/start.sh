@@ -1,6 +1,6 @@
 #!/bin/sh
 # Starts the program against the game's stand-in (stubs/SampleGame): writes sample/ at the repository root
-# when it is missing, points the game settings at it and runs the app under Mono.
+# and the content index beside the exe when they are missing, points the game settings at it and runs the app under Mono.
 # The settings are the app's own user.config (GameSettings: AutoDetect=False, GamePath, DocumentsPath,
 # GameLocale, GameEdition), kept inside sample/: Mono's settings provider reads it from
 # $XDG_DATA_HOME/<company>/<exe name>_Url_<sha1 of the exe's file:// URL>/user.config.
@@ -12,11 +12,11 @@ sample="$root/sample"
 gen="$root/stubs/SampleGame/bin/Debug/net48/SampleGame.exe"
 exe="$root/008_Sims4TrayImporter/bin/Debug/net48/Sims4TrayImporter.exe"
 
-if [ ! -d "$sample" ]; then
-    [ -f "$gen" ] || dotnet build "$root/stubs/SampleGame/SampleGame.csproj"
-    mono "$gen" "$sample"
-fi
+[ -f "$gen" ] || dotnet build "$root/stubs/SampleGame/SampleGame.csproj"
+[ -d "$sample" ] || mono "$gen" "$sample"
 [ -f "$exe" ] || dotnet build "$root/008_Sims4TrayImporter/Sims4TrayImporter.csproj"
+# The content index Can I Run This reads (the real program ships it with its install): built from sample/game.
+[ -f "$(dirname "$exe")/ContentIndex.txt" ] || MONO_IOMAP=all mono "$gen" --index "$sample" "$(dirname "$exe")"
 
 export XDG_DATA_HOME="$sample/appdata"
 hash=$(printf '%s' "file://$exe" | sed 's/ /%20/g' | sha1sum | cut -d' ' -f1)
@@ -46,6 +46,8 @@ XML
 fi
 
 cd "$root"
+# Mono takes the culture from LANG; under C or POSIX it has no name, and the program's language lookup needs one.
+case "${LANG:-C}" in C|C.*|POSIX) export LANG=en_US.UTF-8 ;; esac
 if [ -z "$DISPLAY" ] && command -v xvfb-run >/dev/null; then
     MONO_IOMAP=all exec xvfb-run -a mono "$exe" "$@"
 fi

@@ -408,7 +408,7 @@ namespace Sims4TrayImporter
             }
 
             SetAttributeOrRemove(itemElement, "package", Path.GetFileName(itemInfo.Package));
-            SetAttributeOrRemove(itemElement, "object_name", itemInfo.Name);
+            SetAttributeOrRemove(itemElement, "object_name", itemInfo.ObjectName);
             SetAttributeOrRemove(itemElement, "key", instancekey);
 
             SetAttributeOrRemove(itemElement, "name", itemInfo.Name);

@@ -672,7 +672,7 @@ namespace Sims4TrayImporter
                     !string.IsNullOrWhiteSpace(item.Metadata.ModifierName)
                         ? item.Metadata.ModifierName
                         : item.Metadata.CreatorName ?? "",
-                    item.Metadata.Type, item.Metadata.Name,
+                    item.Metadata.Type.GetName(), item.Metadata.Name,
                     item.Metadata.Id
                 });
 

@@ -1,5 +1,6 @@
 using Microsoft.Web.WebView2.Core;
 using System;
+using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Runtime.Versioning;
@@ -26,16 +27,17 @@ namespace Sims4TrayImporter {
 			} catch {
 			}
 			try {
-				Settings.Default.Reset();
+				// Each value is set to its default: Mono's Reset writes the loaded values back.
+				foreach (SettingsProperty p in Settings.Default.Properties) Settings.Default[p.Name] = new SettingsPropertyValue(p).PropertyValue;
 				// Set after Reset so the cleared settings are not migrated again on next start.
 				Settings.Default.MigrationRequired = false;
 				Settings.Default.Save();
 			} catch {
 			}
 			try {
-				GameSettings.Default.Reset();
+				foreach (SettingsProperty p in GameSettings.Default.Properties) GameSettings.Default[p.Name] = new SettingsPropertyValue(p).PropertyValue;
 				GameSettings.Default.Save();
-				UpdateSettings.Default.Reset();
+				foreach (SettingsProperty p in UpdateSettings.Default.Properties) UpdateSettings.Default[p.Name] = new SettingsPropertyValue(p).PropertyValue;
 				UpdateSettings.Default.Save();
 			} catch {
 			}

@@ -733,8 +733,8 @@ namespace Sims4.UserData
         {
             return Metadata != null ?
                    Metadata.ModifierId != 0UL ?
-                   String.Format("{0}, type: {1}, creator: {2}, modifier: {3}", Metadata.Name, Metadata.Type, Metadata.CreatorName, Metadata.ModifierName) :
-                   String.Format("{0}, type: {1}, creator: {2}", Metadata.Name, Metadata.Type, Metadata.CreatorName) :
+                   String.Format("{0}, type: {1}, creator: {2}, modifier: {3}", Metadata.Name, Metadata.Type.GetName(), Metadata.CreatorName, Metadata.ModifierName) :
+                   String.Format("{0}, type: {1}, creator: {2}", Metadata.Name, Metadata.Type.GetName(), Metadata.CreatorName) :
                    base.ToString();
         }
         #endregion

@@ -3,6 +3,7 @@
 // writers (016 PackageWriter, 010 ProtoFactory with 015's messages, 017 TrayImageUtility and
 // BluePrintData.Save; Formats.cs holds the layouts that have readers but no writers).
 // Usage: SampleGame.exe <out>  ->  <out>/game (install folder) and <out>/docs (Documents folder).
+//        SampleGame.exe --index <out> <app folder>  ->  <app folder>/ContentIndex.txt (+ -lite), built from <out>/game.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -22,7 +23,10 @@ using ProtoBuffer.Serialization;
 using Sims4.GameData;
 using Sims4.GameData.Enums;
 using Sims4.GameData.IO;
+using Sims4.GameData.PackageHelper;
+using Sims4.GameInfo;
 using Sims4.UserData;
+using Sims4TrayImporter.Helpers;
 using static SampleGame.SimDataWriter;
 
 namespace SampleGame
@@ -45,9 +49,16 @@ namespace SampleGame
 
         static int Main(string[] args)
         {
+            if (args.Length == 3 && args[0] == "--index")
+            {
+                WriteIndex(args[1], args[2]);
+                Console.WriteLine("Content index written to " + Path.GetFullPath(args[2]));
+                return 0;
+            }
             if (args.Length != 1)
             {
                 Console.Error.WriteLine("Usage: SampleGame.exe <output folder>   (writes <out>/game and <out>/docs)");
+                Console.Error.WriteLine("       SampleGame.exe --index <output folder> <app folder>   (writes the content index of <out>/game beside the app)");
                 return 1;
             }
             Generate(args[0]);
@@ -62,6 +73,23 @@ namespace SampleGame
             var userData = Path.Combine(outDir, "docs", "Electronic Arts", "The Sims 4");
             WriteMods(Path.Combine(userData, "Mods"));
             WriteTray(Path.Combine(userData, "Tray"));
+        }
+
+        /// <summary>
+        /// The content index Can I Run This reads (ContentIndex.txt and its lite copy in the app's folder; the real program
+        /// ships it with its install), built from outDir/game as the Content Index Manager's New (every category, the
+        /// Rebuild Index folders) and Install (CatalogHelper.InstallCatalog) do.
+        /// </summary>
+        public static void WriteIndex(string outDir, string appDir)
+        {
+            GameInstallation.Setup(new GameInstallation.SetupParams { ValidOptions = GameInstallation.SetupParamsOptions.GamePath | GameInstallation.SetupParamsOptions.Language,
+                GamePath = Path.Combine(outDir, "game"), Language = "en_US" });
+            var catalog = new MtxCatalogBuilder().BuildCatalog(MtxCatalogBuilder.Categories.ALL,
+                ResourceFinder3.GetGameDirectories(GameDirectories.Common | GameDirectories.Deltas | GameDirectories.Packs).ToArray());
+            var writer = new MtxCatalogWriter();
+            writer.Save(Path.Combine(appDir, "ContentIndex.txt"), catalog, MtxCatalogFormat.Text);
+            writer.Options = MtxCatalogWriterOptions.LightWeight;
+            writer.Save(Path.Combine(appDir, "ContentIndex-lite.txt"), catalog, MtxCatalogFormat.Text);
         }
 
         // ---- game folder ----
@@ -190,7 +218,7 @@ namespace SampleGame
             {
                 Id = LotId, Type = ExchangeItemTypes.Blueprint, Name = "Sample Lot", Description = "A lot with a mod chair and a mod wall.",
                 CreatorName = "SampleMaker", ItemTimestamp = created, MtxIds = new ulong[] { GameChair },
-                Metadata = new TrayMetadata.SpecificData { BpMetadata = new TrayBlueprintMetadata { VenueType = 28614, SizeX = 20, SizeZ = 15, NumThumbnails = 1 } }
+                Metadata = new TrayMetadata.SpecificData { BpMetadata = new TrayBlueprintMetadata { VenueType = 28614, SizeX = 20, SizeZ = 15, NumBedrooms = 2, NumBathrooms = 1, NumThumbnails = 1 } }
             });
             // Table00: build keys; Table05: (count, usage, key, 3, 0) as 017 BlueprintArchitecture reads them.
             var t00 = BitConverter.GetBytes(1).Concat(Formats.Key(Wall, ModWall)).ToArray();

@@ -545,10 +545,10 @@ namespace Sims4TrayImporter.CCTracking
                         PrimaryAspiration = item.PrimaryAspiration,
                         TraitIds = (item.Attributes?.TraitTracker?.TraitIds ?? Enumerable.Empty<ulong>()).ToArray(),
 
-                        Sculpts = occults.Select(k => k.FacialAttributes).SelectMany(k => k.Sculpts),
+                        Sculpts = occults.Select(k => k.FacialAttributes).SelectMany(k => k?.Sculpts ?? Enumerable.Empty<ulong>()),
                         Modifiers
-                            = occults.Select(k => k.FacialAttributes).SelectMany(k => k.FaceModifiers?.Select(m => m.Key) ?? Enumerable.Empty<ulong>())
-                            .Concat(occults.Select(k => k.FacialAttributes).SelectMany(k => k.BodyModifiers?.Select(m => m.Key) ?? Enumerable.Empty<ulong>()))
+                            = occults.Select(k => k.FacialAttributes).SelectMany(k => k?.FaceModifiers?.Select(m => m.Key) ?? Enumerable.Empty<ulong>())
+                            .Concat(occults.Select(k => k.FacialAttributes).SelectMany(k => k?.BodyModifiers?.Select(m => m.Key) ?? Enumerable.Empty<ulong>()))
                             .ToArray(),
                     });
                 }

@@ -686,7 +686,7 @@ namespace Sims4TrayImporter.Controls
             info.ObjectCategory = dialog.ObjectCategory;
             info.ObjectType = dialog.ObjectType;
             info.CollectionName = dialog.CollectionName;
-            info.CreatorName = dialog.CreatorName;
+            info.Creator = dialog.Creator;
             info.Homepages = dialog.Urls;
             CCXmlStore.Default.UpdateStore(info);
             CCXmlStore.Default.Save();

@@ -279,6 +279,7 @@ namespace Sims4TrayImporter.Controls
             this.filterOutfit,
             this.filterOutfitIndex,
             this.filterClearBtn});
+            this.filterStrip.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.Table;
             this.filterStrip.Location = new System.Drawing.Point(0, 3);
             this.filterStrip.Name = "filterStrip";
             this.filterStrip.Padding = new System.Windows.Forms.Padding(0);

@@ -257,6 +257,7 @@ namespace Sims4TrayImporter.Controls
         private void InitFilterView()
         {
             filterStrip.BackColor = this.BackColor;
+            filterStrip.SuspendLayout();
             filterStrip.LayoutStyle = ToolStripLayoutStyle.Table;
             var settings = filterStrip.LayoutSettings as TableLayoutSettings;
             settings.ColumnCount = 6;
@@ -276,6 +277,7 @@ namespace Sims4TrayImporter.Controls
             filterStrip.Items[3].Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             filterStrip.Items[4].Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             filterStrip.Items[5].Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            filterStrip.ResumeLayout();
             // Disable inactive comboboxes
             filterStrip.Items[0].Enabled = false;
             filterStrip.Items[1].Enabled = false;

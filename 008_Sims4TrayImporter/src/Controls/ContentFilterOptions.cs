@@ -9,7 +9,10 @@ namespace Sims4TrayImporter.Controls
     {
         public string SearchText { get; set; }
 
-        public string UserName { get; set; }
+        /// <summary>
+        /// Starts with the name saved by UserNameDialog (null when none).
+        /// </summary>
+        public string UserName { get; set; } = string.IsNullOrEmpty(Properties.Settings.Default.UserName) ? null : Properties.Settings.Default.UserName;
 
         public UserNameOption UserNameOption { get; set; }
 

@@ -1,5 +1,6 @@
 using Sims4.GameInfo;
 using Sims4.UserData;
+using DRASANEX.Sims4.Network.Consts;
 using DRASANEX.Sims4.Network.Exchange;
 using System;
 using System.ComponentModel;
@@ -11,9 +12,9 @@ using System.Windows.Forms;
 namespace Sims4TrayImporter.Controls
 {
 	/// <summary>
-	/// The General tab of the selected item: its thumbnail, name, type, creator, date and
-	/// description. EditItem changes the name and description in the item's tray file;
-	/// ReplaceItemImages opens the thumbnail dialog of the Files tab.
+	/// The General tab of the selected item: its thumbnail, name, type, creator, date, a lot's
+	/// bedrooms, bathrooms and floors, and description. EditItem changes the name and description
+	/// in the item's tray file; ReplaceItemImages opens the thumbnail dialog of the Files tab.
 	/// </summary>
 	internal class GeneralViewAlt : UserControl, ITrayItemView, IUpdateLocale, ITabStripControllerView
 	{
@@ -28,7 +29,7 @@ namespace Sims4TrayImporter.Controls
 		{
 			pictureBox = new PictureBox() { Dock = DockStyle.Left, Width = 200, SizeMode = PictureBoxSizeMode.Zoom };
 			lbName = new Label() { Dock = DockStyle.Top, AutoSize = false, Height = 28, Font = new Font(Font.FontFamily, Font.Size * 1.5f, FontStyle.Bold) };
-			lbInfo = new Label() { Dock = DockStyle.Top, AutoSize = false, Height = 54, ForeColor = SystemColors.GrayText };
+			lbInfo = new Label() { Dock = DockStyle.Top, AutoSize = false, Height = 70, ForeColor = SystemColors.GrayText };
 			tbDesc = new TextBox() { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, BorderStyle = BorderStyle.None, ScrollBars = ScrollBars.Vertical };
 			var details = new Panel() { Dock = DockStyle.Fill, Padding = new Padding(10, 0, 0, 0) };
 			details.Controls.Add(tbDesc);
@@ -71,13 +72,19 @@ namespace Sims4TrayImporter.Controls
 			}
 
 			lbName.Text = string.IsNullOrEmpty(metadata.Name) ? StringsLocale.GenView_TypeNone : metadata.Name;
-			string info = StringsLocale.GenView_Type + StringsLocale.GenView_ValueSeparator + metadata.Type;
+			string info = StringsLocale.GenView_Type + StringsLocale.GenView_ValueSeparator + metadata.Type.GetName();
 			if (!string.IsNullOrEmpty(metadata.CreatorName) && metadata.CreatorName != UserName)
 				info += Environment.NewLine + StringsLocale.GenView_From + StringsLocale.GenView_FromSeparator + metadata.CreatorName;
 			if (!string.IsNullOrEmpty(metadata.ModifierName))
 				info += Environment.NewLine + StringsLocale.GenView_EditedBy + StringsLocale.GenView_EditedBySeparator + metadata.ModifierName;
 			if (metadata.ItemTimestamp != 0)
 				info += Environment.NewLine + StringsLocale.GenView_Date + StringsLocale.GenView_DateSeparator + metadata.ItemTimestamp.TimestampToDateTime().ToShortDateString();
+			// A lot's bedrooms, bathrooms and floors (one thumbnail per floor, as TrayItem.GetFiles lists the .bpi files);
+			// not those a repair made up (BrokenFixed).
+			TrayBlueprintMetadata bp = metadata.Metadata?.BpMetadata;
+			if (bp != null && (_trayitem.StateFlags & TrayItemStates.BrokenFixed) == 0)
+				info += Environment.NewLine + StringsLocale.GenView_Info + StringsLocale.GenView_ValueSeparator + StringsLocale.GenView_TipBedrooms + " " + bp.NumBedrooms
+					+ ", " + StringsLocale.GenView_TipBathrooms + " " + bp.NumBathrooms + ", " + StringsLocale.GenView_TipFloors + " " + bp.NumThumbnails;
 			lbInfo.Text = info;
 			tbDesc.Text = metadata.Description ?? "";
 

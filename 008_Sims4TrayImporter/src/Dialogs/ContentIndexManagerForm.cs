@@ -116,7 +116,8 @@ namespace Sims4TrayImporter.Dialogs
         {
             using (SaveFileDialog dialog = new SaveFileDialog())
             {
-                dialog.FileName = GetFileName();
+                // Merge and Merge With come here with their result, under the merged name.
+                dialog.FileName = GetFileName(merged: sender == btnMerge);
                 dialog.Filter =
                     $"MTX Catalog|*.mtxCatalog|" +
                     $"{StringsLocale.FilterText}|Json|*.json|" +
@@ -152,10 +153,43 @@ namespace Sims4TrayImporter.Dialogs
 
         private void btnMerge_Click(object sender, EventArgs e)
         {
+            // The loaded index goes into the installed ContentIndex.txt, as MergeCatalogs merges a
+            // chosen index into it.
+            string path = CatalogHelper.GetPath(false, out bool _);
+            Merge(path == null ? null : new MtxCatalogLoader().Load(path), catalog);
         }
 
         private void btnMergeWith_Click(object sender, EventArgs e)
         {
+            using (OpenFileDialog open = new OpenFileDialog())
+            {
+                open.Filter =
+                    $"MTX Catalog|*.mtxCatalog|" +
+                    $"{StringsLocale.FilterText}|Json|*.json|" +
+                    $"Json (Minimal)|*.json";
+
+                open.FilterIndex = 2;
+                if (open.ShowDialog(this) == DialogResult.OK)
+                {
+                    Merge(catalog, new MtxCatalogLoader().Load(open.FileName));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Merges source into destination (which keeps the result; source is used up), makes it the
+        /// loaded index and offers it for saving under the merged name.
+        /// </summary>
+        private void Merge(MtxCatalog destination, MtxCatalog source)
+        {
+            if (destination == null || source == null)
+            {
+                MessageBox.Show(this, "Cannot read the index to merge with!");
+                return;
+            }
+            new MtxCatalogBuilder().MergeWith(destination, source);
+            catalog = destination;
+            btnSave_Click(btnMerge, EventArgs.Empty);
         }
 
         private void btnInstall_Click(object sender, EventArgs e)

@@ -213,7 +213,6 @@ namespace Sims4TrayImporter.Dialogs
                     {
                         this.displayedItemCache.Clear();
                     }
-                    this.lvContentList.Items.Clear();
                     // Dropping the window of prebuilt rows forces lvContentList_CacheVirtualItems
                     // to rebuild it from the new data.
                     this.lvcontentCache = null;

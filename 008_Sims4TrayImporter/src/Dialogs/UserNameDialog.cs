@@ -18,7 +18,8 @@ namespace Sims4TrayImporter.Dialogs
         public string UserName { get; set; }
 
         /// <summary>
-        /// True when the user confirmed; UserName then holds the chosen name (null when blank).
+        /// True when the user confirmed; UserName then holds the chosen name (null when blank), also
+        /// saved in Settings.UserName.
         /// </summary>
         public bool ShowDialog(IWin32Window owner)
         {
@@ -65,6 +66,8 @@ namespace Sims4TrayImporter.Dialogs
                     return false;
                 }
                 UserName = string.IsNullOrWhiteSpace(combo.Text) ? null : combo.Text.Trim();
+                Properties.Settings.Default.UserName = UserName;
+                Properties.Settings.Default.Save();
                 return true;
             }
         }

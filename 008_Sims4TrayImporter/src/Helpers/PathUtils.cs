@@ -1,3 +1,4 @@
+using DRASANEX.Sims4.Network.Consts;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -103,7 +104,7 @@ namespace Sims4TrayImporter.Helpers
 
             return String.Format(mods ? "{0}_{1}_{2}_0x{3:x16}_Mods.zip" : "{0}_{1}_{2}_0x{3:x16}.zip",
                 RemoveInvalidChars(creator),
-                trayItem.Metadata.Type,
+                trayItem.Metadata.Type.GetName(),
                 RemoveInvalidChars(trayItem.Metadata.Name ?? ""),
                 trayItem.Metadata.Id);
         }

@@ -1556,8 +1556,10 @@ namespace Sims4TrayImporter.Helpers
                     // Except returns the keys of item2 not already present in item, without
                     // duplicates. FirstOrDefault yields the default key when there is nothing new,
                     // and the IsEmpty check then skips the AddRange.
+                    // Lite and Json (Minimal) indexes load without object keys.
+                    item.ObjectKeys ??= new List<ResourceKeyInstanceFirst>();
                     var exceptKeys =
-                        item2.ObjectKeys.Except(item.ObjectKeys);
+                        (item2.ObjectKeys ?? item.ObjectKeys).Except(item.ObjectKeys);
                     if (!exceptKeys.FirstOrDefault().IsEmpty)
                         item.ObjectKeys.AddRange(exceptKeys);
 

@@ -7,14 +7,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Sims4TrayImporter.Helpers
 {
     public sealed partial class MtxCatalogLoader
     {
         /// <summary>
-        /// Reads the binary catalog forms written by MtxCatalogWriter: the table-based binary form
-        /// (first byte 7) and the protocol buffer form. Returns null when the data is neither.
+        /// Reads the binary and JSON catalog forms written by MtxCatalogWriter: the table-based binary
+        /// form (first byte 7), the protocol buffer form and the two JSON forms (first byte '{').
+        /// Returns null when the data is none of them.
         /// </summary>
         public MtxCatalog Load(Stream stream)
         {
@@ -32,6 +34,10 @@ namespace Sims4TrayImporter.Helpers
                     data.WriteByte((byte)first);
                     stream.CopyTo(data);
                     return LoadFromProto(data.ToArray());
+                }
+                if (first == '{')
+                {
+                    return LoadFromJson(stream);
                 }
             }
             catch { }
@@ -188,6 +194,75 @@ namespace Sims4TrayImporter.Helpers
                     collection.Items.Add(item);
                 }
                 AddCollection(result, collection);
+            }
+            result.CatalogGroups = new MtxGroupCollection();
+            return result;
+        }
+
+        /// <summary>
+        /// Reads the JSON forms line by line as MtxCatalogWriter lays them out (see SaveJSON and
+        /// SaveJSONMini): a section opens with a "NAME Catalog": { (Json) or "NAME":[ (Json
+        /// (Minimal)) line, and each following line starting with '{' is one item (Json) or one
+        /// pack's list of ids (Json (Minimal), no object keys). Numbers are decimal or 0x hex,
+        /// versions unquoted, and every value ends with a comma.
+        /// </summary>
+        private MtxCatalog LoadFromJson(Stream stream)
+        {
+            var result = new MtxCatalog(MtxCatalog.CATALOG_VERSION, 0, 0);
+            var packs = new Dictionary<int, GamePackIDEx>();
+            MtxItemCollection collection = null;
+            using (var reader = new StreamReader(stream, Encoding.ASCII, false, 4096, true))
+            {
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    var header = Regex.Match(line, "^\\s*\"([^\"]+)\": ?[\\[{]$");
+                    var name = header.Groups[1].Value;
+                    if (header.Success && name != "CatalogIndex" && name != "Catalog" && name != "Items")
+                    {
+                        collection = new MtxItemCollection(name.EndsWith(" Catalog") ? name : name + " Catalog", MtxCatalog.SECTION_VERSION, 0, "0.0.0.0");
+                        AddCollection(result, collection);
+                        continue;
+                    }
+                    if (collection == null)
+                        continue; // the catalog header
+
+                    int packId = 0;
+                    short reserved = 0;
+                    uint remapId = 0, nameKey = 0, desc = 0, type = 0, group = 0;
+                    var ids = new List<ulong>();
+                    var keys = new List<ResourceKeyInstanceFirst>();
+                    // An id list ("Items") has no braces, so the "Objects" list is not taken whole
+                    // and its T, G and I values are read in turn.
+                    foreach (Match field in Regex.Matches(line, "\"(\\w+)\": (\\[[^\\[\\]{}]*\\]|\"[^\"]*\"|[-\\w.]+)"))
+                    {
+                        var value = field.Groups[2].Value;
+                        switch (field.Groups[1].Value)
+                        {
+                            case "GameVersion": collection.GameVersion = value; break;
+                            case "PackId": packId = int.Parse(value); break;
+                            case "Reserved": reserved = short.Parse(value); break;
+                            case "RemapId": remapId = ParseUInt32(value); break;
+                            case "GroupId": ids.Add(ParseUInt64(value)); break;
+                            case "Items": ids.AddRange(Regex.Matches(value, "0x\\w+").Cast<Match>().Select(k => ParseUInt64(k.Value))); break;
+                            case "Name": nameKey = ParseUInt32(value); break;
+                            case "Desc": desc = ParseUInt32(value); break;
+                            case "T": type = ParseUInt32(value); break;
+                            case "G": group = ParseUInt32(value); break;
+                            case "I": keys.Add(new ResourceKeyInstanceFirst(ParseUInt64(value), type, group)); break;
+                        }
+                    }
+                    foreach (var id in ids)
+                    {
+                        collection.Items.Add(new MtxItem(GetPackId(packs, packId), reserved, id)
+                        {
+                            RemapId = remapId,
+                            NameKey = new LocalizationKey(nameKey),
+                            DescriptionKey = new LocalizationKey(desc),
+                            ObjectKeys = keys.Count > 0 ? keys : null,
+                        });
+                    }
+                }
             }
             result.CatalogGroups = new MtxGroupCollection();
             return result;

@@ -52,7 +52,7 @@ namespace Sims4TrayImporter.Tests
                 Find<TextBox>(form, "tbTGIType").Text = "0x2a8a5e22";
                 text = Search(form);
                 Assert.Contains("tray.package]", text);
-                Assert.Contains("(Goth, type: HouseHold, creator: Maker)", text);
+                Assert.Contains("(Goth, type: Household, creator: Maker)", text);
             });
         }
 

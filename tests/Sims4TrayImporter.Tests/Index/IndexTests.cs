@@ -53,6 +53,8 @@ namespace Sims4TrayImporter.Tests
         [InlineData(MtxCatalogFormat.MTXCatalog, ".mtxCatalog")]
         [InlineData(MtxCatalogFormat.Binary, ".mtxBinCatalog")]
         [InlineData(MtxCatalogFormat.BinaryProto, ".mtxProto")]
+        [InlineData(MtxCatalogFormat.Json, ".json")]
+        [InlineData(MtxCatalogFormat.JsonMinimal, ".json")]
         public void NewIndexSavedInEachFormatLoadsBackTheSameItems(MtxCatalogFormat format, string extension)
         {
             var catalog = BuildFromGame();
@@ -64,6 +66,9 @@ namespace Sims4TrayImporter.Tests
             string file = Path.Combine(root, "index" + extension);
             new MtxCatalogWriter().Save(file, catalog, format);
             var loaded = new MtxCatalogLoader().Load(file);
+            // Json (Minimal) keeps only each pack's ids.
+            if (format == MtxCatalogFormat.JsonMinimal)
+                catalog.All.SelectMany(c => c.Items).ToList().ForEach(i => i.ObjectKeys = null);
 
             Assert.NotNull(loaded);
             Assert.Equal(Describe(catalog.CreateASim), Describe(loaded.CreateASim));
@@ -79,6 +84,45 @@ namespace Sims4TrayImporter.Tests
             string file = Path.Combine(root, "index.json");
             new MtxCatalogWriter().Save(file, BuildFromGame(), MtxCatalogFormat.Json);
             Assert.Contains("\"GroupId\": 0x0000a101", File.ReadAllText(file));
+        }
+
+        // Merge With in the Content Index Manager: the picked (Json) index goes into the loaded one, and the
+        // result is offered for saving as ContentIndex_Merged_<date>.
+        [Fact]
+        public void MergeWithSavesAnIndexHoldingTheItemsOfBoth()
+        {
+            var loaded = BuildFromGame();
+            loaded.CreateASim.Items.RemoveAll(i => i.CatalogGroupId == 0xE101);
+            var picked = BuildFromGame();
+            picked.CreateASim.Items.RemoveAll(i => i.CatalogGroupId == 0xA101);
+            string pickedFile = Path.Combine(root, "picked.json"), merged = Path.Combine(root, "merged.txt"), offered = null;
+            new MtxCatalogWriter().Save(pickedFile, picked, MtxCatalogFormat.Json);
+
+            using (var form = (Form)Activator.CreateInstance(App.GetType("Sims4TrayImporter.Dialogs.ContentIndexManagerForm")))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                form.GetType().GetField("catalog", Any).SetValue(form, loaded);
+                ((Label)form.GetType().GetField("lbPathValue", Any).GetValue(form)).Text = "<new>";
+                // Answers the open dialog with the picked index, then the save dialog with the merged file.
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    var name = dialog == null ? null : Descendants(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (name == null) { dialog?.Close(); return; }
+                    var button = Descendants(dialog).OfType<Button>().First(b => new[] { "Open", "Save" }.Contains(b.Text.Replace("&", "")));
+                    bool save = button.Text.Contains("Save");
+                    offered = save ? name.Text : offered;
+                    name.Text = save ? merged : pickedFile;
+                    button.PerformClick();
+                };
+                timer.Start();
+                form.GetType().GetMethod("btnMergeWith_Click", Any).Invoke(form, new object[] { null, EventArgs.Empty });
+            }
+
+            Assert.StartsWith("ContentIndex_Merged_", offered);
+            var items = new MtxCatalogLoader().Load(merged).CreateASim.Items;
+            Assert.Contains(items, i => i.CatalogGroupId == 0xA101);
+            Assert.Contains(items, i => i.CatalogGroupId == 0xE101 && i.PackId.Name == "EP01");
         }
 
         [Fact]

@@ -69,14 +69,42 @@ namespace Sims4TrayImporter.Tests
             var dataDir = (string)Type.GetType("SeldaZa.Windows.Forms.ApplicationHelper, SeldaZa").GetProperty("CommonAppDataPath").GetValue(null);
             var log = Path.Combine(dataDir, "installContent_log.txt");
             File.WriteAllText(log, "x");
-            var defaultLanguage = settings["Language"];
             settings["Language"] = "xx-test";
+            settings.Save();
 
             Assert.True(Parse("-reset", "-safeMode"));
 
-            Assert.Equal(defaultLanguage, settings["Language"]);
+            Assert.Equal("default", settings["Language"]);
             Assert.False(File.Exists(log));
             Assert.True(SafeMode);
+        }
+
+        [Fact]
+        public void UserNameChosenInTheDialogIsSavedAndStartsTheFilter()
+        {
+            var settings = App.GetType("Sims4TrayImporter.Properties.Settings").GetProperty("Default", Any).GetValue(null) as System.Configuration.ApplicationSettingsBase;
+            var dialog = Activator.CreateInstance(App.GetType("Sims4TrayImporter.Dialogs.UserNameDialog"));
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var combo = Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<FlowLayoutPanel>()).SelectMany(p => p.Controls.OfType<ComboBox>()).FirstOrDefault();
+                    if (combo != null)
+                    {
+                        timer.Stop();
+                        combo.Text = "SampleMaker";
+                        combo.FindForm().AcceptButton.PerformClick();
+                    }
+                };
+                timer.Start();
+                Assert.True((bool)dialog.GetType().GetMethod("ShowDialog").Invoke(dialog, new object[] { null }));
+            }
+            settings.Reload();
+            Assert.Equal("SampleMaker", settings["UserName"]);
+            var options = Activator.CreateInstance(App.GetType("Sims4TrayImporter.Controls.ContentFilterOptions"));
+            Assert.Equal("SampleMaker", options.GetType().GetProperty("UserName").GetValue(options));
+            settings["UserName"] = "";
+            settings.Save();
         }
 
         [Fact]

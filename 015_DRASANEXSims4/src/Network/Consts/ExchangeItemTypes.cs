@@ -29,4 +29,14 @@ namespace DRASANEX.Sims4.Network.Consts
         // Household plus lot or room, tested with HhMetadata as Sublot is in TrayItem.GetFiles.
         GalleryLot = AllTypes,
     }
+
+    public static class ExchangeItemTypesNames
+    {
+        static readonly string[] Names = { "InvalidType", "Household", "Blueprint", "Room", "AllTypes", "ItemTypeMax" };
+
+        /// <summary>
+        /// The type under the enum's own name: ToString of a value the alias members share may give any of their names.
+        /// </summary>
+        public static string GetName(this ExchangeItemTypes type) => (uint)type < Names.Length ? Names[(int)type] : type.ToString();
+    }
 }
