@@ -13,7 +13,7 @@ using Xunit;
 namespace Sims4TrayImporter.Tests
 {
     /// <summary>
-    /// The CC tab's info editor (CCFileView.miEditCCInfo_Click, internal, reached by name) on the sample game; the
+    /// The CC tab's sim filter and info editor (CCFileView.miEditCCInfo_Click, internal, reached by name) on the sample game; the
     /// store (ccinfo_store.xml in the app's data folder) is kept in a temporary XDG_DATA_HOME.
     /// </summary>
     [Collection("Views")]
@@ -38,19 +38,43 @@ namespace Sims4TrayImporter.Tests
             try { Directory.Delete(root, true); } catch { }
         }
 
+        /// <summary>The CC tab on a form, with Sample Family's CC found.</summary>
+        static Control ShowFamily(Form form)
+        {
+            var family = Directory.GetFiles(GameInstallation.UserDataTrayDir, "*.trayitem").Select(TrayItem.Open).First(i => i.Metadata?.Name == "Sample Family");
+            var view = (Control)Activator.CreateInstance(App.GetType("Sims4TrayImporter.Controls.CCFileView"), true);
+            form.Controls.Add(view);
+            form.Show();
+            view.GetType().GetProperty("SelectedItem").SetValue(view, family);
+            var sw = Stopwatch.StartNew();
+            while ((bool)Get(view, "STATE_isFindCCRunning") && sw.ElapsedMilliseconds < 20000) { Application.DoEvents(); Thread.Sleep(10); }
+            return view;
+        }
+
+        [Fact]
+        public void SimFilter_NarrowsTheCCListToThatSimsParts()
+        {
+            using (var form = new Form())
+            {
+                var view = ShowFamily(form);
+                Func<string[]> names = () => ((ListView)Get(view, "lvFileList")).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                Assert.Contains("SampleHair", names());
+                var sims = (ToolStripComboBox)((ToolStrip)Get(view, "filterStrip")).Items[1];
+                Assert.True(sims.Enabled);
+                sims.SelectedIndex = 2; // the second sim wears only the top
+                Application.DoEvents();
+                Assert.Contains("SampleTop", names());
+                Assert.DoesNotContain("SampleHair", names());
+            }
+        }
+
         [Fact]
         public void EditCCInfo_SavesTheObjectName_WithAnEmptyCreator()
         {
-            var family = Directory.GetFiles(GameInstallation.UserDataTrayDir, "*.trayitem").Select(TrayItem.Open).First(i => i.Metadata?.Name == "Sample Family");
             object keyRef;
             using (var form = new Form())
             {
-                var view = (Control)Activator.CreateInstance(App.GetType("Sims4TrayImporter.Controls.CCFileView"), true);
-                form.Controls.Add(view);
-                form.Show();
-                view.GetType().GetProperty("SelectedItem").SetValue(view, family);
-                var sw = Stopwatch.StartNew();
-                while ((bool)Get(view, "STATE_isFindCCRunning") && sw.ElapsedMilliseconds < 20000) { Application.DoEvents(); Thread.Sleep(10); }
+                var view = ShowFamily(form);
                 Call(view, "linkLabel1_LinkClicked", null, null); // shows the CC info list
                 // The hair's row that carries its resource key (the handler's item.ReferenceOLD ?? item.Parent?.ReferenceOLD).
                 Func<ListViewItem, object> reference = i => Get(i.Tag, "ReferenceOLD") ?? (Get(i.Tag, "Parent") is object p ? Get(p, "ReferenceOLD") : null);
