@@ -16,6 +16,14 @@ using SeldaZa.Windows.Forms;
 namespace Sims4TrayImporter {
 	internal static class ProgramCommands {
 		/// <summary>
+		/// Sets each value to its default, as Reset does on Windows: Mono's Reset writes the loaded values back.
+		/// </summary>
+		static void ResetToDefaults(ApplicationSettingsBase settings) {
+			foreach (SettingsProperty p in settings.Properties)
+				settings[p.Name] = new SettingsPropertyValue(p).PropertyValue;
+		}
+
+		/// <summary>
 		/// Each step has its own catch so one failing store does not stop the rest of the wipe.
 		/// </summary>
 		public static void CleanUpTraces() {
@@ -27,17 +35,16 @@ namespace Sims4TrayImporter {
 			} catch {
 			}
 			try {
-				// Each value is set to its default: Mono's Reset writes the loaded values back.
-				foreach (SettingsProperty p in Settings.Default.Properties) Settings.Default[p.Name] = new SettingsPropertyValue(p).PropertyValue;
+				ResetToDefaults(Settings.Default);
 				// Set after Reset so the cleared settings are not migrated again on next start.
 				Settings.Default.MigrationRequired = false;
 				Settings.Default.Save();
 			} catch {
 			}
 			try {
-				foreach (SettingsProperty p in GameSettings.Default.Properties) GameSettings.Default[p.Name] = new SettingsPropertyValue(p).PropertyValue;
+				ResetToDefaults(GameSettings.Default);
 				GameSettings.Default.Save();
-				foreach (SettingsProperty p in UpdateSettings.Default.Properties) UpdateSettings.Default[p.Name] = new SettingsPropertyValue(p).PropertyValue;
+				ResetToDefaults(UpdateSettings.Default);
 				UpdateSettings.Default.Save();
 			} catch {
 			}
