@@ -134,8 +134,7 @@ namespace Sims4.GameInfo
 		{
 			get
 			{
-				// The override set by InitMac or Create wins over any computed path. InitMac
-				// stores the bare CFBundleExecutable name, not a full path.
+				// The override set by InitMac or Create wins over any computed path.
 				if (_launcherOverride != null)
 					return _launcherOverride;
 				if (!string.IsNullOrWhiteSpace(AppDataPath))
@@ -317,7 +316,7 @@ namespace Sims4.GameInfo
 			AppPath = realAppPath;
 			if (!string.IsNullOrWhiteSpace(realAppPath))
 				AppDataPath = Path.Combine(realAppPath, "Contents");
-			_launcherOverride = exePath;
+			_launcherOverride = (exePath != null && realAppPath != null) ? Path.Combine(realAppPath, "Contents", "MacOS", exePath) : null;
 
 			Version = new Version(1, 0, 0, 0);
 
@@ -399,7 +398,7 @@ namespace Sims4.GameInfo
 			AppPath = realAppPath;
 			if (!string.IsNullOrWhiteSpace(realAppPath))
 				AppDataPath = Path.Combine(realAppPath, "Contents");
-			_launcherOverride = exePath;
+			_launcherOverride = (exePath != null && realAppPath != null) ? Path.Combine(realAppPath, "Contents", "MacOS", exePath) : null;
 
 			Version = new Version(1, 0, 0, 0);
 
@@ -673,6 +672,7 @@ namespace Sims4.GameInfo
 					string pac;
 					switch (productName)
 					{
+						case "The Sims 4 Legacy Edition":
 						case "The Sims 4":
 							// For Windows, test for both 64-bit and 32-bit executable
 							exes = new[] { @"Game\Bin\TS4_x64.exe", @"Game\Bin_LE\TS4.exe", @"Game\Bin\TS4.exe" };
@@ -1038,7 +1038,7 @@ namespace Sims4.GameInfo
 				// From here on sharedDir is non-null whenever installDir is. The launcher and
 				// package checks below combine sharedDir directly and rely on this.
 				if (sharedDir == null && installDir != null)
-					sharedDir = installDir;
+					sharedDir = platfm == GamePlatformID.MacOS ? Path.Combine(installDir, "Contents") : installDir;
 				#endregion
 
 				#region Get Locale from Values
@@ -1274,7 +1274,7 @@ namespace Sims4.GameInfo
 			private static readonly string[] defaultPaths =
 				{
 					"/Applications/The Sims 4.app",
-					Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "/Applications/The Sims 4.app")
+					Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Applications", "The Sims 4.app")
 				};
 			private string appPath, appDataPath;
 			#endregion
