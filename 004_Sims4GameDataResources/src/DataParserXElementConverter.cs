@@ -54,7 +54,7 @@ namespace Sims4.GameData.Resources
             // calls have been counted, every later call returns at once. This bounds cyclic or
             // very deep reference chains, and the output is silently cut short when the bound is
             // hit.
-            if (stackCounter++ == 10000)
+            if (stackCounter++ >= 10000)
                 return;
 
             // A start of -1 is what GetReference returns when no table contains the offset, so
@@ -122,13 +122,16 @@ namespace Sims4.GameData.Resources
                                     // Strings are stored one character per row. Reading stops at
                                     // the first NUL row, or at the end of the table if no NUL is
                                     // found.
-                                    var cstrTable = dataParser.TableData[referenceTargetIndex];
-                                    var str = new string(cstrTable.Row.Skip(referenceTargetRowIndex)
-                                        .TakeWhile(entry => (char)((object[])entry.Value)[0] != 0x0)
-                                        .Select(entry => (char)((object[])entry.Value)[0])
-                                        .ToArray());
-                                    originalElement.SetAttributeValue("data_type", "String");
-                                    originalElement.SetAttributeValue("data_value", str);
+                                    if (referenceTargetIndex != -1)
+                                    {
+                                        var cstrTable = dataParser.TableData[referenceTargetIndex];
+                                        var str = new string(cstrTable.Row.Skip(referenceTargetRowIndex)
+                                            .TakeWhile(entry => (char)((object[])entry.Value)[0] != 0x0)
+                                            .Select(entry => (char)((object[])entry.Value)[0])
+                                            .ToArray());
+                                        originalElement.SetAttributeValue("data_type", "String");
+                                        originalElement.SetAttributeValue("data_value", str);
+                                    }
                                 }
                                 else // must be IndirectReference
                                 {
@@ -148,11 +151,10 @@ namespace Sims4.GameData.Resources
                         else
                         {
                             var val = ((object[])tableData.Row[k].Value)[columnIndex];
-                            // GetType is called before the null check that follows, so a null cell
-                            // throws here instead of skipping the value.
-                            var type = val.GetType();
+                            // A null cell has no type, so it gets neither data_type nor data_value.
+                            var type = val?.GetType();
 
-                            originalElement.SetAttributeValue("data_type", type.Name);
+                            originalElement.SetAttributeValue("data_type", type?.Name);
                             if (val != null)
                             {
                                 if (type == typeof(LocalizationKey))
@@ -267,16 +269,17 @@ namespace Sims4.GameData.Resources
 
                             rowIndexEnd = rowIndex + (int)vector.Count;
                         }
+                        else rowIndexEnd = rowIndex + 1;
 
-                        // For a non-vector reference rowIndexEnd is still -1, and this method does
-                        // not normalize it. The loop then runs zero times and only the header line
-                        // is written.
-                        this.CreateCDATA(sb, dataParser,
-                            dataParser.Tables[tableIndex],
-                            dataParser.TableData[tableIndex],
-                            rowIndex, rowIndexEnd,
-                            insertComments,
-                            ref stackCounter);
+                        // A non-vector reference covers a single row. An unresolved reference
+                        // writes nothing.
+                        if (tableIndex != -1)
+                            this.CreateCDATA(sb, dataParser,
+                                dataParser.Tables[tableIndex],
+                                dataParser.TableData[tableIndex],
+                                rowIndex, rowIndexEnd,
+                                insertComments,
+                                ref stackCounter);
                     }
                 }
                 else { sb.Append(val); }
@@ -343,14 +346,17 @@ namespace Sims4.GameData.Resources
 
                                     if (refer is DataParser.StringReference)
                                     {
-                                        var cstrTable = dataParser.TableData[referenceTargetIndex];
-                                        var str = new string(cstrTable.Row
-                                            .Skip(referenceTargetRowIndex)
-                                            .TakeWhile(row => (char)((object[])row.Value)[0] != 0x0)
-                                            .Select(row => (char)((object[])row.Value)[0])
-                                            .ToArray());
-                                        originalElement.SetAttributeValue("data_type", "String");
-                                        originalElement.SetAttributeValue("data_value", str);
+                                        if (referenceTargetIndex != -1)
+                                        {
+                                            var cstrTable = dataParser.TableData[referenceTargetIndex];
+                                            var str = new string(cstrTable.Row
+                                                .Skip(referenceTargetRowIndex)
+                                                .TakeWhile(row => (char)((object[])row.Value)[0] != 0x0)
+                                                .Select(row => (char)((object[])row.Value)[0])
+                                                .ToArray());
+                                            originalElement.SetAttributeValue("data_type", "String");
+                                            originalElement.SetAttributeValue("data_value", str);
+                                        }
                                     }
                                     else
                                     {
@@ -374,9 +380,9 @@ namespace Sims4.GameData.Resources
                             else
                             {
                                 var val = ((object[])tableData.Row[rowIndex].Value)[columnIndex];
-                                var type = val.GetType();
+                                var type = val?.GetType();
 
-                                originalElement.SetAttributeValue("data_type", type.Name);
+                                originalElement.SetAttributeValue("data_type", type?.Name);
                                 if (val != null)
                                 {
                                     if (type == typeof(LocalizationKey))
