@@ -8,17 +8,15 @@ using Sims4.GameData.PackageHelper;
 namespace Sims4.GameData.Resources
 {
     /// <summary>
-    /// Builds the XML as hand-indented text in a StringBuilder. stackCounter is an instance field
-    /// that is never reset, so the 10000-call budget is shared by every conversion done through one
-    /// instance.
+    /// Builds the XML as hand-indented text in a StringBuilder. stackCounter tracks the current
+    /// nesting depth of one conversion and is reset at the start of each conversion.
     /// </summary>
     public sealed class DataParserXMLConverter
     {
         private int stackCounter;
 
         /// <summary>
-        /// The text is parsed back into a tree, so any text that isn't well-formed XML, such as a
-        /// string value containing a quote, &lt;, or &amp;, makes this throw.
+        /// The text is parsed back into a tree.
         /// </summary>
         public XElement ToXElement(DataParser dataParser, bool insertComments = false, params string[] tableNames)
         {
@@ -45,10 +43,12 @@ namespace Sims4.GameData.Resources
             if (insertComments)
             {
                 this.AppendToXMLWithComment(sb, indent, dataParser, index, rowStartIndex, rowEndIndex);
+                this.stackCounter--;
                 return;
             }
 
             this.AppendToXMLNoComment(sb, indent, dataParser, index, rowStartIndex, rowEndIndex);
+            this.stackCounter--;
         }
 
         /// <summary>
@@ -63,8 +63,8 @@ namespace Sims4.GameData.Resources
             int rowStartIndex,
             int rowEndIndex)
         {
-            // See the stackCounter note on the class. Once the budget is spent, every later call
-            // and every later conversion produces nothing.
+            // See the stackCounter note on the class. Once the nesting limit is reached, the
+            // deeper subtree produces nothing.
             if (this.stackCounter++ == 10000)
                 return;
 
@@ -134,6 +134,10 @@ namespace Sims4.GameData.Resources
                                         referenceTargetRowIndexEnd,
                                         true);
                                 }
+                                else if (refer is DataParser.StringReference && referenceTargetIndex == -1)
+                                {
+                                    // A string reference that lies in no table writes nothing.
+                                }
                                 else if (refer is DataParser.StringReference)
                                 {
                                     var cstrTable = dataParser.TableData[referenceTargetIndex];
@@ -152,7 +156,7 @@ namespace Sims4.GameData.Resources
                                             new string(' ',
                                                 longestColumnLen - table.Schema.Columns[j].Name.Length));
                                         sb.Insert(sb.Length - 1, string.Format(" {0}=\"{1}\"", "data_type", "String"));
-                                        sb.Insert(sb.Length - 1, string.Format(" {0}=\"{1}\"", "data_value", str));
+                                        sb.Insert(sb.Length - 1, string.Format(" {0}=\"{1}\"", "data_value", System.Security.SecurityElement.Escape(str)));
                                         // lastLen is moved forward so the close-tag step sees no
                                         // child content and treats the element as having
                                         // attributes only.
@@ -160,7 +164,7 @@ namespace Sims4.GameData.Resources
                                     }
                                     else
                                         sb.Append(new string(' ', (indent + 2) * 2))
-                                            .Append(str.Replace("\n",
+                                            .Append(System.Security.SecurityElement.Escape(str).Replace("\n",
                                                 new string(' ', (indent + 2) * 2) + "\n"))
                                             .AppendLine();
                                 }
@@ -180,7 +184,7 @@ namespace Sims4.GameData.Resources
                         else
                         {
                             var val = ((object[])tableData.Row[k].Value)[j];
-                            var type = val.GetType();
+                            var type = val?.GetType();
 
                             // Inserting at Length - 1 puts the text before the '>' just appended,
                             // which turns "<col>" into "<col   data_type=...>". The padding makes
@@ -189,7 +193,7 @@ namespace Sims4.GameData.Resources
                                 new string(' ',
                                     longestColumnLen -
                                     table.Schema.Columns[j].Name.Length));
-                            sb.Insert(sb.Length - 1, string.Format(" {0}=\"{1}\"", "data_type", type.Name));
+                            sb.Insert(sb.Length - 1, string.Format(" {0}=\"{1}\"", "data_type", type?.Name));
                             lastLen = sb.Length;
 
                             if (val != null)
@@ -404,6 +408,10 @@ namespace Sims4.GameData.Resources
                                         referenceTargetRowIndexEnd,
                                         false);
                                 }
+                                else if (refer is DataParser.StringReference && referenceTargetIndex == -1)
+                                {
+                                    // A string reference that lies in no table writes nothing.
+                                }
                                 else if (refer is DataParser.StringReference)
                                 {
                                     var cstrTable = dataParser.TableData[referenceTargetIndex];
@@ -418,12 +426,12 @@ namespace Sims4.GameData.Resources
                                             new string(' ',
                                                 longestColumnLen - table.Schema.Columns[j].Name.Length));
                                         sb.Insert(sb.Length - 1, string.Format(" {0}=\"{1}\"", "data_type", "String"));
-                                        sb.Insert(sb.Length - 1, string.Format(" {0}=\"{1}\"", "data_value", str));
+                                        sb.Insert(sb.Length - 1, string.Format(" {0}=\"{1}\"", "data_value", System.Security.SecurityElement.Escape(str)));
                                         lastLen = sb.Length;
                                     }
                                     else
                                         sb.Append(new string(' ', (indent + 2) * 2))
-                                            .Append(str.Replace("\n",
+                                            .Append(System.Security.SecurityElement.Escape(str).Replace("\n",
                                                 new string(' ', (indent + 2) * 2) + "\n"))
                                             .AppendLine();
                                 }
@@ -443,14 +451,12 @@ namespace Sims4.GameData.Resources
                         else
                         {
                             var val = ((object[])tableData.Row[k].Value)[j];
-                            // GetType is called before the null check that follows, so a null cell
-                            // throws here.
-                            var type = val.GetType();
+                            var type = val?.GetType();
 
                             sb.Insert(sb.Length - 1,
                                 new string(' ',
                                     longestColumnLen - table.Schema.Columns[j].Name.Length));
-                            sb.Insert(sb.Length - 1, string.Format(" {0}=\"{1}\"", "data_type", type.Name));
+                            sb.Insert(sb.Length - 1, string.Format(" {0}=\"{1}\"", "data_type", type?.Name));
                             lastLen = sb.Length;
 
                             if (val != null)
@@ -548,6 +554,7 @@ namespace Sims4.GameData.Resources
             string[] tableNames)
         {
             var root = new StringBuilder();
+            this.stackCounter = 0;
             root
                 .Append("<").Append(dataParser.Tables[0].Name).Append(">")
                 .AppendLine();
