@@ -6,14 +6,10 @@ namespace FindPackage
 	[System.Flags]
 	enum HexBoxFinds
 	{
-		/// <summary>
-		/// SingleInstance has both bits set, so it also tests true for NoHighLight and Reverse with
-		/// HasFlag.
-		/// </summary>
 		None		= 0b0000,
 		NoHighLight	= 0b0001,
 		Reverse		= 0b0010,
-		SingleInstance = 0b0011,
+		SingleInstance = 0b0100,
 	}
 
 	enum HexEditorActiveWorkSpace
