@@ -2100,9 +2100,9 @@ namespace FindPackage
                 }
                 else
                 {
-                    // In the text pane a typed character up to 255 overwrites the byte at the
-                    // caret through streamWrapper, and the caret moves one byte on.
-                    if (e.KeyChar >= '\0' && e.KeyChar <= 255)
+                    // In the text pane a typed non-control character up to 255 overwrites the
+                    // byte at the caret through streamWrapper, and the caret moves one byte on.
+                    if (!ReadOnly && !Char.IsControl(e.KeyChar) && e.KeyChar <= 255)
                     {
                         System.Console.WriteLine("Pressed: '" + e.KeyChar.ToString() + "', Hex: 0x" + Convert.ToInt32(e.KeyChar).ToString("X2"));
 
@@ -2197,15 +2197,6 @@ namespace FindPackage
             length = array.Length;
 
             streamWrapper = new OverlayStreamWrapper(stream);
-            streamWrapper.Position = 1;
-            streamWrapper.Write(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF });
-            streamWrapper.WriteByte(0xFF);
-
-            streamWrapper.Position = 9;
-            streamWrapper.WriteByte(0xFF);
-
-            streamWrapper.Position = 13;
-            streamWrapper.WriteByte(0xFF);
 
             UpdateLayout();
             Invalidate();
@@ -3239,26 +3230,25 @@ namespace FindPackage
 
             byte[] tempBuffer = new byte[256];
             int tempBufferLength = 256;
-            int tempBufferPos = 0;
+            int tempBufferPos = start;
 
             var findStack = new List<HexBoxFindResult.Find>();
             bool matchedSomething = false;
 
-            tempBufferLength = streamWrapper.Read(tempBuffer, 0, 256);
+            streamWrapper.Position = start;
+            tempBufferLength = streamWrapper.Read(tempBuffer, 0, Math.Min(256, start + length - tempBufferPos));
 
             if ((options & HexBoxFinds.SingleInstance) != 0)
             {
                 while (tempBufferLength > 0)
                 {
-                    tempBufferPos += tempBufferLength;
-
                     for (int i = 0; i < tempBufferLength; i++)
                     {
                         if (tempBuffer[i] == buffer[matched++])
                         {
                             if (matched >= bufferLenth)
                             {
-                                findStack.Add(new HexBoxFindResult.Find(tempBufferPos + i - bufferLenth, bufferLenth));
+                                findStack.Add(new HexBoxFindResult.Find(tempBufferPos + i + 1 - bufferLenth, bufferLenth));
 
                                 return new HexBoxFindResult(findStack);
                             }
@@ -3266,17 +3256,17 @@ namespace FindPackage
                         else
                         {
                             if (matched != 0) { matched = 0; }
+                            if (tempBuffer[i] == buffer[0]) { matched = 1; }
                         }
                     }
 
-                    tempBufferLength = streamWrapper.Read(tempBuffer, 0, 256);
+                    tempBufferPos += tempBufferLength;
+                    tempBufferLength = streamWrapper.Read(tempBuffer, 0, Math.Min(256, start + length - tempBufferPos));
                 }
             }
 
             while (tempBufferLength > 0)
             {
-                tempBufferPos += tempBufferLength;
-
                 for (int i = 0; i < tempBufferLength; i++)
                 {
                     if (tempBuffer[i] == buffer[matched++])
@@ -3287,16 +3277,18 @@ namespace FindPackage
 
                             matched = 0;
 
-                            findStack.Add(new HexBoxFindResult.Find(tempBufferPos + i - bufferLenth, bufferLenth));
+                            findStack.Add(new HexBoxFindResult.Find(tempBufferPos + i + 1 - bufferLenth, bufferLenth));
                         }
                     }
                     else
                     {
                         if (matched != 0) { matched = 0; }
+                        if (tempBuffer[i] == buffer[0]) { matched = 1; }
                     }
                 }
 
-                tempBufferLength = streamWrapper.Read(tempBuffer, 0, 256);
+                tempBufferPos += tempBufferLength;
+                tempBufferLength = streamWrapper.Read(tempBuffer, 0, Math.Min(256, start + length - tempBufferPos));
             }
 
             if (matchedSomething)
@@ -3497,10 +3489,10 @@ namespace FindPackage
 
         public override void ResetFont()
         {
-            // Clearing the field and then the property lets the getter fall back to DefaultFont
+            // Clearing the property and then the field lets the getter fall back to DefaultFont
             // and resyncs FontHeight.
-            font = null;
             this.Font = null;
+            font = null;
         }
         #region Serialization / ShouldSerialization / Reset
 
