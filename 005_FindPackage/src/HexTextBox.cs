@@ -1218,7 +1218,7 @@ namespace FindPackage
 					{
 						if (TextLength > 0 && Char.ToLowerInvariant(keyChar) != Char.ToLowerInvariant(Text[SelectionStart]))
 						{
-							if (keyChar != '0' && SelectionLength == 0)
+							if (keyChar != '0' && keyChar != 'x' && keyChar != 'X' && SelectionLength == 0)
 							{
 								Select(prefixLength, 1);
 								return true;
@@ -1245,7 +1245,7 @@ namespace FindPackage
 					{
 						return true;
 					}
-					else if (currentTextValue.Length > 0 && currentTextValue[0] == '0')
+					else if (currentTextValue.Length > 0 && currentTextValue[0] == '0' && SelectionStart == 1)
 					{
 						return true;
 					}
