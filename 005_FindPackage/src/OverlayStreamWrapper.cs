@@ -422,14 +422,14 @@ namespace FindPackage
                 {
                     // Each map contributes at most its own length, capped by what is still
                     // requested.
-                    int len = Math.Min(to - from, map.DataLength);
+                    int len = Math.Min(to - from, map.End - from);
                     if (len == 0)
                     {
                         break;
                     }
                     if (map.DataStoreIndex == -1)
                     {
-                        wrappedStream.Position = map.DataStart + (from - map.DataStart);
+                        wrappedStream.Position = map.DataStart + (from - map.Start);
                         if (wrappedStream.Read(buffer, ofs, len) == 0)
                         {
                             throw new Exception();
@@ -440,14 +440,15 @@ namespace FindPackage
                     else
                     {
                         byte[] store = dataStore[map.DataStoreIndex];
-                        int i = map.DataStart;
-                        for (; i < map.DataStart + len; i++)
+                        int dataFrom = map.DataStart + (from - map.Start);
+                        int i = dataFrom;
+                        for (; i < dataFrom + len; i++)
                         {
                             buffer[ofs] = store[i];
                             from++;
                             ofs++;
                         }
-                        if (i - map.DataStart != len)
+                        if (i - dataFrom != len)
                         {
                             throw new Exception();
                         }
