@@ -445,6 +445,7 @@ namespace FindPackage
             // Disabling the whole control also disables every child while the search runs
             // synchronously on the UI thread.
             Enabled = false;
+            var prevState = AppMain.State;
             try
             {
                 var mode = AppMain.SearchMode;
@@ -503,8 +504,14 @@ namespace FindPackage
                 AppMain.State = "SearchDone";
                 AppMain.UpdateUI(res);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                if (AppMain.State == "Searching")
+                {
+                    AppMain.State = prevState;
+                }
+                ToggleSearchBtnState();
+                MessageBox.Show(ex.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             // Runs after the catch, so the panel is enabled again even when the search throws.
             Enabled = true;
