@@ -61,10 +61,12 @@ namespace FindPackage
             String[] searchPath;
 
             // A trailing "*" turns the path into a list of every distinct folder under it that
-            // holds a matching file; each folder is then walked recursively again, so a file in a
-            // nested folder can be scanned once per ancestor folder in the list.
+            // holds a matching file; each folder is then walked on its own level only, so every
+            // file is scanned once.
+            SearchOption searchOption = SearchOption.AllDirectories;
             if (this.SearchPath.EndsWith("*"))
             {
+                searchOption = SearchOption.TopDirectoryOnly;
                 String path = this.SearchPath.TrimEnd('*');
                 searchPath = Directory.EnumerateFiles(path, this.FilePattern, SearchOption.AllDirectories).Select((k) =>
                 {
@@ -83,7 +85,7 @@ namespace FindPackage
 
             foreach (String rootFolder in searchPath)
             {
-                foreach (String path in Directory.EnumerateFiles(rootFolder, this.FilePattern, SearchOption.AllDirectories))
+                foreach (String path in Directory.EnumerateFiles(rootFolder, this.FilePattern, searchOption))
                 {
                     // The root folder passed here is the one being walked, so the reference path
                     // is relative to that folder.
@@ -283,11 +285,11 @@ namespace FindPackage
                     }
                     else if (count < 5)
                     {
-                        return Sims4.UserData.Utility.Get7BitEncodingBytes(BitConverter.ToUInt32(bayte.ToArray(), 0));
+                        return Sims4.UserData.Utility.Get7BitEncodingBytes(BitConverter.ToUInt32(bayte.Concat(new Byte[4]).ToArray(), 0));
                     }
                     else if (count < 9)
                     {
-                        return Sims4.UserData.Utility.Get7BitEncodingBytes(BitConverter.ToUInt64(bayte.ToArray(), 0));
+                        return Sims4.UserData.Utility.Get7BitEncodingBytes(BitConverter.ToUInt64(bayte.Concat(new Byte[8]).ToArray(), 0));
                     }
                 }
 
