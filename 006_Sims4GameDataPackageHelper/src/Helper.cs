@@ -92,6 +92,23 @@ namespace Sims4.GameData.PackageHelper
 			string installDir = GameInstallation.InstallDir;
 			return installDir;
 		}
+
+		private static bool MatchesDefaultPath(string file, SearchDefaultPath searchDefaultPath)
+		{
+			if (searchDefaultPath == SearchDefaultPath.None || searchDefaultPath == SearchDefaultPath.All)
+			{
+				return true;
+			}
+
+			string name = Path.GetFileNameWithoutExtension(file);
+
+			return ((searchDefaultPath & SearchDefaultPath.ClientDelta) != 0 && name.StartsWith("ClientDelta", StringComparison.OrdinalIgnoreCase))
+				|| ((searchDefaultPath & SearchDefaultPath.ClientFull) != 0 && name.StartsWith("ClientFull", StringComparison.OrdinalIgnoreCase))
+				|| ((searchDefaultPath & SearchDefaultPath.Strings) != 0 && name.StartsWith("Strings", StringComparison.OrdinalIgnoreCase))
+				|| ((searchDefaultPath & SearchDefaultPath.Magalog) != 0 && name.StartsWith("Magalog", StringComparison.OrdinalIgnoreCase))
+				|| ((searchDefaultPath & SearchDefaultPath.Thumbnails) != 0 && name.StartsWith("Thumbnails", StringComparison.OrdinalIgnoreCase))
+				|| ((searchDefaultPath & SearchDefaultPath.UI) != 0 && name.StartsWith("UI", StringComparison.OrdinalIgnoreCase));
+		}
 		#region FindResource
 		public static ResourceReference FindResource(string searchPath, uint? resourceType, uint? resourceGroup, ulong? resourceId, SearchDefaultPath searchDefaultPath)
 		{
@@ -166,7 +183,7 @@ namespace Sims4.GameData.PackageHelper
 
 				// The package that held the last hit is searched first, so repeated lookups in one
 				// package skip the directory scan.
-				if (lastPP != null)
+				if (lastPP != null && files.Contains(lastPP.filename) && MatchesDefaultPath(lastPP.filename, searchDefaultPath))
 				{
 					Package.IndexEntry? lastHit = lastPP.sims4pp.Find(resourceType, resourceGroup, resourceId, false);
 
