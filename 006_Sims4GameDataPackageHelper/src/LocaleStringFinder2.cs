@@ -113,8 +113,7 @@ namespace Sims4.GameData.PackageHelper
 
             // Covers the case where the loop loaded nothing, so a stale table from another locale
             // isn't left in _currentCache.
-            if (_currentCache == null)
-                _currentCache = _localeCache[localeCode];
+            _currentCache = _localeCache[localeCode];
 
             // store the intermediate results here
             string[] resultStrings = new string[localeKeys.Length];
@@ -230,8 +229,8 @@ namespace Sims4.GameData.PackageHelper
                 // overwritten by a later one.
                 foreach (var file in ppfiles)
                 {
-                    // The package is not disposed here.
-                    var package = Package.Open(file);
+                    // The package is disposed once this file has been searched.
+                    using var package = Package.Open(file);
                     var entries =
                         package.FindAll(0x220557DA, null, null)
                             .OrderBy(k => k.mGroup)
