@@ -93,7 +93,7 @@ namespace Sims4.GameData.PackageHelper
                     cache = new Dictionary<string, Package.IndexEntry[]>();
                 foreach (var filename in filenames)
                 {
-                    if (cache.TryGetValue(filename, out var cacheEntry))
+                    if (cache.TryGetValue(filename, out var cacheEntry) && cacheEntry != null)
                     {
                         // The match rule is byX == (byX && match). A criterion that is not set
                         // always passes, and a set one must equal the entry's value. Entries with
@@ -112,8 +112,7 @@ namespace Sims4.GameData.PackageHelper
                     else
                     {
                         // The null placeholder is written before Open. If Open throws, the file
-                        // stays cached as null, and the next search on it passes null to
-                        // Array.Find.
+                        // stays cached as null, and the next search on it opens the file again.
                         cache[filename] = null;
                         var package = Package.Open(filename);
                         if (cache[filename] == null)
@@ -127,6 +126,8 @@ namespace Sims4.GameData.PackageHelper
                                 // always reported as DataClient.
                                 yield return new ResourceReference(item.Value, package, SourceLocation.DataClient);
                             }
+                            else
+                                package.Dispose();
                         }
                     }
                 }
