@@ -230,7 +230,7 @@ namespace Sims4.GameData.PackageHelper
             {
                 return a.Equals(b);
             }
-            return (object)b == null;
+            return (object)a == (object)b || (object)b == null;
         }
 
         public static bool operator !=(ResourceKey a, ResourceKey b)
