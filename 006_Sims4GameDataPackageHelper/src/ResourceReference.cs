@@ -80,8 +80,7 @@ namespace Sims4.GameData.PackageHelper
         {
             if (obj is PackageReference other)
             {
-                // With a path set, equality ignores case. GetHashCode hashes the path with case,
-                // so paths that differ only in case compare equal but can hash differently.
+                // With a path set, equality and GetHashCode both ignore case.
                 if (!string.IsNullOrWhiteSpace(path))
                 {
                     return string.Compare(path, other.path, StringComparison.InvariantCultureIgnoreCase) == 0;
@@ -99,7 +98,7 @@ namespace Sims4.GameData.PackageHelper
         {
             if (!string.IsNullOrWhiteSpace(path))
             {
-                return path.GetHashCode();
+                return StringComparer.InvariantCultureIgnoreCase.GetHashCode(path);
             }
             else if (package != null)
             {
