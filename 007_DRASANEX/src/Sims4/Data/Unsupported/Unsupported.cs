@@ -97,7 +97,7 @@ namespace Sims4.Data.Unsupported
             if (format == EnvelopFormat.Compress) { throw new NotSupportedException(); }
             stream.Write(BitConverter.GetBytes((int)format), 0, 4);
             stream.Write(BitConverter.GetBytes(data_size), 0, 4);
-            stream.Write(data, 0, data_size);
+            stream.Write(GetData(), 0, data_size);
         }
     }
     public enum EnvelopFormat
