@@ -175,7 +175,8 @@ namespace Sims4TrayImporter {
 								}
 							}
 							if (index == processIdsBegin) {
-								processIdsBegin = Math.Min(processIdsBegin + 1, processIdsRequired);
+								processIdsBegin++;
+								processIdsRequired--;
 							}
 						} finally {
 							// Every Process from GetProcessesByName is disposed here, matched or
