@@ -176,11 +176,11 @@ namespace Sims4TrayImporter
                     // Essentials reader splits back into the same id and type.
                     itemList.Add(new XElement("item",
                         new XAttribute("key", string.Format("0x{1:X8}!0x{2:X16}.0x{0:X8}", resource.Type, 0, resource.Id)),
-                        new XAttribute("package", resource.FileName),
-                        new XAttribute("name", resource.Name),
-                        new XAttribute("category", resource.ObjectCategory),
-                        new XAttribute("type", resource.ObjectType),
-                        new XAttribute("creator", resource.Author),
+                        (resource.FileName != null) ? new XAttribute("package", resource.FileName) : null,
+                        (resource.Name != null) ? new XAttribute("name", resource.Name) : null,
+                        (resource.ObjectCategory != null) ? new XAttribute("category", resource.ObjectCategory) : null,
+                        (resource.ObjectType != null) ? new XAttribute("type", resource.ObjectType) : null,
+                        (resource.Author != null) ? new XAttribute("creator", resource.Author) : null,
                         (urls.Length == 1) ? new XAttribute("homepage", urls[0]) : null,
                         (urls.Length > 1) ? new XElement("homepages", from url in urls select (new XElement("homepage", new XAttribute("link", url)))) : null
                         ));
