@@ -119,17 +119,20 @@ namespace Sims4TrayImporter
                 // The list is sorted by full path, so a folder nested in the one before it comes
                 // right after it and is dropped. For example, C:\A then C:\A\B removes C:\A\B. The
                 // test is a plain string prefix, so C:\AB after C:\A is dropped as well.
-                for (int i = 1; i < list.Count; i++)
+                for (int i = 0; i < list.Count; i++)
                 {
                     // Trailing separators are trimmed on both sides, so "C:\A\" and "C:\A" count
                     // as the same folder.
-                    if (list[i].Name.TrimEnd('/', '\\').StartsWith(list[i - 1].Name.TrimEnd('/', '\\'), StringComparison.InvariantCultureIgnoreCase))
+                    if (i > 0 && list[i].Name.TrimEnd('/', '\\').StartsWith(list[i - 1].Name.TrimEnd('/', '\\'), StringComparison.InvariantCultureIgnoreCase))
                         list.RemoveAt(i--);
                     else
                         foreach (var k1 in allFolders)
                             if (list[i].Name.TrimEnd('/', '\\').StartsWith(k1.Name.TrimEnd('/', '\\'), StringComparison.InvariantCultureIgnoreCase) ||
                                 k1.Name.TrimEnd('/', '\\').StartsWith(list[i].Name.TrimEnd('/', '\\'), StringComparison.InvariantCultureIgnoreCase))
+                            {
                                 list.RemoveAt(i--);
+                                break;
+                            }
                 }
 
                 // Put game and user mod folders at the start of the list
@@ -854,10 +857,11 @@ namespace Sims4TrayImporter
                         if (item.SkinTone != 0)
                             skintoneIDs.Add(item.SkinTone);
 
-                        // The primary aspiration goes in even when it is 0. Being the smallest in
-                        // the sorted set, it would then turn off the aspiration search (see the
-                        // first-element test in BuildPackageListNEW5).
-                        aspirationIDs.Add(item.PrimaryAspiration);
+                        // A primary aspiration of 0 is left out. Being the smallest in the sorted
+                        // set, it would turn off the aspiration search (see the first-element test
+                        // in BuildPackageListNEW5).
+                        if (item.PrimaryAspiration != 0)
+                            aspirationIDs.Add(item.PrimaryAspiration);
 
                         if (item.Attributes?.TraitTracker?.TraitIds?.Length > 0)
                             traitIDs.UnionWith(item.Attributes.TraitTracker.TraitIds);
@@ -1287,7 +1291,17 @@ namespace Sims4TrayImporter
         private void LoadCache(string[] customFolders, CancellationToken cancellationToken)
         {
             if (_cache4 == null)
-                BuildCache4(customFolders, FolderOriginFlags.All, cancellationToken);
+            {
+                try
+                {
+                    BuildCache4(customFolders, FolderOriginFlags.All, cancellationToken);
+                }
+                catch (OperationCanceledException)
+                {
+                    ResetCache();
+                    throw;
+                }
+            }
         }
 
         /// <summary>
