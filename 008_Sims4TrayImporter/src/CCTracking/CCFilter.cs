@@ -468,10 +468,9 @@ namespace Sims4TrayImporter.CCTracking
         /// </summary>
         private void ApplyHHFilters(CCFilterOptions filterOptions)
         {
-            // An empty or missing source list resets rather than filters. This dereferences
-            // keyRefList directly, so a filter being applied with any value set requires
-            // keyRefList to be assigned.
-            if (keyRefList.AllAvailableKeyRefs == null || keyRefList.AllAvailableKeyRefs.Count == 0)
+            // An empty or missing source list resets rather than filters. A missing key ref
+            // list is treated the same way.
+            if (keyRefList?.AllAvailableKeyRefs == null || keyRefList.AllAvailableKeyRefs.Count == 0)
             {
                 keyRefList?.Reset();
                 return;
