@@ -130,7 +130,12 @@ namespace Sims4TrayImporter.CCTracking
             public CCGroup this[int index]
             {
                 get => _innerItems[index];
-                set => _innerItems[index] = value;
+                set
+                {
+                    _innerHashes.Remove(_innerItems[index].GetHashCode());
+                    _innerItems[index] = value;
+                    _innerHashes[value.GetHashCode()] = index;
+                }
             }
 
             /// <summary>
@@ -155,7 +160,10 @@ namespace Sims4TrayImporter.CCTracking
                         _innerHashes[hash] = index;
                     }
 
-                    _innerItems[index] = value;
+                    if (index == Count)
+                        _innerItems.Add(value);
+                    else
+                        _innerItems[index] = value;
                 }
             }
 
@@ -347,7 +355,12 @@ namespace Sims4TrayImporter.CCTracking
             public CCItem this[int index]
             {
                 get => _innerItems[index];
-                set => _innerItems[index] = value;
+                set
+                {
+                    _innerHashes.Remove(_innerItems[index].GetHashCode());
+                    _innerItems[index] = value;
+                    _innerHashes[value.GetHashCode()] = index;
+                }
             }
 
             public CCItem this[string name]
@@ -368,7 +381,10 @@ namespace Sims4TrayImporter.CCTracking
                         _innerHashes[hash] = index;
                     }
 
-                    _innerItems[index] = value;
+                    if (index == Count)
+                        _innerItems.Add(value);
+                    else
+                        _innerItems[index] = value;
                 }
             }
 
