@@ -138,9 +138,9 @@ namespace Sims4TrayImporter.CCTracking
                 var obj_refs = obj_keyrefs.OrderBy(GetPriority).ToList();
 
                 // Object and slider flags are checked apart from sim parts. Slider-only and
-                // preset-only searches still scan every origin, but their results reach the list
-                // only through the sim-part or object bags.
-                if (hasAnySimPart)
+                // preset-only searches still scan every origin, and their results reach the list
+                // through the sim-part or object bags.
+                if (hasAnySimPart | hasAnySlider)
                 {
                     if (cas_refs.Count > 0)
                     {
@@ -183,7 +183,7 @@ namespace Sims4TrayImporter.CCTracking
                     }
                 }
 
-                if (hasAnyOBJ)
+                if (hasAnyOBJ | hasAnySlider)
                 {
                     if (obj_refs.Count > 0)
                     {
