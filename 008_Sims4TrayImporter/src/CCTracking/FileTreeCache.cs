@@ -119,6 +119,7 @@ namespace Sims4TrayImporter.CCTracking
         {
             Dictionary<FolderSource, Queue<Tuple<string, string>>> _changes;
             Dictionary<FolderSource, FileSystemWatcherEx> _watchers;
+            readonly object _changesLock = new object();
 
             public ChangesMonitor(FileTreeCache fileTreeCache)
                 : base()
@@ -129,14 +130,17 @@ namespace Sims4TrayImporter.CCTracking
             public FileTreeCache FileTreeCache { get; }
 
             /// <summary>
-            /// Runs on watcher threads; the dictionary and queues have no locking.
+            /// Runs on watcher threads; access to the dictionary and queues is serialized by a lock.
             /// </summary>
             void AppendChange(FolderSource root, string path, string value)
             {
                 if (root == null) return;
-                if (!_changes.TryGetValue(root, out var changes))
-                    _changes[root] = changes = new Queue<Tuple<string, string>>();
-                changes.Enqueue(new Tuple<string, string>(path, value));
+                lock (_changesLock)
+                {
+                    if (!_changes.TryGetValue(root, out var changes))
+                        _changes[root] = changes = new Queue<Tuple<string, string>>();
+                    changes.Enqueue(new Tuple<string, string>(path, value));
+                }
             }
 
             public void Enabled(bool enabled = true)
@@ -157,12 +161,13 @@ namespace Sims4TrayImporter.CCTracking
             {
                 if (folderSource == null) return;
                 if (_watchers == null) _watchers = new Dictionary<FolderSource, FileSystemWatcherEx>();
-                // Replaced on every call, so adding a folder drops all changes queued so far,
-                // including those of other folders.
-                _changes = new Dictionary<FolderSource, Queue<Tuple<string, string>>>();
+                // Created on first use; changes queued so far are kept.
+                lock (_changesLock)
+                {
+                    if (_changes == null) _changes = new Dictionary<FolderSource, Queue<Tuple<string, string>>>();
+                }
 
-                // A folder already watched is skipped, but only after the change queue above has
-                // been reset.
+                // A folder already watched is skipped.
                 if (_watchers.TryGetValue(folderSource, out _)) return;
                 var f = new FileSystemWatcherEx()
                 {
@@ -223,13 +228,19 @@ namespace Sims4TrayImporter.CCTracking
             {
                 // Returns a shallow copy; the queues are still shared with the monitor. Null if
                 // nothing was ever added.
-                return _changes?.ToDictionary(k => k.Key, v => v.Value);
+                lock (_changesLock)
+                {
+                    return _changes?.ToDictionary(k => k.Key, v => v.Value);
+                }
             }
 
             public bool ContainsChanges()
             {
-                if (_changes == null) return false;
-                return _changes.Any(k => k.Value?.Count > 0);
+                lock (_changesLock)
+                {
+                    if (_changes == null) return false;
+                    return _changes.Any(k => k.Value?.Count > 0);
+                }
             }
 
             public void Dispose()
