@@ -150,8 +150,8 @@ namespace Sims4TrayImporter.CCTracking
 		IFileSource IFileSource.Root => this.Root;
 		IFileSource IFileSource.Parent => this.Parent;
 
-		public List<FolderSource> Folders { get; }
-		public List<FileSource> Files { get; }
+		public List<FolderSource> Folders { get; } = new List<FolderSource>();
+		public List<FileSource> Files { get; } = new List<FileSource>();
 
 		/// <summary>
 		/// Hashed once from FullName; renaming or re-parenting afterwards would leave a stale hash.
@@ -166,7 +166,7 @@ namespace Sims4TrayImporter.CCTracking
 
 		/// <summary>
 		/// Returns this when path equals FullName, a child holding the remaining tail when path
-		/// starts with it (case-insensitive), otherwise a new parentless folder with origin None.
+		/// lies below it (case-insensitive), otherwise a new parentless folder with origin None.
 		/// </summary>
 		public FolderSource Intersect(string path)
 		{
@@ -177,9 +177,9 @@ namespace Sims4TrayImporter.CCTracking
 				{
 					return this;
 				}
-				else
+				else if (path[fullname.Length] == '\\' || path[fullname.Length] == '/' || fullname.EndsWith("\\") || fullname.EndsWith("/"))
 				{
-					return new FolderSource(path.Substring(fullname.Length), this);
+					return new FolderSource(path.Substring(fullname.Length).TrimStart(new char[] { '\\', '/' }), this);
 				}
 			}
 			return new FolderSource(path, FileOrigin.None);
