@@ -205,7 +205,7 @@ namespace Sims4TrayImporter.CCTracking
 						}
 					}
 				}
-				if (matchParts || matchTones || matchAspirations || matchTraits)
+				if (matchParts || matchTones || matchAspirations || matchTraits || haveData)
 				{
 					if (presentResult.Count > 0)
 					{
