@@ -13,13 +13,13 @@ namespace Sims4TrayImporter
         string _name;
         /// <summary>
         /// This constructor writes the fields directly, so Name may be null here. It always sets
-        /// ReadOnly and NotLinked.
+        /// NotLinked, and sets ReadOnly when readOnly is true.
         /// </summary>
         protected CCUrlListInfo(string name, string displayName, bool readOnly = true)
         {
             _name = name;
             _displayName = displayName;
-            Flags = CCUrlListFlags.ReadOnly | CCUrlListFlags.NotLinked;
+            Flags = readOnly ? CCUrlListFlags.ReadOnly | CCUrlListFlags.NotLinked : CCUrlListFlags.NotLinked;
         }
         public CCUrlListInfo(string name, params CCUrl[] urls)
         {
