@@ -132,11 +132,11 @@ namespace Sims4TrayImporter.Collections
         }
 
         /// <summary>
-        /// Builds "name (N).ext", for example "hair (2).package" for index 2.
+        /// Builds "name (N).ext" in the same folder, for example "hair (2).package" for index 2.
         /// </summary>
         private string RenameFile(string filename, int index)
         {
-            return string.Format("{0} ({2}){1}", System.IO.Path.GetFileNameWithoutExtension(filename), System.IO.Path.GetExtension(filename), index);
+            return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(filename) ?? "", string.Format("{0} ({2}){1}", System.IO.Path.GetFileNameWithoutExtension(filename), System.IO.Path.GetExtension(filename), index));
         }
 
         public class PrepareFileInfo
@@ -209,9 +209,8 @@ namespace Sims4TrayImporter.Collections
 
             HashSet<string> validRoots = new HashSet<string>(fileList.Select(k => k.Root.FullName), StringComparer.OrdinalIgnoreCase);
 
-            // Compares destPath with itself, so this returns false whenever destPath isn't null;
-            // validRoots isn't used.
-            return !destPath.Contains(destPath);
+            // Returns false when destPath is one of the source roots.
+            return !validRoots.Contains(destPath);
         }
     }
 }
