@@ -264,7 +264,8 @@ namespace Sims4TrayImporter.Controls
             }
             set
             {
-                if (value != this._selectedItem)
+                if (value != this._selectedItem
+                    || (value == null && this._selectedIndex.HasValue && this._selectedIndex.Value != -1))
                 {
                     // The index is cleared and recomputed lazily on the next SelectedIndex read.
                     this._selectedIndex = null;
