@@ -956,9 +956,9 @@ namespace Sims4TrayImporter.Controls
         private void cbShowContent_CheckedChanged(object sender, EventArgs e)
         {
             UpdateDisplayedItems();
-            cbShowAll.CheckedChanged -= cbShowAllContent_Click;
+            cbShowAll.Click -= cbShowAllContent_Click;
             cbShowAll.Checked = (cbShowHH.Checked && cbShowBP.Checked && cbShowRO.Checked);
-            cbShowAll.CheckedChanged += cbShowAllContent_Click;
+            cbShowAll.Click += cbShowAllContent_Click;
         }
 
         private void btnUserNameFilters_Click(object sender, EventArgs e)
@@ -1018,12 +1018,6 @@ namespace Sims4TrayImporter.Controls
                 optionIndex = 3;
             }
             //
-            for (int i = 1; i < 5; i++)
-            {
-                extraFiltersMenu.MenuItems[i].Checked = ((i - 1) == optionIndex);
-            }
-            btnUserNameFilters.Text = extraFiltersMenu.MenuItems[optionIndex + 1].Text.ToUpper();
-            //
             if (optionIndex == 1 || optionIndex == 2)
             {
                 if (string.IsNullOrWhiteSpace(mCommonCache.FilterOptions.UserName))
@@ -1032,6 +1026,12 @@ namespace Sims4TrayImporter.Controls
                         return;
                 }
             }
+            //
+            for (int i = 1; i < 5; i++)
+            {
+                extraFiltersMenu.MenuItems[i].Checked = ((i - 1) == optionIndex);
+            }
+            btnUserNameFilters.Text = extraFiltersMenu.MenuItems[optionIndex + 1].Text.ToUpper();
             // The cast relies on UserNameOption following the menu order: ALL, ME, OTHERS, MAXIS
             // as 0 to 3.
             mCommonCache.FilterOptions.UserNameOption = (UserNameOption)optionIndex;
