@@ -70,9 +70,8 @@ namespace Sims4TrayImporter.Controls
                         constrainingSize.Width = parent.Width - parent.Padding.Horizontal - this.Margin.Horizontal;
                     }
 
-                    // This runs after the width may already have been replaced, so the height is
-                    // set to 6 only if the width is still unconstrained.
-                    if ((constrainingSize.Width & 0x7F000000) == 0x7F000000)
+                    // An unconstrained height is replaced by 6.
+                    if ((constrainingSize.Height & 0x7F000000) == 0x7F000000)
                     {
                         constrainingSize.Height = 6;
                     }
