@@ -343,8 +343,8 @@ namespace Sims4TrayImporter.Controls
                 }
 
                 c.CoreWebView2.Settings.AreDefaultContextMenusEnabled = BrowserContextMenuEnabled;
-                c.CoreWebView2.Settings.IsBuiltInErrorPageEnabled = BrowserSuppressScriptErrors;
-                c.CoreWebView2.Settings.AreDefaultScriptDialogsEnabled = BrowserSuppressScriptErrors;
+                c.CoreWebView2.Settings.IsBuiltInErrorPageEnabled = !BrowserSuppressScriptErrors;
+                c.CoreWebView2.Settings.AreDefaultScriptDialogsEnabled = !BrowserSuppressScriptErrors;
                 c.CoreWebView2.Settings.AreBrowserAcceleratorKeysEnabled = BrowserNavigationCommandsEnabled;
                 c.CoreWebView2.Settings.IsSwipeNavigationEnabled = BrowserNavigationCommandsEnabled;
                 c.CoreWebView2.Settings.IsPinchZoomEnabled = BrowserZoomCommandsEnabled;
@@ -372,9 +372,9 @@ namespace Sims4TrayImporter.Controls
             // visible argument.
             _hostedWebControl.Visible = false;
             Controls.Remove(_hostedWebControl);
-            UpdateProperties();
             placeholder.Controls.Add(_hostedWebControl);
             placeholder._hostedWebControl = _hostedWebControl;
+            placeholder.UpdateProperties();
             _hostedWebControl.Visible = visible;
         }
 
