@@ -308,6 +308,7 @@ namespace Sims4TrayImporter.Dialogs
 					}
 				}
 				catch { }
+				btnCheckUpdate.Enabled = !availableVersion.HasNewVersion;
 			}
 		}
 
