@@ -173,6 +173,9 @@ namespace Sims4TrayImporter.Dialogs.Controls
 			}
 			var insertIndex = -1;
 			foreach (DataGridViewRow r in this._dataGridView.Rows) {
+				if (r.DataBoundItem == null) {
+					continue;
+				}
 				bool found = false;
 				for (var i = 0; i < this._storedSelection.Count; i++)
 				{
