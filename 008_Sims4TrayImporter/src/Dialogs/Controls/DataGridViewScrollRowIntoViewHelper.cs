@@ -91,6 +91,8 @@ namespace Sims4TrayImporter.Dialogs.Controls
                 _dataGridView.SelectedRows.Count != 1 ||
                 _dataGridView.CurrentCell?.RowIndex != _dataGridView.FirstDisplayedScrollingRowIndex + _dataGridView.DisplayedRowCount(false)) )
                 return;
+            if (_dataGridView.CurrentCell is null)
+                return;
             Rectangle cellBound = _dataGridView.CurrentCell.ContentBounds;
             Rectangle rowDisplayBound = _dataGridView.GetRowDisplayRectangle(_dataGridView.CurrentCell.RowIndex, false);
             Rectangle gridRectangle = _dataGridView.ClientRectangle;
