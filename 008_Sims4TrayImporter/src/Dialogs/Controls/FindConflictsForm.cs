@@ -706,6 +706,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
             // A one-slot box lets the worker hand back the item count. It stays null if the run
             // ends early.
             var itemcount = new object[1];
+            var scanFailed = false;
 
             try
             {
@@ -745,6 +746,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
             }
             catch (Exception ex)
             {
+                scanFailed = true;
                 Console.WriteLine(ex);
             }
             finally
@@ -760,8 +762,9 @@ namespace Sims4TrayImporter.Dialogs.Controls
                 }
             }
 
-            // Results and the timestamp are only shown when the run was not cancelled.
-            if (!_sourceToken.IsCancellationRequested)
+            // Results and the timestamp are only shown when the run was neither cancelled nor
+            // failed.
+            if (!scanFailed && !_sourceToken.IsCancellationRequested)
             {
                 var ts = sw.Elapsed;
                 this.lbLastScan.Text = string.Format(StringsLocale.ConflictTimestamp, dt);
@@ -775,6 +778,11 @@ namespace Sims4TrayImporter.Dialogs.Controls
 
                 _lastScan = dt;
                 this.btnExportToCSV.Enabled = true;
+            }
+            else if (scanFailed)
+            {
+                this.lbState.Text = stringError;
+                this.lbState.DisplayStyle = ToolStripItemDisplayStyle.Text;
             }
 
             _stateRun = false;
@@ -1259,7 +1267,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
                                 // With index 2 the node is labelled with the master's key rather
                                 // than the group key. Any index of 1 or more also marks each file
                                 // row as an override.
-                                ResourceKey rKey = index == 2 ? kkk.FirstOrDefault().DuplicateMaster.Key : kkk.Key;
+                                ResourceKey rKey = index == 2 ? (kkk.FirstOrDefault().DuplicateMaster?.Key ?? kkk.Key) : kkk.Key;
                                 var n = new TreeGridItemEx(new string[] { rKey.ToString(), "--", "--", FileTypes.GetName(rKey.Type), "", "", "" })
                                 {
                                     Name = rKey.ToString(),
@@ -1531,7 +1539,8 @@ namespace Sims4TrayImporter.Dialogs.Controls
                             item.Children.Add(new TreeGridItemEx(t) { Name = path, IsFile = true, Tag = item2 });
                             if (dupNode != null)
                             {
-                                dupResListing.Value[path].IsClone = true;
+                                if (dupResListing.Value.TryGetValue(path, out var dupNodeRes))
+                                    dupNodeRes.IsClone = true;
                             }
                             SetMarker(item.Children[item.Count - 1], stringCopy, false);
                         }
@@ -2789,6 +2798,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
 
             var sw = new Stopwatch();
             var itemcount = new object[1];
+            var scanFailed = false;
 
             try
             {
@@ -2825,6 +2835,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
             }
             catch (Exception ex)
             {
+                scanFailed = true;
                 Console.WriteLine(ex);
             }
             finally
@@ -2839,7 +2850,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
                 }
             }
 
-            if (!_sourceToken.IsCancellationRequested)
+            if (!scanFailed && !_sourceToken.IsCancellationRequested)
             {
                 var ts = sw.Elapsed;
                 int item_count = (int)(itemcount[0] ?? 0);
@@ -2850,6 +2861,11 @@ namespace Sims4TrayImporter.Dialogs.Controls
                 this.lbResult.Visible = true;
 
                 this.btnExportToCSV.Enabled = true;
+            }
+            else if (scanFailed)
+            {
+                this.lbState.Text = stringError;
+                this.lbState.DisplayStyle = ToolStripItemDisplayStyle.Text;
             }
 
             _stateRun = false;
@@ -3702,8 +3718,8 @@ namespace Sims4TrayImporter.Dialogs.Controls
                     case 1: _dataColumn = SortDataColumn.Type; break;
                     case 2: _dataColumn = SortDataColumn.State; break;
                     case 3: _dataColumn = SortDataColumn.Priority; break;
-                    case 4: _dataColumn = SortDataColumn.Path; break;
-                    case 5: _dataColumn = SortDataColumn.Date; break;
+                    case 4: _dataColumn = SortDataColumn.Date; break;
+                    case 5: _dataColumn = SortDataColumn.Path; break;
                     case 6: _dataColumn = SortDataColumn.FileSize; break;
                 }
 
