@@ -192,6 +192,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
                     };
 
                     _viewInfo = default;
+                    LoadResult(_lastScan, choiceShow.SelectedIndex);
                     return;
                 }
                 
@@ -1352,6 +1353,8 @@ namespace Sims4TrayImporter.Dialogs.Controls
                 }
             }
 
+            if (_viewInfo.Sims == null) { return; }
+
             // Sort the selected column.
             if (e.ColumnIndex == 0) // LastName
             {
@@ -1434,6 +1437,10 @@ namespace Sims4TrayImporter.Dialogs.Controls
             dgvSims.DataSource = _viewInfo.Sims;
 
             // Set the column header sort glyph to indicate the sort order.
+            if (columnSort != null && columnSort.Index != e.ColumnIndex)
+            {
+                columnSort.HeaderCell.SortGlyphDirection = SortOrder.None;
+            }
             dgvSims.Columns[e.ColumnIndex].HeaderCell.SortGlyphDirection = newSortOrder;
         }
         #endregion // NATIVE
