@@ -441,6 +441,8 @@ namespace Sims4TrayImporter.Dialogs.Controls {
 				base.BackColor = GetStateBackColor();
 			}
 			OnFiltersRemoveClicked();
+
+			_STATE_canTick = true;
 		}
 
 		/// <summary>
