@@ -74,10 +74,19 @@ namespace Sims4TrayImporter.Dialogs.Controls
 
         public void CopyTo(Array array, int index)
         {
-            // Both arrays start at the same index, so the shared entries overwrite the per-row
+            // Both arrays start at the same index; non-null per-row entries replace the shared
             // ones in the target.
-            _values.CopyTo(array, index);
-            _sharedValues.CopyTo(array, index);
+            _sharedValues?.CopyTo(array, index);
+            if (_values != null)
+            {
+                for (var i = 0; i < _values.Length; i++)
+                {
+                    if (_values[i] != null || _sharedValues == null || i >= _sharedValues.Length)
+                    {
+                        array.SetValue(_values[i], index + i);
+                    }
+                }
+            }
         }
 
         /// <summary>
