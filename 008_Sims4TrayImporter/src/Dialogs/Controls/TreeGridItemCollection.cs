@@ -158,12 +158,20 @@ namespace Sims4TrayImporter.Dialogs.Controls
 
         protected override void SetItem(int index, TreeGridItemEx item)
         {
+            var old = _items[index];
+            old.Owner = null;
+            old.Parent = null;
+            old.Index = -1;
+            if (_dictionary.TryGetValue(GetKeyForItem(old), out var mapped) && ReferenceEquals(mapped, old))
+            {
+                _dictionary.Remove(GetKeyForItem(old));
+            }
             base.SetItem(index, item);
             item.Owner = this;
             item.Parent = _owner;
             item.Index = index;
-            // The replaced item is not unlinked and its key stays mapped unless the new item
-            // shares its Name.
+            // The replaced item is unlinked above and its key unmapped before the new item is
+            // mapped.
             _dictionary[GetKeyForItem(item)] = item;
         }
 
