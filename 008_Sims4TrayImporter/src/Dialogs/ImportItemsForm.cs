@@ -776,6 +776,7 @@ namespace Sims4TrayImporter.Dialogs
                     this.displayedItemCache = this.loadedItemCache;
                 }
             }
+            this.lvcontentCache = null;
             this.lvContentList.VirtualListSize = this.displayedItemCache.Count;
             // The skip-mods box is usable only while at least one item is listed.
             this.cbSkipMods.Enabled = this.displayedItemCache.Count > 0;
@@ -1665,9 +1666,9 @@ namespace Sims4TrayImporter.Dialogs
             // Extract files to a directory structure
             //
             Dictionary<string, string> streamFiles = new Dictionary<string, string>(allFiles.Count);
-            // Each needed entry is flattened by file name into _tmp/Mods, _tmp/_Metastore or
-            // _tmp/Tray. streamFiles maps the archive key to that temp path for the copy steps
-            // below.
+            // Each needed entry is written by file name into _tmp/Mods (one numbered subfolder per
+            // entry), _tmp/_Metastore or _tmp/Tray. streamFiles maps the archive key to that temp
+            // path for the copy steps below.
             string tempRootDir = Path.Combine(Path.GetTempPath(), "_S4TI", "_tmp");
             using (IReader reader = archiveFile.Archive.ExtractAllEntries())
             {
@@ -1694,7 +1695,7 @@ namespace Sims4TrayImporter.Dialogs
                             string item;
                             if (mod == true)
                             {
-                                item = Path.Combine(tempRootDir, "Mods", filename);
+                                item = Path.Combine(tempRootDir, "Mods", count.ToString(), filename);
                             }
                             else if (ccexporter == true)
                             {
@@ -1931,6 +1932,10 @@ namespace Sims4TrayImporter.Dialogs
                         catch
                         {
                         }
+                    }
+                    if (store.IsDirty)
+                    {
+                        store.Save();
                     }
                 }
             }
