@@ -612,7 +612,7 @@ namespace Sims4TrayImporter.Dialogs
                         }
                         else if (select)
                         {
-                            _ = _folderItems.Find(k => k.Path == item.Path).Selected    = select;
+                            _ = _folderItems.Find(k => k.Equals(item)).Selected    = select;
                         }
                     }
                 }
@@ -630,8 +630,7 @@ namespace Sims4TrayImporter.Dialogs
                     panelConflicts.Visible  = CheckConflicts(_folderItems);
 
                     lvFolderList.Items.AddRange(newItems.Select(item => item.CreateView()).ToArray());
-                    // Row order must match _folderItems, because removal maps selected row indices
-                    // straight into that list.
+                    // Rows are sorted for display; removal finds each entry through the row's Tag.
                     lvFolderList.Sort();
                 }
 
@@ -731,19 +730,21 @@ namespace Sims4TrayImporter.Dialogs
                 {
                     _folderItems   = null;
                     lvFolderList.Items.Clear();
+                    panelConflicts.Visible  = false;
                 }
                 else
                 {
                     var sc              = lvFolderList.SelectedIndices.Count;
 
-                    // Selected indices are walked from last to first, so each RemoveAt leaves the
+                    // Selected indices are walked from last to first, so each removal leaves the
                     // indices still to be removed unchanged.
                     while (sc-- > 0)
                     {
                         var index       = lvFolderList.SelectedIndices[sc];
+                        var item        = (FolderItem)lvFolderList.Items[index].Tag;
 
-                        _folderItems[index].View.Remove();
-                        _folderItems.RemoveAt(index);
+                        item.View.Remove();
+                        _folderItems.Remove(item);
                     }
                 }
 
