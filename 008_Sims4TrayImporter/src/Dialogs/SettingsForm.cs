@@ -641,9 +641,8 @@ namespace Sims4TrayImporter.Dialogs
             foreach ( var kv in _pageViews )
             {
                 var pageView = kv.Value;
-                // Only visible views count. UpdateView hides every page but the selected one, so
-                // in practice this checks the current page.
-                if ( pageView != null && pageView.Visible && pageView.IsDirty )
+                // Every created view counts, whether it is shown or hidden.
+                if ( pageView != null && pageView.IsDirty )
                 {
                     dirty = true;
                     break;
@@ -672,9 +671,8 @@ namespace Sims4TrayImporter.Dialogs
             foreach ( var kv in _pageViews )
             {
                 var pageView = kv.Value;
-                // This uses the same visibility rule as ToggleSaveButton, so only the shown page
-                // is saved.
-                if ( pageView != null && pageView.Visible && pageView.IsDirty )
+                // This uses the same rule as ToggleSaveButton, so every dirty page is saved.
+                if ( pageView != null && pageView.IsDirty )
                 {
                     pageView.SaveData( true );
                 }
