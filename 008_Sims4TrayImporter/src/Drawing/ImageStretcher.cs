@@ -184,12 +184,11 @@ namespace Sims4TrayImporter.Drawing
         public static void DrawImageStretched(this Graphics graphics, Image image, Rectangle constrainBounds,
             ImageStretchMode stretch = ImageStretchMode.Fill, ImageStretchDirection direction = ImageStretchDirection.Both)
         {
-            // This draws the image at its original size, centred on its original size. The
-            // computed drawing size is not used for painting.
+            // This draws the image at the computed drawing size, centred in the constraint bounds.
             var oriImageSize = image.Size;
             var drawingLocation = constrainBounds.Location;
             var drawingImageSize = CalcDrawingSize(oriImageSize, constrainBounds.Size, stretch, direction);
-            var drawingImageSizeOffset = CalcDrawingOffset(oriImageSize, constrainBounds.Size);
+            var drawingImageSizeOffset = CalcDrawingOffset(drawingImageSize, constrainBounds.Size);
             drawingLocation.Offset(drawingImageSizeOffset);
             // The previous clip is restored after drawing so later painting on the same Graphics
             // is not limited to these bounds.
@@ -197,7 +196,7 @@ namespace Sims4TrayImporter.Drawing
             using (var newClip = new Region(constrainBounds))
             {
                 graphics.Clip = newClip;
-                graphics.DrawImage(image, new Rectangle(drawingLocation, oriImageSize));
+                graphics.DrawImage(image, new Rectangle(drawingLocation, drawingImageSize));
                 graphics.Clip = oldClip;
             }
         }
