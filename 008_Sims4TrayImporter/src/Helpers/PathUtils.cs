@@ -56,6 +56,8 @@ namespace Sims4TrayImporter.Helpers
 
             // Compares everything but the last segment; a prefix path such as "C:\a" against
             // "C:\a\b" is decided here.
+            if (lst1.Length == 0 || lst2.Length == 0)
+                return lst1.Length.CompareTo(lst2.Length);
             int i_dir = StringComparer.OrdinalIgnoreCase.Compare(String.Join(Path.PathSeparator.ToString(), lst1, 0, lst1.Length - 1), String.Join(Path.PathSeparator.ToString(), lst2, 0, lst2.Length - 1));
             if (i_dir != 0)
                 return i_dir;
@@ -81,10 +83,8 @@ namespace Sims4TrayImporter.Helpers
                     if (fn[i] == invalid)
                     {
                         fn.Remove(i, 1);
-                        // Step back so the character that moved into slot i is tested again; at i
-                        // == 0 that character is skipped.
-                        if (i > 0)
-                            i--;
+                        // Step back so the character that moved into slot i is tested again.
+                        i--;
                     }
                 }
             }
