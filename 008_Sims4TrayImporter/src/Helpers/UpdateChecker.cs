@@ -68,7 +68,7 @@ namespace Sims4TrayImporter.Helpers
 
         /// <summary>
         /// Returns true only when the stored version shows an upgrade or downgrade and the release
-        /// counts as outdated; in that case, or on first launch, it resets the stored update state.
+        /// counts as outdated; on any version change, or on first launch, it resets the stored update state.
         /// </summary>
         public bool AppUpdatedCheck()
         {
@@ -107,9 +107,9 @@ namespace Sims4TrayImporter.Helpers
             this.FirstLaunch = bFirstLaunch;
             this.IsOutdated = bIsOutdated;
 
-            // Only first launch or an outdated release clears the cached update data, so later
+            // Only first launch or a version change clears the cached update data, so later
             // runs of the same version keep it.
-            if (bFirstLaunch || bIsOutdated)
+            if (bFirstLaunch || bIsOutdated || settingVer.CompareTo(version) != 0)
             {
                 settings.CurrentVersion = version.ToString();
                 settings.UpdateAvailable = false;
