@@ -91,15 +91,17 @@ namespace Sims4TrayImporter.Helpers
         }
 
         /// <summary>
-        /// This overload only opens an existing feature subkey and never creates one, so a feature
-        /// whose subkey is absent is skipped without error.
+        /// This overload creates a missing feature subkey when a nonzero value is written, but only
+        /// opens an existing one for a delete, so a disable of an absent subkey is skipped without error.
         /// </summary>
         private static void SetBrowserFeatureControlKey(RegistryKey mainKey,
             string feature,
             string appName,
             uint value)
         {
-            using (RegistryKey key = mainKey.OpenSubKey(feature, RegistryKeyPermissionCheck.ReadWriteSubTree))
+            using (RegistryKey key = value == 0
+                ? mainKey.OpenSubKey(feature, RegistryKeyPermissionCheck.ReadWriteSubTree)
+                : mainKey.CreateSubKey(feature, RegistryKeyPermissionCheck.ReadWriteSubTree))
             {
                 // A blank feature name would make OpenSubKey return the parent FeatureControl key
                 // itself, so it is refused here.
@@ -134,8 +136,8 @@ namespace Sims4TrayImporter.Helpers
                 return;
             }
 
-            // CreateSubKey makes sure the FeatureControl root exists, but the per-feature subkeys
-            // are only opened, so a feature whose subkey is missing is silently not set.
+            // CreateSubKey makes sure the FeatureControl root exists, and each per-feature subkey
+            // is created if it is missing.
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(featureControlKey, RegistryKeyPermissionCheck.ReadWriteSubTree))
             {
                 // Browser emulation takes a version-dependent mode number, while every other
@@ -324,8 +326,7 @@ namespace Sims4TrayImporter.Helpers
         }
 
         /// <summary>
-        /// This uses the creating overload, so the three subkeys are made if they are missing,
-        /// unlike EnableBrowserFeatureControls.
+        /// This uses the creating overload, so the three subkeys are made if they are missing.
         /// </summary>
         public static void SetCommonBrowserFeatureControls()
         {
