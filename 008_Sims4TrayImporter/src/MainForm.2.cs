@@ -432,7 +432,7 @@ namespace Sims4TrayImporter
         {
             // Safe mode skips the demo import, the gallery archive check, the locale check and the
             // update check, and it opens on the library page instead of the start page.
-            bool safeM = AppSettings.Default.Properties["SafeMode"];
+            bool safeM = AppSettings.Default.SafeMode;
 
             base.OnShown(e);
 
