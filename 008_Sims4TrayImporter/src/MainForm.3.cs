@@ -963,7 +963,7 @@ namespace Sims4TrayImporter
                 {
                     return Properties.Settings.Default.CustomSearchFolders?.Cast<string>()
                            .Where(k => k.StartsWith("1|") || k.StartsWith("1,")
-                                   || k.IndexOf('|', 0, 2) == -1 ||  k.IndexOf(',', 0, 2) == -1)
+                                   || k.IndexOf('|', 0, 2) == -1 &&  k.IndexOf(',', 0, 2) == -1)
                            .Select(k => k.StartsWith("1|") || k.StartsWith("1,") ? k.Substring(2) : k)
                            .OrderBy(k => k)
                            .Distinct(StringComparer.OrdinalIgnoreCase)
