@@ -64,10 +64,10 @@ namespace Sims4TrayImporter
             bool hideHidden = hideAll || miHideContentsHidden.Checked;
             bool hideReported = hideAll || miHideContentsReported.Checked;
             bool hideReviewed = false;
-            // Fast path: with no text or author filter, every type shown and all hidden/reported
+            // Fast path: with no text or author filter, every type shown and no hidden/reported
             // items hidden, the loaded list is reused as the displayed list and nothing is copied.
-            // hideReviewed is always false, so this path is taken only when hideAll is checked.
-            if (!hasSearchText && !hasAuthorOption && allTypes && (hideAll || (hideHidden && hideReported && hideReviewed)))
+            // hideReviewed is always false, so this path depends only on the hidden and reported options.
+            if (!hasSearchText && !hasAuthorOption && allTypes && !hideHidden && !hideReported && !hideReviewed)
             {
                 // The view is reloaded only when the displayed count differs from the loaded
                 // count. If both caches hold the same number of items, the view keeps its current
@@ -718,12 +718,12 @@ namespace Sims4TrayImporter
                             miLanguages.MenuItems.RemoveAt(i--);
                         }
                     }
-                    // The menu is rebuilt from index 3, and the check then follows the locale
-                    // matching the installed UI culture.
+                    // The menu is rebuilt from index 3, and the check then follows the current
+                    // locale.
                     LocaleManager.Default.GenerateMenuItems(miLanguages, miLanDefault, 3, miLanguageX_Click);
 
-                    var locale = LocaleManager.Default.FindLocale(CultureInfo.InstalledUICulture.Name);
-                    _ = this.SetLanguageMenu(locale.Name, true);
+                    var locale = LocaleManager.Default.Current;
+                    _ = this.SetLanguageMenu(locale, true);
 
                     UpdateLocale();
                 }
