@@ -155,14 +155,14 @@ namespace Sims4TrayImporter
                     };
                 }
                 // The web view in use can change, for example between list and tile views. In that
-                // case the existing panel is detached from the placeholder and re-added to the
+                // case the existing panel is detached from its old parent and re-added to the
                 // current web view, on top of its other controls.
                 if (maskPanel.Parent != CurrentWebView)
                 {
                     maskPanel.Visible = false;
-                    if (maskPanel.Parent != webControlPlaceholder)
+                    if (maskPanel.Parent != null)
                     {
-                        webControlPlaceholder.Controls.Remove(maskPanel);
+                        maskPanel.Parent.Controls.Remove(maskPanel);
                     }
                     if (maskPanel.Parent == null)
                     {
