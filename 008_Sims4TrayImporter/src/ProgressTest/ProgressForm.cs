@@ -342,14 +342,19 @@ namespace Sims4TrayImporter.ProgressTest {
             // several times before the job starts after this half-second pause.
             await Task.Delay(500);
 
-            if (ActionToRunAsync != null) {
-                // The token is checked only before the task starts. A job that is already running
-                // stops early only if it polls IsCancellationRequested itself.
-                await Task.Run(async () => {
-                    await ActionToRunAsync();
-                }, _cancelToken);
-            } else {
-                await Task.Run(ActionToRun, _cancelToken);
+            try {
+                if (ActionToRunAsync != null) {
+                    // The token is checked only before the task starts. A job that is already running
+                    // stops early only if it polls IsCancellationRequested itself.
+                    await Task.Run(async () => {
+                        await ActionToRunAsync();
+                    }, _cancelToken);
+                } else {
+                    await Task.Run(ActionToRun, _cancelToken);
+                }
+            } catch (OperationCanceledException) {
+            } catch (Exception) {
+                HasErrors = true;
             }
 
             // A run counts as completed only when no cancel was requested, even if the action ran
@@ -447,10 +452,19 @@ namespace Sims4TrayImporter.ProgressTest {
         }
 
         private void btnPauseResume_Click(object sender, EventArgs e) {
-            btnPauseResume.ImageIndex = ~btnPauseResume.ImageIndex;
-
-            _stopwatch?.Stop();
-            _timespanTimer?.Stop();
+            if (!_canPause || !IsRunning) { return; }
+            if (Paused) {
+                Resume();
+                _progressStates &= ~ProgressStates.Paused;
+                _stopwatch?.Start();
+                _timespanTimer?.Start();
+            } else {
+                Pause();
+                _progressStates |= ProgressStates.Paused;
+                _stopwatch?.Stop();
+                _timespanTimer?.Stop();
+            }
+            UpdateViewNow(ViewNeedUpdateParts.State | ViewNeedUpdateParts.Progress);
         }
 
         /// <summary>
@@ -821,13 +835,15 @@ namespace Sims4TrayImporter.ProgressTest {
                     needUpdateParts &= ~(ViewNeedUpdateParts.ItemIndex | ViewNeedUpdateParts.ItemName | ViewNeedUpdateParts.TimeElapsed | ViewNeedUpdateParts.TimeRemaining);
                 }
 
+            } catch {
+            } finally {
                 progressLayout.ResumeLayout(true);
                 nameLayout.ResumeLayout(true);
                 timespanLayout.ResumeLayout(true);
                 remainLayout.ResumeLayout(true);
                 rootLayout.ResumeLayout(true);
                 ResumeLayout(true);
-            } catch { }
+            }
         }
 
         #endregion
