@@ -227,6 +227,7 @@ namespace Sims4TrayImporter.PropertiesWrapper
                         ++sectionEnd;
 
                         nameEnd = i;
+                        isInName = false;
    
                         isNewLine = false;
                         if (isInSection)
@@ -275,7 +276,7 @@ namespace Sims4TrayImporter.PropertiesWrapper
                         int valueEnd = i + 1;
                         // The value runs to the next CR or LF, or to the end of the text.
                         for(; valueEnd < len && (contents[valueEnd] != '\r' && contents[valueEnd] != '\n'); valueEnd++) { }
-                        values[section].Value = contents.Substring(i + 1, valueEnd - i - 1);
+                        values[name].Value = contents.Substring(i + 1, valueEnd - i - 1);
 
                         if (section.EndsWith("[]"))
                         {
@@ -354,7 +355,7 @@ namespace Sims4TrayImporter.PropertiesWrapper
                 {
                     if(!(_value is StringCollection collectionValue))
                     {
-                        _defaultValue = collectionValue = new StringCollection();
+                        _value = collectionValue = new StringCollection();
                     }
                     collectionValue.AddRange(value);
                 }
