@@ -42,7 +42,7 @@ namespace SharpCompress.Writers
 		}
 
 		/// <summary>
-		/// Same level mapping as OpenZip, but entries use Deflate64 and Zip64 records, which lift
+		/// Same level mapping as OpenZip, but entries use Deflate and Zip64 records, which lift
 		/// the 4 GB and 65535-entry limits of plain zip.
 		/// </summary>
 		public static IWriter OpenZip64(Stream stream, bool leaveOpen, CompressionLevel compressionLevel)
@@ -66,7 +66,7 @@ namespace SharpCompress.Writers
 					break;
 				}
 			}
-			return WriterFactory.Open(stream, ArchiveType.Zip, new ZipWriterOptions(CompressionType.Deflate64) { LeaveStreamOpen = leaveOpen, DeflateCompressionLevel = sccl, UseZip64 = true });
+			return WriterFactory.Open(stream, ArchiveType.Zip, new ZipWriterOptions(CompressionType.Deflate) { LeaveStreamOpen = leaveOpen, DeflateCompressionLevel = sccl, UseZip64 = true });
 		}
 	}
 }
