@@ -815,9 +815,9 @@ namespace Sims4TrayImporter
         {
             foreach (var item in contextPopup.Items)
             {
-                // Find returns an empty array, not null, when nothing matches, so indexing [0]
-                // throws in that case; the ?. only guards against a null result.
-                var contextItem = contextMenu.DropDownItems.Find(item.Name, false)?[0];
+                // Find returns an empty array, not null, when nothing matches, and rejects an
+                // empty key, so unnamed commands and missing items are both skipped.
+                var contextItem = string.IsNullOrEmpty(item.Name) ? null : contextMenu.DropDownItems.Find(item.Name, false).FirstOrDefault();
                 if (contextItem != null)
                 {
                     contextItem.Text = item.Text;
@@ -1008,7 +1008,7 @@ namespace Sims4TrayImporter
         /// <summary>
         /// Hides right-hand items from the last one backwards until the rest fit, then shares the
         /// width left over evenly among the STRETCH items. Does nothing when there are no stretch
-        /// items. Needs an overflow button, because overflowBtn is read without a null check.
+        /// items. Without an overflow button its width counts as zero.
         /// </summary>
         private void UpdateStretchItems()
         {
@@ -1042,7 +1042,7 @@ namespace Sims4TrayImporter
                 }
 
                 var overflowBtn = OverflowButton;
-                var ow = overflowBtn.Width + overflowBtn.Margin.Horizontal;
+                var ow = overflowBtn != null ? overflowBtn.Width + overflowBtn.Margin.Horizontal : 0;
                 int overFlowIndex = -1;
                 for (int i = rightWidth - 1; i >= 0; i--)
                 {
@@ -1085,7 +1085,7 @@ namespace Sims4TrayImporter
                 // example, 100 px across 3 items gives 33, 33, 34.
                 int iw = prefWidth / sic;
 
-                if (overflowBtn.Visible != overflowAvailable)
+                if (overflowBtn != null && overflowBtn.Visible != overflowAvailable)
                     overflowBtn.Visible = overflowAvailable;
 
                 for (int i = 0; i < sic; i++)
@@ -1841,8 +1841,8 @@ namespace Sims4TrayImporter
                                 {
                                     for (int i = 0; i < points.Length; i++)
                                     {
-                                        points[i].X = (int)(points[i].X * scale);
-                                        points[i].Y = (int)(points[i].Y * scale);
+                                        points[i].X = x + (int)((points[i].X - x) * scale);
+                                        points[i].Y = y + (int)((points[i].Y - y) * scale);
                                     }
                                 }
                                 using (Pen pen = new Pen(SystemColors.HighlightText, (float)(2.0 * scale)))
