@@ -54,7 +54,7 @@ namespace Sims4TrayImporter
                 oldSecurity = ServicePointManager.SecurityProtocol;
                 this.root_url = root_url;
                 ServicePointManager.ServerCertificateValidationCallback += ValidateRemoteCertificate;
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls12;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 string document_text;
                 using (var client = new WebClient())
                 {
@@ -154,11 +154,11 @@ namespace Sims4TrayImporter
                             {
                                 webElement.thumb_uri = (Uri.EscapeUriString(root_url).Replace(" ", "%20").Replace("%5C", System.IO.Path.DirectorySeparatorChar.ToString()).Replace("%2F", "/")
                                     .Replace("'", "%27").Replace("(", "%28").Replace(")", "%29")
-                                    .TrimEnd('/', '\\') + "/" + thumb__.GetAttribute("src").TrimStart('/', '\\')
+                                    .TrimEnd('/', '\\') + "/" + src.TrimStart('/', '\\')
                                     .Replace("'", "%27").Replace("(", "%28").Replace(")", "%29")
                                     .TrimEnd('/', '\\')).Replace("\\", "/");
                                 webElement.thumb_uri_temp = "file:///" + System.IO.Path.Combine(Uri.EscapeUriString(ApplicationHelper.CommonAppDataPath).Replace(" ", "%20").Replace("%5C", System.IO.Path.DirectorySeparatorChar.ToString()).Replace("%2F", "/")
-                                    , "web_cache", thumb__.GetAttribute("src").Split('/', '\\').LastOrDefault() ?? "").Replace("\\", "/");
+                                    , "web_cache", src.Split('/', '\\').LastOrDefault() ?? "").Replace("\\", "/");
                             }
                             else webElement.thumb_uri = src;
                         }
