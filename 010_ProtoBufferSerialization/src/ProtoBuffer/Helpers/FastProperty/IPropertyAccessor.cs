@@ -204,9 +204,8 @@ namespace ProtoBuffer.Helpers.FastProperty
                     value = Convert.ChangeType(value, typeof(TValue));
             }
             catch { }
-            // The setter changes an unboxed copy, so the boxed object passed in is not changed.
-            TObject o = (TObject)source;
-            SetValue(ref o, (TValue)value);
+            // Reflection sets the property on the boxed object itself, so the caller sees the change.
+            PropertyInfo.SetValue(source, (TValue)value, null);
         }
 
         public static IPropertyAccessor Create(PropertyInfo propertyInfo, int index = -1)
