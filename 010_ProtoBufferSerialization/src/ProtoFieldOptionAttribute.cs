@@ -37,7 +37,7 @@ namespace ProtoBuffer.Serialization
                 case 1:
                     return "ctype";
                 case 2:
-                    return "package";
+                    return "packed";
                 case 3:
                     return "deprecated";
                 case 9:
