@@ -251,12 +251,8 @@ namespace ProtoBuffer.Serialization
             }
 
 
-            foreach (var uninterpretedField in UninterpretedFields)
-            {
-                // Each uninterpreted value is cast to int, so a value of any other type throws an
-                // exception.
-                writer.WriteMessage(uninterpretedField.number, (int) uninterpretedField.value);
-            }
+            // Each uninterpreted field is written back with the wire type it was read with.
+            writer.WriteAllMessages(stream, UninterpretedFields.ToArray());
         }
 
         #endregion
