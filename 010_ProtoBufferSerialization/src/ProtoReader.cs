@@ -471,9 +471,10 @@ namespace ProtoBuffer.Serialization
                             }
                             else
                             {
-                                while (TryReadVarInt32(msx32, out v32))
+                                long v64x;
+                                while (TryReadVarInt64(msx32, out v64x))
                                 {
-                                    ls32.Add(v32);
+                                    ls32.Add((int)v64x);
                                 }
                             }
                         }
@@ -703,9 +704,10 @@ namespace ProtoBuffer.Serialization
                     var vals32 = new List<int>();
                     using (MemoryStream ms = new MemoryStream(t))
                     {
-                        int v32;
-                        while (TryReadVarInt32(ms, out v32))
+                        long v64r;
+                        while (TryReadVarInt64(ms, out v64r))
                         {
+                            int v32 = (int)v64r;
                             if (type == ValueTypes.SInt32) vals32.Add((-(v32 & 0x1)) ^ (v32 >> 1) & 0x7fffffff);
                             else vals32.Add(v32);
                         }
