@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace ProtoBuffer.Serialization
 {
 	/// <summary>
-	/// Value types overlap at offset 4 and references at 12; the runtime rejects a reference
+	/// Value types overlap at offset 4 and references at 16; the runtime rejects a reference
 	/// overlapping a value type, which is why they have separate offsets.
 	/// </summary>
 	[StructLayout(LayoutKind.Explicit)]
@@ -29,7 +29,7 @@ namespace ProtoBuffer.Serialization
 		public Single _floatValue;
 
 		/// <summary>
-		/// 8-byte members run from offset 4 to 12, right up to the reference slot.
+		/// 8-byte members run from offset 4 to 12, below the pointer-aligned reference slot.
 		/// </summary>
 		[FieldOffset(4)]
 		public UInt64 _ulongValue;
@@ -40,16 +40,16 @@ namespace ProtoBuffer.Serialization
 		[FieldOffset(4)]
 		public Double _doubleValue;
 
-		[FieldOffset(12)]
+		[FieldOffset(16)]
 		public String _stringValue;
 
-		[FieldOffset(12)]
+		[FieldOffset(16)]
 		public Array _arrayValue;
 
-		[FieldOffset(12)]
+		[FieldOffset(16)]
 		public Enum _enumValue;
 
-		[FieldOffset(12)]
+		[FieldOffset(16)]
 		public Object _objectValue;
 	}
 }
