@@ -203,7 +203,7 @@ namespace ProtoBuffer.Serialization
         public void WriteMessage(int number, Enum value)
         {
             // The enum's numeric value is always written as a varint.
-            WriteMessage(number, Convert.ToUInt64(value), false);
+            WriteMessage(number, EnumToUInt64(value), false);
         }
 
         /// <summary>
@@ -535,7 +535,7 @@ namespace ProtoBuffer.Serialization
                             }
                             else if (field.value is Enum)
                             {
-                                WriteVarInt(stream, Convert.ToUInt64(field.value));
+                                WriteVarInt(stream, EnumToUInt64((Enum)field.value));
                             }
                             else
                             {
@@ -660,6 +660,14 @@ namespace ProtoBuffer.Serialization
                 return result;
             }
             return buffer;
+        }
+
+        private static ulong EnumToUInt64(Enum value)
+        {
+            // Signed underlying values are sign-extended, as for int and long fields.
+            if (Enum.GetUnderlyingType(value.GetType()) == typeof(ulong))
+                return Convert.ToUInt64(value);
+            return (ulong)Convert.ToInt64(value);
         }
 
         private int WriteVarInt(Stream s, ulong value)
