@@ -128,9 +128,8 @@ namespace Sims4TrayImporter.Helpers
 						{
 							case 'A':
 							case 'a':
-								// sh grows by 4 each step, so the shift is 0, then 4, then 8, and
-								// so on. Each later digit shifts the value further than one hex
-								// place.
+								// sh is 0 for the first digit and 4 after it, so each later digit
+								// shifts the value by exactly one hex place.
 								hex = (uint)((hex << sh) | 0xA);
 								if (!hasHex) hasHex = true;
 								break;
@@ -190,8 +189,8 @@ namespace Sims4TrayImporter.Helpers
 								hex = (uint)((hex << sh) | 0x9);
 								break;
 							default:
-								// Whitespace skips the sh += 4 through continue, so it does not
-								// widen the next shift.
+								// Whitespace skips the sh update through continue, so it does not
+								// change the next shift.
 								if (Char.IsWhiteSpace(valueTrim[i]))
 									continue;
 								else
@@ -200,7 +199,7 @@ namespace Sims4TrayImporter.Helpers
 								}
 								break;
 						}
-						sh += 4;
+						sh = 4;
 					}
 					if (done)
 					{
