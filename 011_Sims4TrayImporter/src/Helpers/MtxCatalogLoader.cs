@@ -356,10 +356,10 @@ namespace Sims4TrayImporter.Helpers
                     count,
                     gameVersion);
 
-            if (line == null)
+            if (line == null || line.StartsWith("["))
             {
-                lastLine = null;
-                return result; // no more data, so return
+                lastLine = line;
+                return result; // no item data, so return
             }
 
             // Skips forward to the item marker. The marker line itself is consumed, so items start
@@ -437,6 +437,7 @@ namespace Sims4TrayImporter.Helpers
                 for (int i = 0; i < values.Length; i++)
                 {
                     string[] kv = ReadValue(values[i]);
+                    if (kv.Length == 0) continue;
                     switch (kv[0])
                     {
                         case "P":
@@ -1057,10 +1058,11 @@ namespace Sims4TrayImporter.Helpers
                             // Here the later entry ji has the higher pack and wins, so mi is
                             // removed. Decrementing i makes the outer loop land on the item that
                             // shifted into slot i. Decrementing j compensates for that shift in
-                            // the inner loop too. That inner loop then resumes from the new mi's
-                            // next item, so the surviving ji is compared again.
+                            // the inner loop too. The inner loop then ends, and the outer loop
+                            // resumes with the new mi, so the surviving ji is compared again.
                             mic.Items.RemoveAt(i--);
                             j--;
+                            break;
                         }
                     }
                 }
