@@ -368,7 +368,7 @@ namespace Sims4TrayImporter.Helpers
                     writer.Write((byte)0);              // 5:UInt8 - (Reserved - Value is 0)
 
                     // Binary output always uses the table-based item layout.
-                    AddItemsBinaryOptimized(writer, catalogs[index].Value);
+                    AddItemsBinaryOptimized(writer, catalogs[index].Value ?? new List<MtxItem>());
                 }
 
                 memory.Position = 0L;
@@ -558,6 +558,25 @@ namespace Sims4TrayImporter.Helpers
             AddJSONItems(sb, 4, buildParts);
             sb.AppendLine("\t\t\t],");
             sb.AppendLine("\t\t},");
+            if (otherParts != null)
+            {
+                // Extra custom stuff for catalogs
+                foreach (var cata in otherParts)
+                {
+                    if (cata.Value == null)
+                        continue;
+                    sb.AppendLine();
+                    sb.AppendLine("\t\t\"" + cata.Key + "\": {");
+                    AppendJSONNode(sb, 3, "Version", 0x2);
+                    AppendJSONNode(sb, 3, "Count", cata.Value.Count);
+                    AppendJSONNode(sb, 3, "GameVersion", gameVersion);
+                    AppendJSONNode(sb, 3, "Reserved", 0);
+                    sb.AppendLine("\t\t\t\"Items\": [");
+                    AddJSONItems(sb, 4, cata.Value);
+                    sb.AppendLine("\t\t\t],");
+                    sb.AppendLine("\t\t},");
+                }
+            }
             sb.AppendLine("\t}");
             sb.AppendLine("}");
 
@@ -809,7 +828,7 @@ namespace Sims4TrayImporter.Helpers
                 foreach (var cata in otherParts)
                 {
                     sb.AppendLine("\t\"" + cata.Key + "\":[");
-                    AddJSONItemsMini(sb, 2, cata.Value);
+                    AddJSONItemsMini(sb, 2, cata.Value ?? new List<MtxItem>());
                     sb.AppendLine("\t],");
                 }
             }
