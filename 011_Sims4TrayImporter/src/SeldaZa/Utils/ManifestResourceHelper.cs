@@ -110,9 +110,8 @@ namespace SeldaZa.Utils
 
                     // The core returns one slot per requested name, null where nothing matched.
                     var streams = GetManifestResourcesCore(assembly, @namespace, path, resourceNames);
-                    // A non-empty array is accepted as it is, whether or not its slots hold
-                    // streams.
-                    if (streams != null && streams.Length > 0)
+                    // An array is accepted only when at least one of its slots holds a stream.
+                    if (streams != null && streams.Any(s => s != null))
                         return streams;
                 }
 
