@@ -30,6 +30,7 @@ namespace Sims4TrayImporter.TraitData
             image = baseTrait.image;
             DisplayNameHash = baseTrait.DisplayNameHash;
             DescriptionHash = baseTrait.DescriptionHash;
+            ImageKey = baseTrait.ImageKey;
             type = baseTrait.type;
             IsPrimaryAspiration = baseTrait.IsPrimaryAspiration;
             IsAspirationBonus = baseTrait.IsAspirationBonus;
