@@ -323,8 +323,8 @@ EndFragment:000002137
         html = html.Insert(start, style);
 
         // ヘッダー情報を更新
-        html = UpdateFragmentPosition(html, "StartHTML:", html.IndexOf("<!DOCTYPE HTML>"));
-        html = UpdateFragmentPosition(html, "EndHTML:", html.Length);
+        html = UpdateFragmentPosition(html, "StartHTML:", ToByteOffset(html, html.IndexOf("<!DOCTYPE HTML>")));
+        html = UpdateFragmentPosition(html, "EndHTML:", ToByteOffset(html, html.Length));
 
         string fragmentStart = "<!--StartFragment-->";
         int idxFragmentStart = html.IndexOf(fragmentStart);
@@ -338,6 +338,8 @@ EndFragment:000002137
         string fragmentEnd = "<!--EndFragment-->";
         int idxFragmentEnd = html.IndexOf(fragmentEnd);
 
+        idxFragmentStart = ToByteOffset(html, idxFragmentStart);
+        idxFragmentEnd = ToByteOffset(html, idxFragmentEnd);
         html = UpdateFragmentPosition(html, "StartFragment:", idxFragmentStart);
         html = UpdateFragmentPosition(html, "EndFragment:", idxFragmentEnd);
         // The selection headers change only when present; otherwise the string is returned
@@ -407,6 +409,12 @@ EndFragment:000002137
         return ReplaceHtmlPart(s, start, end, value.ToString("000000000"));
       }
       return s;
+    }
+
+    private static int ToByteOffset(string s, int index)
+    {
+      // Header offsets count UTF-8 bytes; -1 (not found) is kept as is.
+      return index < 0 ? index : Encoding.UTF8.GetByteCount(s.Substring(0, index));
     }
 
     private string ReplaceHtmlPart(string s, int start, int end, string content)
