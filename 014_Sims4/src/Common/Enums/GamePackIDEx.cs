@@ -152,7 +152,7 @@ namespace Sims4.Common.Enums
 
         public override Int32 GetHashCode()
         {
-            return unchecked(483585195 * -1521134295 + this._value.GetHashCode()) * -1521134295 + (this._name ?? String.Empty).GetHashCode();
+            return unchecked(483585195 * -1521134295 + this._value.GetHashCode()) * -1521134295 + (this._value != GamePackID.NOTDEFINED ? 0 : (this._name ?? String.Empty).GetHashCode());
         }
 
         public static explicit operator GamePackIDEx(Int32 v)
