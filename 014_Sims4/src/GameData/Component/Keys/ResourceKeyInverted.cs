@@ -86,7 +86,7 @@ namespace Sims4.GameData.Component.Keys
 
         public override bool Equals(object obj)
         {
-            if (obj == null) return false;
+            if (!(obj is ResourceKeyInverted)) return false;
             var rk = (ResourceKeyInverted)obj;
             return rk.mType == mType && rk.mInstance == mInstance && rk.mGroup == mGroup;
         }
