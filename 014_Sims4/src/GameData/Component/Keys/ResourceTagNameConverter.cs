@@ -15,6 +15,7 @@ namespace Sims4.GameData.Component.Keys
         static ResourceTagNameConverter()
         {
             ResourceTagName[] values = (ResourceTagName[])Enum.GetValues(typeof(ResourceTagName));
+            string[] names = Enum.GetNames(typeof(ResourceTagName));
             _commonNames = new Dictionary<ResourceTagName, string>(values.Length);
             _commonNamesReverse = new Dictionary<string, ResourceTagName>(values.Length);
             for (int index = 0, length = values.Length; index < length; index++)
@@ -23,7 +24,7 @@ namespace Sims4.GameData.Component.Keys
                 // the name map, but every alias name still resolves in the reverse map.
                 var key = values[index].ToString();
                 _commonNames[values[index]] = key;
-                _commonNamesReverse[key] = values[index];
+                _commonNamesReverse[names[index]] = values[index];
             }
         }
 
