@@ -859,7 +859,7 @@ namespace Sims4.GameSetup {
 				string path;
 				// Keys are "LANG_COUNTRY" with an underscore. A form like "en-US" does not match
 				// and takes the fallback path.
-				if (localeStringsPaths.TryGetValue(key, out path)) {
+				if (key != null && localeStringsPaths.TryGetValue(key, out path)) {
 					return path;
 				}
 				if (noFallback == false) {
