@@ -39,7 +39,7 @@ namespace DRASANEX.Sims4.Network.ResourceKeys
 				pos = nextPos;
 				if ((nextPos = s.IndexOf('.', pos + 1)) != -1)
 				{
-					return new ResourceKey(IntegerParsers.ParseUInt32(s, 0, pos), IntegerParsers.ParseUInt32(s, nextPos + 1), IntegerParsers.ParseUInt64(s, pos + 1, nextPos - (pos + 1)));
+					return new ResourceKey(IntegerParsers.ParseUInt32(s, nextPos + 1), IntegerParsers.ParseUInt32(s, 0, pos), IntegerParsers.ParseUInt64(s, pos + 1, nextPos - (pos + 1)));
 				}
 			}
 			// Input with no usable separator gives null, not an exception.
@@ -85,7 +85,7 @@ namespace DRASANEX.Sims4.Network.ResourceKeys
 						pos = nextPos;
 						if ((nextPos = s.IndexOf('.', pos + 1)) != -1)
 						{
-							if (IntegerParsers.TryParseUInt32(s, out uint type, 0, pos) && IntegerParsers.TryParseUInt64(s, out ulong instance, pos + 1, nextPos - (pos + 1)) && IntegerParsers.TryParseUInt32(s, out uint group, nextPos + 1))
+							if (IntegerParsers.TryParseUInt32(s, out uint group, 0, pos) && IntegerParsers.TryParseUInt64(s, out ulong instance, pos + 1, nextPos - (pos + 1)) && IntegerParsers.TryParseUInt32(s, out uint type, nextPos + 1))
 							{
 								result = new ResourceKey(type, group, instance);
 								return true;
