@@ -54,8 +54,8 @@ namespace System
 
         /// <summary>
         /// Core of every Parse overload. It reads at most intSize characters, and fewer if count is
-        /// smaller. It returns 0 when startIndex is at or past the end, or when a hex run does not
-        /// fit in the string.
+        /// smaller. It returns 0 when startIndex is at or past the end, or when a hex run is asked
+        /// for no digits.
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         static uint ParseInt32Core(string s, int startIndex, int count, int intSize)
@@ -69,9 +69,10 @@ namespace System
 
                 if (IsHex(s, ref startIndex))
                 {
-                    // With the cap at intSize, a hex string shorter than the cap fails this test
-                    // and returns 0. For example, "0x1" read as Int32 asks for 8 digits but only 1
-                    // exists.
+                    len = Math.Min(len, s.Length - startIndex);
+                    // With the cap at intSize clipped to the characters left, a hex string shorter
+                    // than the cap reads only the digits it has. For example, "0x1" read as Int32
+                    // reads its 1 digit.
                     if (len > 0 && ((startIndex + len) <= s.Length))
                     {
                         uint result = 0;
@@ -96,7 +97,7 @@ namespace System
                     // The decimal branch goes through int.Parse, so it throws on bad or
                     // overflowing text where the hex branch does not. The same intSize cap cuts
                     // the text, so "1234" read as Int8 parses only "12".
-                    return (uint)int.Parse(s.Substring(startIndex, len));
+                    return (uint)int.Parse(s.Substring(startIndex, Math.Min(len, s.Length - startIndex)));
                 }
             }
 
@@ -116,6 +117,7 @@ namespace System
 
                 if (IsHex(s, ref startIndex))
                 {
+                    len = Math.Min(len, s.Length - startIndex);
                     if (len > 0 && ((startIndex + len) <= s.Length))
                     {
                         ulong result = 0;
@@ -132,7 +134,7 @@ namespace System
                 }
                 else
                 {
-                    return (ulong)long.Parse(s.Substring(startIndex, len));
+                    return (ulong)long.Parse(s.Substring(startIndex, Math.Min(len, s.Length - startIndex)));
                 }
             }
 
@@ -153,6 +155,7 @@ namespace System
                 
                 if (IsHex(s, ref startIndex))
                 {
+                    len = Math.Min(len, s.Length - startIndex);
                     if (len > 0 && ((startIndex + len) <= s.Length))
                     {
                         uint value = 0;
@@ -172,7 +175,7 @@ namespace System
                 {
                     int value;
                     
-                    if (int.TryParse(s.Substring(startIndex, len), out value))
+                    if (int.TryParse(s.Substring(startIndex, Math.Min(len, s.Length - startIndex)), out value))
                     {
                         result = (uint)value;
                         return true;
@@ -180,7 +183,7 @@ namespace System
                 }
             }
 
-            // Also reached when the hex run does not fit in the string, so the out value is always
+            // Also reached when the hex run is asked for no digits, so the out value is always
             // assigned before returning.
             result = 0;
             return false;
@@ -198,6 +201,7 @@ namespace System
                 
                 if (IsHex(s, ref startIndex))
                 {
+                    len = Math.Min(len, s.Length - startIndex);
                     if (len > 0 && ((startIndex + len) <= s.Length))
                     {
                         ulong value = 0;
@@ -217,7 +221,7 @@ namespace System
                 {
                     long value;
                     
-                    if (long.TryParse(s.Substring(startIndex, len), out value))
+                    if (long.TryParse(s.Substring(startIndex, Math.Min(len, s.Length - startIndex)), out value))
                     {
                         result = (ulong)value;
                         return true;
