@@ -243,7 +243,7 @@ namespace Gibbed.RefPack
 
             if (outputPosition + 6 < input.Length)
             {
-                output = new byte[outputPosition + 5 + (forceCompressed == true ? 0 : 1)];
+                output = new byte[outputPosition + (input.Length > 0xFFFFFF ? 6 : 5) + (forceCompressed == true ? 0 : 1)];
 
                 outputPosition = 0;
 
