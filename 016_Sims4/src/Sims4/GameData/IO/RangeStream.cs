@@ -25,12 +25,13 @@ namespace Sims4.GameData.IO
 
 		public override long Position
 		{
-			get => m_WrappedStream.Position - m_Offset;
+			get => m_Position - m_Offset;
 			set
 			{
 				value += m_Offset;
 				if (value > m_Offset + m_Size) value = m_Offset + m_Size;
 				m_WrappedStream.Position = value;
+				m_Position = value;
 			}
 		}
 
@@ -82,12 +83,15 @@ namespace Sims4.GameData.IO
 						offset = m_Offset + m_Size - m_Position;
 					if (m_Position + offset < m_Offset)
 						offset = m_Offset - m_Position;
+					offset += m_Position;
+					origin = SeekOrigin.Begin;
 					break;
 
 				case SeekOrigin.End:
-					offset -= (m_Offset + m_Size);
-					if (offset > 0) offset = 0;
-					if (offset < -m_Size) offset = -m_Size;
+					offset += m_Offset + m_Size;
+					if (offset > m_Offset + m_Size) offset = m_Offset + m_Size;
+					if (offset < m_Offset) offset = m_Offset;
+					origin = SeekOrigin.Begin;
 					break;
 			}
 
@@ -100,7 +104,7 @@ namespace Sims4.GameData.IO
 			if (count == 0) return 0;
 
 			if (m_Position != m_WrappedStream.Position)
-				m_Position = m_WrappedStream.Position;
+				m_WrappedStream.Position = m_Position;
 
 			if (m_Position >= m_Offset + m_Size) return 0;
 
