@@ -735,7 +735,14 @@ namespace Sims4.GameData
 								return output;
 							}
 							else
-								return new DeflateStream(input, CompressionMode.Decompress, true);
+							{
+								var output = new MemoryStream((int)indexEntry.mnSizeDecompressed);
+								using (var dstream = new DeflateStream(input, CompressionMode.Decompress, true)) {
+									dstream.CopyTo(output);
+								}
+								output.Position = 0;
+								return output;
+							}
 						}
 						else
 						{
@@ -1094,6 +1101,7 @@ namespace Sims4.GameData
 				catch
 				{
 					buffer = null;
+					isZlib = false;
 				}
 				if (buffer == null)
 				{
