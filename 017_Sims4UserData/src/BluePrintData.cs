@@ -89,6 +89,10 @@ namespace Sims4.UserData
 
 					protoStream.CopyTo( data );
 				}
+				else
+				{
+					data.Write( BitConverter.GetBytes( 0 ), 0, 4 );
+				}
 
 				data.Write( Architecture, 0, Architecture.Length);
 
