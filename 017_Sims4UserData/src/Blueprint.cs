@@ -179,7 +179,7 @@ namespace Sims4.UserData
 			if (count < 0 || count > index1.Length / 12)
 				throw new InvalidDataException();
 
-			var entries = new List<EntryIndex>(count);
+			var entries = this.Entries;
 			for (int i = 0; i < count; i++)
 			{
 				entries.Add(new EntryIndex(
@@ -215,7 +215,7 @@ namespace Sims4.UserData
 			return new LotArchitecture(architectureData);
 		}
 
-		public EntryIndexCollection Entries { get; }
+		public EntryIndexCollection Entries { get; } = new EntryIndexCollection();
 		
 		public byte[] Data { get; }
 
