@@ -88,14 +88,17 @@ namespace SeldaZa.IO
                         {
                             yEnd++;
                         }
-                        // int.Parse throws OverflowException for a run past int.MaxValue, such as
-                        // eleven nines. char.IsNumber also accepts non-ASCII numerals that
-                        // int.Parse may reject.
-                        int xNumber = int.Parse(x.Substring(xIndex, xEnd - xIndex));
-                        int yNumber = int.Parse(y.Substring(yIndex, yEnd - yIndex));
+                        // Digit runs compare by length once leading zeros are dropped, then
+                        // digit by digit, so runs of any length are handled.
+                        string xNumber = x.Substring(xIndex, xEnd - xIndex).TrimStart('0');
+                        string yNumber = y.Substring(yIndex, yEnd - yIndex).TrimStart('0');
                         // Equal values with different zero padding, like "01" and "1", compare
                         // equal here.
-                        result = xNumber.CompareTo(yNumber);
+                        result = xNumber.Length.CompareTo(yNumber.Length);
+                        if(result == 0)
+                        {
+                            result = string.CompareOrdinal(xNumber, yNumber);
+                        }
                         if(result != 0)
                         {
                             return result;
