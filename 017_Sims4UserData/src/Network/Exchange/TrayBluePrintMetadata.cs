@@ -46,7 +46,7 @@ namespace Sims4.UserData.Network.Exchange
         /// Zero is written, since it differs from the declared default of 1.
         /// </summary>
         [ProtoMember(9), DefaultValue(1)]
-        public uint NumThumbnails { get; set; }
+        public uint NumThumbnails { get; set; } = 1;
 
         [ProtoMember(10), DefaultValue(0)]
         public uint FrontSide { get; set; }
