@@ -27,7 +27,7 @@ namespace Sims4.UserData.Network.Exchange
             v001,
             v002,
             v900 = 900,
-            v1000,
+            v1000 = 1000,
             v1100,
             v1200,
             v1300,
