@@ -8,60 +8,87 @@ using Sims4.UserData.Sim;
 namespace Sims4.UserData.Persistence
 {
     /// <summary>
-    /// Carries no ProtoContract or ProtoMember attributes, so protobuf-net has no field numbers to
-    /// map it by when it is reached from GameplaySimData.
+    /// Mapped by protobuf-net through its field numbers when it is reached from GameplaySimData.
     /// </summary>
+    [ProtoBuf.ProtoContract]
     public class ZoneTimeStamp
     {
+        [ProtoBuf.ProtoMember(1, DataFormat = ProtoBuf.DataFormat.FixedSize)]
         public UInt64 game_time_expire;
+        [ProtoBuf.ProtoMember(2, DataFormat = ProtoBuf.DataFormat.FixedSize)]
         public UInt64 time_sim_info_was_saved;
+        [ProtoBuf.ProtoMember(3, DataFormat = ProtoBuf.DataFormat.FixedSize)]
         public UInt64 time_sim_was_saved;
     }
 
     /// <summary>
-    /// Like ZoneTimeStamp, this has no protobuf-net attributes even though GameplaySimData marks it
+    /// Like ZoneTimeStamp, this carries protobuf-net attributes; GameplaySimData marks it
     /// as member 1.
     /// </summary>
+    [ProtoBuf.ProtoContract]
     public class WorldLocation
     {
+        [ProtoBuf.ProtoMember(1)]
         public float x;
+        [ProtoBuf.ProtoMember(2)]
         public float y;
+        [ProtoBuf.ProtoMember(3)]
         public float z;
+        [ProtoBuf.ProtoMember(4)]
         public float rot_x;
+        [ProtoBuf.ProtoMember(5)]
         public float rot_y;
+        [ProtoBuf.ProtoMember(6)]
         public float rot_z;
+        [ProtoBuf.ProtoMember(7)]
         public float rot_w;
+        [ProtoBuf.ProtoMember(8)]
         public uint level;
     }
 
     /// <summary>
-    /// Holds no serialization attributes; its fields are only reached through
-    /// SuperInteractionSaveState and TransitioningInteraction.
+    /// Its fields are only reached through SuperInteractionSaveState and TransitioningInteraction.
     /// </summary>
+    [ProtoBuf.ProtoContract]
     public class InteractionSaveData
     {
+        [ProtoBuf.ProtoMember(1, DataFormat = ProtoBuf.DataFormat.FixedSize)]
         public ulong interactions;
+        [ProtoBuf.ProtoMember(2, DataFormat = ProtoBuf.DataFormat.FixedSize)]
         public ulong target_id;
+        [ProtoBuf.ProtoMember(3)]
         public uint source;
+        [ProtoBuf.ProtoMember(4)]
         public uint priority;
+        [ProtoBuf.ProtoMember(5)]
         public uint target_part_group_index;
 
+        [ProtoBuf.ProtoMember(6)]
         public ulong start_time;
     }
 
+    [ProtoBuf.ProtoContract]
     public class TransitioningInteraction
     {
+        [ProtoBuf.ProtoMember(1)]
         public InteractionSaveData base_interaction_data;
 
+        [ProtoBuf.ProtoMember(2, DataFormat = ProtoBuf.DataFormat.FixedSize)]
         public ulong posture_aspect_body;
+        [ProtoBuf.ProtoMember(3, DataFormat = ProtoBuf.DataFormat.FixedSize)]
         public ulong posture_carry_left;
+        [ProtoBuf.ProtoMember(4, DataFormat = ProtoBuf.DataFormat.FixedSize)]
         public ulong posture_carry_right;
     }
 
+    [ProtoBuf.ProtoContract]
     public class SuperInteractionSaveState
     {
+        [ProtoBuf.ProtoMember(1)]
         public List<InteractionSaveData> interactions;
+        [ProtoBuf.ProtoMember(2)]
         public TransitioningInteraction transitioning_interaction;
+        [ProtoBuf.ProtoMember(3)]
         public List<InteractionSaveData> queued_interactions;
     }
 
