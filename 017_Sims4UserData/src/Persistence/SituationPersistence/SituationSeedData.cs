@@ -193,6 +193,10 @@ namespace Sims4.UserData.Persistence.SituationPersistence
     /// </summary>
     public class SituationGoalChainData
     {
+        public SituationGoalChainData()
+        {
+            this.DisplayPosition = -1;
+        }
         [ProtoMember(1)]
         [DefaultValue(0)]
         public ulong StartingGoalSetTypeId { get; set; }
@@ -203,7 +207,7 @@ namespace Sims4.UserData.Persistence.SituationPersistence
         [DefaultValue(0)]
         public ulong ChainId { get; set; }
         /// <summary>
-        /// The property starts at 0, not -1, after construction.
+        /// The property starts at -1 after construction, matching its DefaultValue.
         /// </summary>
         [ProtoMember(4)]
         [DefaultValue(-1)]
