@@ -44,14 +44,20 @@ namespace Sims4.UserData
             using (FileStream fs = SafeFileAccess.OpenRead(filename, 4096, FileOptions.None))
             {
                 int v;
-                return ReadImage(fs, out v);
+                MemoryStream ms = new MemoryStream();
+                fs.CopyTo(ms);
+                ms.Position = 0;
+                return ReadImage(ms, out v);
             }
         }
         public static Image ReadImage(String filename, out int version)
         {
             using (FileStream fs = SafeFileAccess.OpenRead(filename, 4096, FileOptions.None))
             {
-                return ReadImage(fs, out version);
+                MemoryStream ms = new MemoryStream();
+                fs.CopyTo(ms);
+                ms.Position = 0;
+                return ReadImage(ms, out version);
             }
         }
         public static Image ReadImage(Stream input, long inputLength = -1)
