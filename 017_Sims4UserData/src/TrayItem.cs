@@ -262,9 +262,9 @@ namespace Sims4.UserData
             TrayMetadata.SpecificData data = new TrayMetadata.SpecificData();
             try
             {
-                // Takes the Id from chars 13–28 of the file name. A missing filename or a short
-                // name throws and is swallowed, so the Id stays 0.
-                if (trayItem._metadata.Id == 0UL && UInt64.TryParse(
+                // Takes the Id from chars 13–28 of the file name. A missing filename is skipped and
+                // a short name throws and is swallowed, so the Id stays 0.
+                if (trayItem._metadata.Id == 0UL && trayItem._filename != null && UInt64.TryParse(
                         Path.GetFileNameWithoutExtension(trayItem._filename).Substring(13, 16),
                         System.Globalization.NumberStyles.AllowHexSpecifier,
                         null,
@@ -773,6 +773,7 @@ namespace Sims4.UserData
             catch(Exception e)
             {
                 Console.WriteLine(e.Message);
+                throw;
             }
         }
         #endregion
