@@ -10,8 +10,7 @@ namespace UIStyle
         public static class GridViewStyles
         {
             /// <summary>
-            /// Only WPF honours enabled. WinForms and Mac only ever remove the horizontal scroll
-            /// bar.
+            /// WPF and WinForms honour enabled. Mac only ever removes the horizontal scroll bar.
             /// </summary>
             public static void SetHScrollBarVisible(Widget widget, bool enabled = true)
             {

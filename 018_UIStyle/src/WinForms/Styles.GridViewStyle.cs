@@ -12,7 +12,12 @@ namespace UIStyle.WinForms
             public static void SetHScrollBarVisible(Widget widget, bool enabled = true)
             {
                 var list = (widget.ControlObject as System.Windows.Forms.DataGridView);
-                // This strips only the horizontal flag from the current ScrollBars setting. Both
+                if (enabled)
+                {
+                    list.ScrollBars |= ScrollBars.Horizontal;
+                    return;
+                }
+                // When disabled, this strips only the horizontal flag from the current ScrollBars setting. Both
                 // becomes Vertical, Horizontal becomes None, and a vertical-only setting is kept.
                 switch (list.ScrollBars)
                 {
