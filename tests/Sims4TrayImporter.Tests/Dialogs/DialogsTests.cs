@@ -161,6 +161,22 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void UpdateCheckThatFindsNoNewerVersionLeavesTheCheckButtonUsable()
+        {
+            try
+            {
+                using (var server = new UpdateServer("1.0.0", new DateTime(2020, 1, 2), new[] { "Old" }))
+                {
+                    CheckUpdate(server, "1.0.0", form => Assert.True(((Button)Field(form, "btnCheckUpdate")).Enabled));
+                }
+            }
+            finally
+            {
+                Settings("UpdateSettings").Reset();
+            }
+        }
+
+        [Fact]
         public void ImportInstallsAZippedHouseholdWithItsModAndALooseOneAndSkipsADamagedArchive()
         {
             game.Setup();
