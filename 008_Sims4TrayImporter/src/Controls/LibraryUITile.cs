@@ -604,8 +604,9 @@ namespace Sims4TrayImporter.Controls {
 					if( option == (int) UserNameOption.MeFilter || option == (int) UserNameOption.OthersFilter ) {
 						// Me and Others need a user name to compare against. If none is stored and
 						// the dialog is cancelled, the stored option and the displayed items stay
-						// as they were.
+						// as they were, and the stored option's button is checked again.
 						if( string.IsNullOrWhiteSpace( mCommonCache.FilterOptions.UserName ) && !SelectUserName( out _ ) ) {
+							( (RadioButton) creatorChoiceLayout.Controls[3 - (int) mCommonCache.FilterOptions.UserNameOption] ).Checked = true;
 							return;
 						}
 					}
