@@ -99,5 +99,22 @@ namespace Sims4TrayImporter.Tests
             PumpUntil(() => Shown().Count == 3);
             Assert.Equal(new[] { "Sample Bedroom", "Sample Family", "Sample Lot" }, Shown().OrderBy(k => k));
         }
+
+        [Fact]
+        public void TypeFiltersReloadedAfterAToggleStayAsSaved()
+        {
+            Call(form, "LoadContent", false);
+            var list = Field(form, "libUIClassic");
+            var hh = (CheckBox)Field(list, "cbShowHH");
+            hh.Checked = false;
+            hh.Checked = true;
+
+            // Saved by the other view with households off: the ALL button goes up and nothing else changes.
+            var options = Field(Field(form, "mCommonCache"), "FilterOptions");
+            options.GetType().GetProperty("ShowHHType").SetValue(options, false);
+            Call(list, "ReloadFilterOptions", false);
+            Assert.False((bool)options.GetType().GetProperty("ShowHHType").GetValue(options));
+            Assert.False(hh.Checked);
+        }
     }
 }
