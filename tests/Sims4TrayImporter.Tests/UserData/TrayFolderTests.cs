@@ -144,6 +144,21 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void DamagedItem_FromStream_GetsDefaultsAndFileNames()
+        {
+            var item = TrayItem.Open(new MemoryStream(Framed(0, Proto(new TrayMetadata { Type = ExchangeItemTypes.Blueprint }))));
+            Assert.Equal("[BROKEN]", item.Metadata.Name);
+            Assert.Equal(23, item.GetFilesWithoutPath().Length);
+        }
+
+        [Fact]
+        public void NameSort_OrdersLongNumbersByValue()
+        {
+            var names = new[] { "Lot 20240102030405", "Lot 9", "Lot 20240102030404" };
+            Assert.Equal(new[] { "Lot 9", "Lot 20240102030404", "Lot 20240102030405" }, names.OrderBy(n => n, SeldaZa.IO.FilenameComparer.Comparer));
+        }
+
+        [Fact]
         public void Thumbnail_ReadsBackWithItsMask()
         {
             using (var image = (Bitmap)TrayImageUtility.ReadImage(new MemoryStream(Thumbnail()), out int version))
