@@ -268,7 +268,7 @@ namespace Sims4TrayImporter.Dialogs {
 					var custom_folders = Settings.Default.CustomSearchFolders;
 					var folders = custom_folders?
 						.Cast<string>()
-						.Where(k => k.StartsWith("1|") || k.StartsWith("1,") || k.IndexOf('|', 0, 2) == -1 || k.IndexOf(',', 0, 2) == -1)
+						.Where(k => k.StartsWith("1|") || k.StartsWith("1,") || k.IndexOf('|', 0, 2) == -1 && k.IndexOf(',', 0, 2) == -1)
 						.Select(k => (k.StartsWith("1|") || k.StartsWith("1,")) ? k.Substring(2) : k)
 						.OrderBy(k => k)
 						.Distinct(StringComparer.OrdinalIgnoreCase);

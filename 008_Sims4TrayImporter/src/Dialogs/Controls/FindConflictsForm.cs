@@ -841,7 +841,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
                 {
                     var folders = Settings.Default.CustomSearchFolders?
                         .OfType<string>()
-                        .Where(k => k.StartsWith("1|") || k.StartsWith("1,") || k.IndexOf('|', 0, 2) == -1 || k.IndexOf(',', 0, 2) == -1)
+                        .Where(k => k.StartsWith("1|") || k.StartsWith("1,") || k.IndexOf('|', 0, 2) == -1 && k.IndexOf(',', 0, 2) == -1)
                         .Select(k => k.StartsWith("1|") || k.StartsWith("1,") ? k.Substring(2) : k)
                         .OrderBy(k => k)
                         .Distinct(StringComparer.OrdinalIgnoreCase);
