@@ -324,6 +324,24 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void ExportWithCCSearchesOnlyTheEnabledCustomFolders()
+        {
+            var settings = Settings("Settings");
+            try
+            {
+                settings["CustomSearchEnabled"] = true;
+                var folders = new System.Collections.Specialized.StringCollection();
+                folders.AddRange(new[] { "/cc/on", "0|/cc/off", "1|/cc/again" });
+                settings["CustomSearchFolders"] = folders;
+                Assert.Equal(new[] { "/cc/again", "/cc/on" }, AppType("Dialogs.ExportWithCCForm").GetMethod("GetCustomFolders", All).Invoke(null, null));
+            }
+            finally
+            {
+                settings.Reset();
+            }
+        }
+
+        [Fact]
         public void GamePageSettingsAreUsedByTheNextGameSetup()
         {
             var settings = Settings("GameSettings");

@@ -116,5 +116,18 @@ namespace Sims4TrayImporter.Tests
             Assert.False((bool)options.GetType().GetProperty("ShowHHType").GetValue(options));
             Assert.False(hh.Checked);
         }
+
+        [Fact]
+        public void HideContentsAllLeavesOutAHiddenItem()
+        {
+            Call(form, "LoadContent", false);
+            var cache = Field(form, "mCommonCache");
+            ((List<TrayItem>)Field(cache, "LoadedItemsCache")).First(k => k.Metadata?.Name == "Sample Lot").Metadata.Metadata.IsHidden = true;
+            Assert.True(((MenuItem)Field(form, "miHideContentsAll")).Checked);
+
+            Call(form, "UpdateDisplayedItemsCore", Field(cache, "FilterOptions"), null);
+            Assert.Contains("Sample Family", Shown());
+            Assert.DoesNotContain("Sample Lot", Shown());
+        }
     }
 }
