@@ -643,7 +643,7 @@ namespace Sims4.GameInfo
             if (productname == ProductBaseName)
             {
                 string r;
-                if (localeStringsPaths.TryGetValue(locale, out r)) return r;
+                if (locale != null && localeStringsPaths.TryGetValue(locale, out r)) return r;
                 return localeStringsPaths["en_US"];
             }
             else if (productname == ProductDemoName)
@@ -654,7 +654,7 @@ namespace Sims4.GameInfo
                     locale = "en_US";
 
                 string r;
-                if (localeStringsPaths.TryGetValue(locale, out r)) return r;
+                if (locale != null && localeStringsPaths.TryGetValue(locale, out r)) return r;
                 return localeStringsPaths["en_US"];
             }
             // Products other than the base game and the demo have no strings package and give an

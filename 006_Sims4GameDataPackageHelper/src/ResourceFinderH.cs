@@ -137,8 +137,7 @@ namespace Sims4.GameData.PackageHelper
 
         public override bool Equals(object obj)
         {
-            // The cast throws for an object that is not a ResourceKey, instead of returning false.
-            if (obj != null)
+            if (obj is ResourceKey)
                 return Equals((ResourceKey)obj);
 
             return false;

@@ -98,7 +98,7 @@ namespace Sims4.GameData.Component.Keys
 
         public override bool Equals(object obj)
         {
-            if (obj == null) return false;
+            if (!(obj is ResourceKey)) return false;
             var rk = (ResourceKey)obj;
             return rk.mType == mType && rk.mInstance == mInstance && rk.mGroup == mGroup;
         }
