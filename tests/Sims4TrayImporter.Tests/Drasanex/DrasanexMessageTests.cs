@@ -2,6 +2,7 @@ using System.IO;
 using DRASANEX.Sims4.Network.Consts;
 using DRASANEX.Sims4.Network.Exchange;
 using DRASANEX.Sims4.Network.LotTemplatePB;
+using DRASANEX.Sims4.Network.ResourceKeys;
 using DRASANEX.Sims4.Persistence.Outfits;
 using DRASANEX.Sims4.Persistence.SimObjectAttributes;
 using DRASANEX.Sims4.S4Common;
@@ -83,6 +84,16 @@ namespace Sims4TrayImporter.Tests
             var o = Assert.Single(mann.Outfits.Outfits);
             Assert.Equal(new ulong[] { 0xAAAA0001UL, 0xBBBB0002UL }, o.Parts.Ids);
             Assert.Equal(new[] { BodyType.Hair, BodyType.Shoes }, o.BodyTypesList.BodyTypes);
+        }
+
+        [Fact]
+        public void ResourceKey_ParsesItsOwnText()
+        {
+            var key = new ResourceKey(0x2F7D0004, 0x00800000, 0x0123456789ABCDEFUL);
+
+            Assert.Equal(key, ResourceKey.Parse(key.ToString()));
+            Assert.True(ResourceKey.TryParse(key.ToString(), out ResourceKey parsed));
+            Assert.Equal(key, parsed);
         }
     }
 }

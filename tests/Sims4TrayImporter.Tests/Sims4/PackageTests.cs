@@ -55,6 +55,22 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void ResourcesOpenedTogetherEachReadTheirOwnData()
+        {
+            using (var ms = WritePackage())
+            using (var package = Package.Open(ms))
+            {
+                var streams = new PackageStreamReader(ms, true).OpenResources(package.Entries[0], package.Entries[1]);
+                foreach (var stream in streams)
+                {
+                    var opened = new MemoryStream();
+                    stream.CopyTo(opened);
+                    Assert.Equal(Data, opened.ToArray());
+                }
+            }
+        }
+
+        [Fact]
         public void FindAllByTypeAndByTypeAndGroup()
         {
             using (var package = Package.Open(WritePackage()))
