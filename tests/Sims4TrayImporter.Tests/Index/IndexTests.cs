@@ -86,6 +86,18 @@ namespace Sims4TrayImporter.Tests
             Assert.Contains("\"GroupId\": 0x0000a101", File.ReadAllText(file));
         }
 
+        // A text index whose section ends without an Items line: the next section is still read as its own.
+        [Fact]
+        public void TextIndexSectionWithoutItemsKeepsTheNextSection()
+        {
+            string file = Path.Combine(root, "index.txt");
+            File.WriteAllLines(file, new[] { "[CatalogIndex]", "Version     :  7", "", "[CAS Catalog]", "Version     :  7", "Count       :  0",
+                "[BUY Catalog]", "Version     :  7", "Count       :  1", "Items", "- [] { P:0, G:0xB201 }" });
+            var loaded = new MtxCatalogLoader().Load(file);
+            Assert.Empty(loaded.CreateASim.Items);
+            Assert.Equal(0xB201UL, Assert.Single(loaded.BuyMode.Items).CatalogGroupId);
+        }
+
         // Merge With in the Content Index Manager: the picked (Json) index goes into the loaded one, and the
         // result is offered for saving as ContentIndex_Merged_<date>.
         [Fact]

@@ -127,6 +127,15 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void PackedInt32WithANegativeElementReadsWhole()
+        {
+            // -1 takes ten varint bytes in a packed int32 field.
+            byte[] data = { 0x0A, 0x0C, 0x01, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0x01, 0x02 };
+            var field = Assert.Single(ProtoReader.ReadAllMessages(data, new ProtoFieldInfo(1, ValueTypes.Int32, LabelKinds.Repeated, true, "Values")));
+            Assert.Equal(new[] { 1, -1, 2 }, field.value);
+        }
+
+        [Fact]
         public void WriterFlagsGiveZigZagAndFixedEncodings()
         {
             // sint32 -5 is zigzag 9; fixed32 is four little-endian bytes.
