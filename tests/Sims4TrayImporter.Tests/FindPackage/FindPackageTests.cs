@@ -100,6 +100,15 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void BinarySearchEncodesAThreeByteValue()
+        {
+            var data = Activator.CreateInstance(typeof(GUIPlugin).Assembly.GetType("FindPackage.SearchDataBINARY"));
+            var getBytes = data.GetType().GetMethod("GetBytes", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            Assert.Equal(new byte[] { 0xC5, 0xC6, 0x04 }, (byte[])getBytes.Invoke(data, new object[] { "0x012345", true }));
+        }
+
+        [Fact]
         public void CopyKeyAndPasteKeyInBothFormats()
         {
             WithWindow(form =>

@@ -11,7 +11,7 @@ namespace Sims4TrayImporter.Tests
     {
         // A SimData resource: table "Root" (one row, a vector "items") pointing at two rows of
         // table "Item" (packId Int32, name String), whose names sit in a table of characters.
-        private static byte[] WriteSimData()
+        private static byte[] WriteSimData(string chars10 = "EP01\0GP02\0")
         {
             const int tables = 24, schemas = 108, rootCols = 132, itemSchema = 152, itemCols = 176;
             const int rootRow = 216, itemRows = 224, chars = 240, names = 250;
@@ -38,7 +38,7 @@ namespace Sims4TrayImporter.Tests
             Rel(itemRows); w.Write(2u);
             w.Write(5); Rel(chars);
             w.Write(7); Rel(chars + 5);
-            w.Write(Encoding.ASCII.GetBytes("EP01\0GP02\0"));
+            w.Write(Encoding.ASCII.GetBytes(chars10));
             Assert.Equal(names, ms.Position);
             foreach (var n in nameList) w.Write(Encoding.ASCII.GetBytes(n + "\0"));
             return ms.ToArray();
@@ -59,6 +59,17 @@ namespace Sims4TrayImporter.Tests
             Assert.Equal("EP01", items[0].Element("name").Attribute("data_value").Value);
             Assert.Equal("7", items[1].Element("packId").Attribute("data_value").Value);
             Assert.Equal("GP02", items[1].Element("name").Attribute("data_value").Value);
+        }
+
+        [Fact]
+        public void XmlConverterEscapesStringValues()
+        {
+            var parser = DataParser.Open(new MemoryStream(WriteSimData("C&D1\0GP02\0")));
+
+            var xml = XElement.Parse(new DataParserXMLConverter().ToXml(parser));
+
+            var items = xml.Element("items").Elements("ItemSchema").ToArray();
+            Assert.Equal("C&D1", items[0].Element("name").Attribute("data_value").Value);
         }
     }
 }
