@@ -10,11 +10,11 @@ unset S4TI_OBJ
 root=$(cd "$(dirname "$0")/.." && pwd)
 sample="$root/sample"
 gen="$root/stubs/SampleGame/bin/Debug/net48/SampleGame.exe"
-exe="$root/008_Sims4TrayImporter/bin/Debug/net48/Sims4TrayImporter.exe"
+exe="$root/Sims4TrayImporter/bin/Debug/net48/Sims4TrayImporter.exe"
 
 [ -f "$gen" ] || dotnet build "$root/stubs/SampleGame/SampleGame.csproj"
 [ -d "$sample" ] || mono "$gen" "$sample"
-[ -f "$exe" ] || dotnet build "$root/008_Sims4TrayImporter/Sims4TrayImporter.csproj"
+[ -f "$exe" ] || dotnet build "$root/Sims4TrayImporter/Sims4TrayImporter.csproj"
 # The content index Can I Run This reads (the real program ships it with its install): built from sample/game.
 [ -f "$(dirname "$exe")/ContentIndex.txt" ] || MONO_IOMAP=all mono "$gen" --index "$sample" "$(dirname "$exe")"
 

@@ -5,7 +5,7 @@ namespace SeldaZa.Drawing
 {
     /// <summary>
     /// Font size arithmetic. Scale is the arithmetic of ScaleFont/GetScaledSize in
-    /// 008_Sims4TrayImporter/src/Helpers/FontHelper.cs.
+    /// Sims4TrayImporter/src/Helpers/FontHelper.cs.
     /// </summary>
     public static class FontHelper
     {

@@ -6,8 +6,7 @@ using System.Drawing.Imaging;
 namespace SeldaZa.Drawing
 {
     /// <summary>
-    /// Image helpers. MaskImage is in 017_Sims4UserData/src/ImageTools.cs, built into this
-    /// project.
+    /// Image helpers. MaskImage is in ImageTools.MaskImage.cs.
     /// </summary>
     public static partial class ImageTools
     {

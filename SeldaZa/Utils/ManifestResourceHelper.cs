@@ -7,8 +7,8 @@ using System.Runtime.CompilerServices;
 namespace SeldaZa.Utils
 {
     /// <summary>
-    /// The one-argument lookup that 012 UniPluginForm uses. The other members of this class are in
-    /// 011_Sims4TrayImporter/src/SeldaZa/Utils/ManifestResourceHelper.cs.
+    /// The one-argument lookup that UniPluginForm uses. The other members of this class are in
+    /// ManifestResourceHelper.AssemblySource.cs.
     /// </summary>
     public static partial class ManifestResourceHelper
     {
