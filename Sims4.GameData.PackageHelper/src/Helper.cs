@@ -89,8 +89,7 @@ namespace Sims4.GameData.PackageHelper
 
 		private static string GetGameInstallDir()
 		{
-			string installDir = GameInstallation.InstallDir;
-			return installDir;
+			return GameInstallation.InstallDir;
 		}
 
 		private static bool MatchesDefaultPath(string file, SearchDefaultPath searchDefaultPath)

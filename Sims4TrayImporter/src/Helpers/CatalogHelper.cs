@@ -91,8 +91,7 @@ namespace Sims4TrayImporter.Helpers
                 var selectedPaths = rebuildIndexDialog.SelectedPaths;
                 if (selectedPaths.Length > 0)
                 {
-                    var catalog = new MtxCatalogBuilder().BuildCatalog(categories, selectedPaths);
-                    return catalog;
+                    return new MtxCatalogBuilder().BuildCatalog(categories, selectedPaths);
                 }
             }
             return null;

@@ -22,16 +22,16 @@ namespace DRASANEX.Sims4.Network.Animation
             [DefaultValue((int)ChannelEvaluationMode.Peak)]
             public ChannelEvaluationMode EvalMode { get; set; }
             [ProtoMember(3, ValueTypes.FLOAT)]
-            [DefaultValue((float)0f)]
+            [DefaultValue(0f)]
             public float Gate { get; set; }
             [ProtoMember(4, ValueTypes.FLOAT)]
-            [DefaultValue((float)0f)]
+            [DefaultValue(0f)]
             public float Gain { get; set; }
             [ProtoMember(5, ValueTypes.FLOAT)]
-            [DefaultValue((float)0f)]
+            [DefaultValue(0f)]
             public float Limit { get; set; }
             [ProtoMember(6, ValueTypes.FLOAT)]
-            [DefaultValue((float)0f)]
+            [DefaultValue(0f)]
             public float TriggerThresholdDelta { get; set; }
             [ProtoMember(7, ValueTypes.STRING)]
             [DefaultValue((string)null)]
@@ -81,10 +81,10 @@ namespace DRASANEX.Sims4.Network.Animation
         [ProtoMember(4, ValueTypes.MESSAGE, Kind = LabelKinds.REPEATED)]
         public ChannelOptions[] ChannelsToConfigure { get; set; }
         [ProtoMember(5, ValueTypes.FLOAT)]
-        [DefaultValue((float)0f)]
+        [DefaultValue(0f)]
         public float ProximityInnerRadius { get; set; }
         [ProtoMember(6, ValueTypes.FLOAT)]
-        [DefaultValue((float)0f)]
+        [DefaultValue(0f)]
         public float ProximityOuterRadius { get; set; }
         #endregion
     }

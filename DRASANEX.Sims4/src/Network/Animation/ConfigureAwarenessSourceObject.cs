@@ -29,13 +29,13 @@ namespace DRASANEX.Sims4.Network.Animation
         /// An unset field reads as 0, the declared default, and not as 1.
         /// </summary>
         [ProtoMember(4, ValueTypes.FLOAT)]
-        [DefaultValue((float)0f)]
+        [DefaultValue(0f)]
         public float AudioVolumeMultiplier { get; set; }
         [ProtoMember(5, ValueTypes.FLOAT)]
-        [DefaultValue((float)0f)]
+        [DefaultValue(0f)]
         public float AudioFullVolumeRadius { get; set; }
         [ProtoMember(6, ValueTypes.FLOAT)]
-        [DefaultValue((float)0f)]
+        [DefaultValue(0f)]
         public float AudioFalloffRadius { get; set; }
         #endregion
     }

@@ -27,19 +27,19 @@ namespace DRASANEX.Sims4.Network.Animation
         /// Zero is the default, so an unset id cannot be told apart from id 0.
         /// </summary>
         [ProtoMember(1, ValueTypes.UINT32)]
-        [DefaultValue((int)0)]
+        [DefaultValue(0)]
         public uint ControlId { get; set; }
         [ProtoMember(2, ValueTypes.ENUM)]
         [DefaultValue((int)ProceduralControlType.Unknown)]
         public ProceduralControlType ControlType { get; set; }
         [ProtoMember(3, ValueTypes.UINT32)]
-        [DefaultValue((int)0)]
+        [DefaultValue(0)]
         public uint JointNameHash { get; set; }
         [ProtoMember(4, ValueTypes.UINT32)]
-        [DefaultValue((int)0)]
+        [DefaultValue(0)]
         public uint ReferenceJointNameHash { get; set; }
         [ProtoMember(5, ValueTypes.BOOL)]
-        [DefaultValue((bool)false)]
+        [DefaultValue(false)]
         public bool EnableTerrainAlignment { get; set; }
         [ProtoMember(6, ValueTypes.STRING)]
         [DefaultValue((string)null)]

@@ -34,7 +34,7 @@ namespace DRASANEX.Sims4.Network.Commodities
         /// Reads as false when absent.
         /// </summary>
         [ProtoMember(5, ValueTypes.Bool)]
-        [DefaultValue((bool) false)]
+        [DefaultValue(false)]
         public bool IsFromAdd { get; set; }
     }
     /// <summary>

@@ -42,7 +42,7 @@ namespace DRASANEX.Sims4.Network.Dialog {
         public LocalizedString Tooltip { get; set; }
 
         [ProtoMember(7, ValueTypes.Float)]
-        [DefaultValue((float)0f)]
+        [DefaultValue(0f)]
         public float Width { get; set; }
 
         [ProtoMember(8, ValueTypes.Bool)]

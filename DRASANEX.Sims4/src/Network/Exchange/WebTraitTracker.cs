@@ -28,7 +28,7 @@ namespace DRASANEX.Sims4.Network.Exchange
         /// <summary>
         /// Signed varint, so a negative value takes ten bytes on the wire.
         /// </summary>
-        [DefaultValue((int)0), ProtoMember(6, ValueTypes.Int64)]
+        [DefaultValue(0), ProtoMember(6, ValueTypes.Int64)]
         public long TraitType { get; set; }
 
         [DefaultValue(0), ProtoMember(7, ValueTypes.UInt32)]

@@ -60,7 +60,7 @@ namespace DRASANEX.Sims4.Network.MTXCatalog
         /// Signed, unlike most numeric fields here.
         /// </summary>
         [ProtoMember(10, ValueTypes.Int32)]
-        [DefaultValue((int)0)]
+        [DefaultValue(0)]
         public int BundlePriority { get; set; }
 
         [ProtoMember(11, ValueTypes.UInt32)]

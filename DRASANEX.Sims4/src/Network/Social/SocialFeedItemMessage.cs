@@ -59,7 +59,7 @@ namespace DRASANEX.Sims4.Network.Social {
         /// Defaults to false when omitted.
         /// </summary>
         [ProtoMember(10, ValueTypes.Bool)]
-        [DefaultValue((bool)false)]
+        [DefaultValue(false)]
         public bool IsLorroliaCurated { get; set; }
     }
 }

@@ -27,7 +27,7 @@ namespace DRASANEX.Sims4.Network.Social
         public class SubscriptionFlags : ProtoMessageBase<SubscriptionFlags>
         {
             [ProtoMember(1, ValueTypes.Bool)]
-            [DefaultValue((bool)false)]
+            [DefaultValue(false)]
             public bool Hidden { get; set; }
             /// <summary>
             /// Packed repeated uints go out as one length-delimited run; readers must accept the

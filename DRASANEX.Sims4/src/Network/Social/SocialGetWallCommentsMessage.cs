@@ -34,14 +34,14 @@ namespace DRASANEX.Sims4.Network.Social {
         public SocialWallCommentMessage[] Messages { get; set; }
 
         [ProtoMember(6, ValueTypes.Bool)]
-        [DefaultValue((bool)false)]
+        [DefaultValue(false)]
         public bool Hidden { get; set; }
 
         /// <summary>
         /// Both filter flags default to false when omitted.
         /// </summary>
         [ProtoMember(7, ValueTypes.Bool)]
-        [DefaultValue((bool)false)]
+        [DefaultValue(false)]
         public bool ExcludeReported { get; set; }
     }
 }

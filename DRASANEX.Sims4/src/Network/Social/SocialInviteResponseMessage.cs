@@ -28,7 +28,7 @@ namespace DRASANEX.Sims4.Network.Social {
         /// False is the default, so an omitted flag reads as a failed action.
         /// </summary>
         [ProtoMember(5, ValueTypes.Bool)]
-        [DefaultValue((bool)false)]
+        [DefaultValue(false)]
         public bool ActionSuccess { get; set; }
     }
 }

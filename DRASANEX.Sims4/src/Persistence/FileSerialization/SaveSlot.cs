@@ -236,49 +236,49 @@ namespace DRASANEX.Sims4.Persistence.FileSerialization
     public class LotCoord : ProtoMessageBase<LotCoord>
     {
         [ProtoMember(1, ValueTypes.Float)]
-        [DefaultValue((float)0F)]
+        [DefaultValue(0F)]
         public float X
         {
             get;
             set;
         }
         [ProtoMember(2, ValueTypes.Float)]
-        [DefaultValue((float)0F)]
+        [DefaultValue(0F)]
         public float Y
         {
             get;
             set;
         }
         [ProtoMember(3, ValueTypes.Float)]
-        [DefaultValue((float)0F)]
+        [DefaultValue(0F)]
         public float Z
         {
             get;
             set;
         }
         [ProtoMember(4, ValueTypes.Float)]
-        [DefaultValue((float)0F)]
+        [DefaultValue(0F)]
         public float RotX
         {
             get;
             set;
         }
         [ProtoMember(5, ValueTypes.Float)]
-        [DefaultValue((float)0F)]
+        [DefaultValue(0F)]
         public float RotY
         {
             get;
             set;
         }
         [ProtoMember(6, ValueTypes.Float)]
-        [DefaultValue((float)0F)]
+        [DefaultValue(0F)]
         public float RotZ
         {
             get;
             set;
         }
         [ProtoMember(7, ValueTypes.Float)]
-        [DefaultValue((float)0F)]
+        [DefaultValue(0F)]
         public float RotW
         {
             get;
@@ -358,14 +358,14 @@ namespace DRASANEX.Sims4.Persistence.FileSerialization
             set;
         }
         [ProtoMember(9, ValueTypes.Int32)]
-        [DefaultValue((int)0)]
+        [DefaultValue(0)]
         public int Level
         {
             get;
             set;
         }
         [ProtoMember(10, ValueTypes.Float)]
-        [DefaultValue((float)0F)]
+        [DefaultValue(0F)]
         public float Scale
         {
             get;
@@ -410,28 +410,28 @@ namespace DRASANEX.Sims4.Persistence.FileSerialization
             set;
         }
         [ProtoMember(16, ValueTypes.Bool)]
-        [DefaultValue((bool)false)]
+        [DefaultValue(false)]
         public bool HasBeenDepreciated
         {
             get;
             set;
         }
         [ProtoMember(17, ValueTypes.Bool)]
-        [DefaultValue((bool)false)]
+        [DefaultValue(false)]
         public bool NeedsDepreciation
         {
             get;
             set;
         }
         [ProtoMember(18, ValueTypes.Bool)]
-        [DefaultValue((bool)false)]
+        [DefaultValue(false)]
         public bool CreatedFromLotTemplate
         {
             get;
             set;
         }
         [ProtoMember(19, ValueTypes.Bool)]
-        [DefaultValue((bool)false)]
+        [DefaultValue(false)]
         public bool IsNew
         {
             get;
@@ -498,7 +498,7 @@ namespace DRASANEX.Sims4.Persistence.FileSerialization
             set;
         }
         [ProtoMember(28, ValueTypes.Float)]
-        [DefaultValue((float)0F)]
+        [DefaultValue(0F)]
         public float LightDimmerValue
         {
             get;
@@ -530,7 +530,7 @@ namespace DRASANEX.Sims4.Persistence.FileSerialization
             set;
         }
         [ProtoMember(32, ValueTypes.Bool)]
-        [DefaultValue((bool)false)]
+        [DefaultValue(false)]
         public bool NeedsPostBbFixup
         {
             get;
@@ -566,14 +566,14 @@ namespace DRASANEX.Sims4.Persistence.FileSerialization
             set;
         }
         [ProtoMember(36, ValueTypes.Int32)]
-        [DefaultValue((int)0)]
+        [DefaultValue(0)]
         public int InventoryPlexId
         {
             get;
             set;
         }
         [ProtoMember(37, ValueTypes.Bool)]
-        [DefaultValue((bool)false)]
+        [DefaultValue(false)]
         public bool IsNewObject
         {
             get;
@@ -852,7 +852,7 @@ namespace DRASANEX.Sims4.Persistence.FileSerialization
         /// wire layout, so moving this property changes nothing on disk.
         /// </summary>
         [ProtoMember(4, ValueTypes.Int32)]
-        [DefaultValue((int)0)]
+        [DefaultValue(0)]
         public int ActiveDataIndex
         {
             get;

@@ -11,7 +11,7 @@ namespace DRASANEX.Sims4.Persistence.SimObjectAttributes
     /// </summary>
     public class PersistableLightingComponent : ProtoMessageBase<PersistableLightingComponent>
     {
-        [ProtoMember(1, ValueType=ValueTypes.Float), DefaultValue((float) 0f)]
+        [ProtoMember(1, ValueType=ValueTypes.Float), DefaultValue(0f)]
         public float DimmerSetting
         {
             get;
@@ -33,21 +33,21 @@ namespace DRASANEX.Sims4.Persistence.SimObjectAttributes
         /// Pending and previous settings are stored apart from DimmerSetting so both the current
         /// and the to-be-applied or prior state survive a save.
         /// </summary>
-        [ProtoMember(4, ValueType=ValueTypes.Float), DefaultValue((float) 0f)]
+        [ProtoMember(4, ValueType=ValueTypes.Float), DefaultValue(0f)]
         public float PendingDimmerSetting
         {
             get;
             set;
         }
 
-        [ProtoMember(5, ValueType=ValueTypes.Float), DefaultValue((float) 0f)]
+        [ProtoMember(5, ValueType=ValueTypes.Float), DefaultValue(0f)]
         public float UserIntensity
         {
             get;
             set;
         }
 
-        [ProtoMember(6, ValueType=ValueTypes.Float), DefaultValue((float) 0f)]
+        [ProtoMember(6, ValueType=ValueTypes.Float), DefaultValue(0f)]
         public float PreviousDimmerSetting
         {
             get;

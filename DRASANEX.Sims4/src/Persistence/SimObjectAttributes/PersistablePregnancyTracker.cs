@@ -16,7 +16,7 @@ namespace DRASANEX.Sims4.Persistence.SimObjectAttributes
         /// Field 1 keeps its float type and number so older saves still decode, while Seed in field
         /// 4 holds an unsigned integer.
         /// </summary>
-        [ProtoMember(1, ValueType=ValueTypes.Float), DefaultValue((float) 0f)]
+        [ProtoMember(1, ValueType=ValueTypes.Float), DefaultValue(0f)]
         public float DeprecatedSeed
         {
             get;

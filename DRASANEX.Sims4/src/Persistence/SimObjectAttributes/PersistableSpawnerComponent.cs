@@ -38,7 +38,7 @@ namespace DRASANEX.Sims4.Persistence.SimObjectAttributes
 		/// under plain Int32 encoding.
 		/// </summary>
 		[ProtoMember(3, ValueTypes.Int32)]
-		[DefaultValue((int)0)]
+		[DefaultValue(0)]
 		public int SpawnerDataSpawnIndex
 		{
 			get;
