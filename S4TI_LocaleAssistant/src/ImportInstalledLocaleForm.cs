@@ -33,7 +33,7 @@ namespace S4TI_LocaleAssistant
 		}
 
 		/// <summary>
-		/// The locales as 003 LocaleManager lists them for the main program: built-in English, then
+		/// The locales as LocaleManager lists them for the main program: built-in English, then
 		/// the user's locale_*.txt files when <paramref name="importExternal"/> is set. LocaleManager
 		/// looks for satellite folders next to the running exe, so the main program's, one folder
 		/// above Tools, are added here.

@@ -1,5 +1,5 @@
 // Stand-in for MonoMac.AppKit (MonoMac.dll, macOS only, not served by any registry): only the types and
-// members MacExtra.IOShell (001) and UIStyle's Mac variant (018) name. Plain objects: nothing is drawn.
+// members MacExtra.IOShell and UIStyle's Mac variant name. Plain objects: nothing is drawn.
 // NSWorkspace cannot reveal files here; it keeps the URLs of its last ActivateFileViewer call.
 using MonoMac.Foundation;
 

@@ -1,5 +1,5 @@
 // Stand-in for MonoMac.Foundation (MonoMac.dll, macOS only, not served by any registry): only NSUrl,
-// which MacExtra.IOShell (001) names. A file URL is built from the path with System.Uri.
+// which MacExtra.IOShell names. A file URL is built from the path with System.Uri.
 using System;
 
 namespace MonoMac.Foundation

@@ -17,7 +17,7 @@ namespace SampleGame
             return ms.ToArray();
         }
 
-        /// <summary>STBL v5 (006 StringTable): "STBL", u16 5, u8 0, u64 count, 2 reserved, u32 size, then u32 key, u8 flags, u16 length, UTF-8.</summary>
+        /// <summary>STBL v5 (StringTable): "STBL", u16 5, u8 0, u64 count, 2 reserved, u32 size, then u32 key, u8 flags, u16 length, UTF-8.</summary>
         public static byte[] StringTable(IEnumerable<KeyValuePair<uint, string>> entries) => Bytes(w =>
         {
             var list = entries.ToList();
@@ -31,7 +31,7 @@ namespace SampleGame
             }
         });
 
-        /// <summary>CAS part v43 (009 PartDataResource): header fields up to the swatch colours, then the key table (instance, group, type).</summary>
+        /// <summary>CAS part v43 (PartDataResource): header fields up to the swatch colours, then the key table (instance, group, type).</summary>
         public static byte[] CasPart(string name, uint catalogGroup, uint titleKey, int bodyType, short packId, params (uint type, ulong instance)[] keys) => Bytes(w =>
         {
             var nameBytes = Encoding.BigEndianUnicode.GetBytes(name);
@@ -50,7 +50,7 @@ namespace SampleGame
             w.Seek(4, SeekOrigin.Begin); w.Write(keyTableAt - 8);
         });
 
-        /// <summary>Object definition (009 ObjectDef): u16 version, u32 table offset, property data, then u16 count and (id, absolute offset) pairs.</summary>
+        /// <summary>Object definition (ObjectDef): u16 version, u32 table offset, property data, then u16 count and (id, absolute offset) pairs.</summary>
         public static byte[] ObjectDefinition(string name, ulong tuningId, (uint type, ulong instance) model) => Bytes(w =>
         {
             var table = new List<(uint id, uint at)>();
@@ -68,7 +68,7 @@ namespace SampleGame
             w.Seek(2, SeekOrigin.Begin); w.Write(tableAt);
         });
 
-        /// <summary>Catalog resource header (009 CTProductBaseResource): u32 version, then the CTProduct v11 block.</summary>
+        /// <summary>Catalog resource header (CTProductBaseResource): u32 version, then the CTProduct v11 block.</summary>
         static void CatalogProduct(BinaryWriter w, uint version, uint nameKey, short packId)
         {
             w.Write(version); w.Write(11u); w.Write(nameKey); w.Write(0u); w.Write(120u); w.Write(0UL); w.Write(0u);
@@ -76,11 +76,11 @@ namespace SampleGame
             w.Write(0u); w.Write(0u); w.Write(0u); w.Write(0u); w.Write((ushort)0); w.Write(0UL);
         }
 
-        /// <summary>AuralMaterials v1 (009 CTProductObjectResource): u32 version, three u32 materials.</summary>
+        /// <summary>AuralMaterials v1 (CTProductObjectResource): u32 version, three u32 materials.</summary>
         static void AuralMaterials(BinaryWriter w) { w.Write(1u); w.Write(0u); w.Write(0u); w.Write(0u); }
 
         /// <summary>
-        /// Object catalog v25 (009 CTProductObjectResource): aural materials, aural properties v5 (quality, ambient
+        /// Object catalog v25 (CTProductObjectResource): aural materials, aural properties v5 (quality, ambient
         /// object, no secondary objects, trailing byte), five u32s, slot type set, deco size, catalog group, state usage,
         /// swatch colours, fence height, stackable and depreciate flags, one fallback key.
         /// </summary>
@@ -95,7 +95,7 @@ namespace SampleGame
         });
 
         /// <summary>
-        /// Floor pattern v6 (009 CTProductFloorPatternResource: aural materials first) or wall pattern (009
+        /// Floor pattern v6 (CTProductFloorPatternResource: aural materials first) or wall pattern (
         /// CTProductWallPatternResource): u32 count of material keys (none), swatch colours, u32, catalog group.
         /// </summary>
         public static byte[] CatalogPattern(bool floor, uint nameKey, short packId, ulong catalogGroup) => Bytes(w =>
@@ -105,7 +105,7 @@ namespace SampleGame
             w.Write(0u); w.Write((byte)1); w.Write(0xFF8899AAu); w.Write(0u); w.Write(catalogGroup);
         });
 
-        /// <summary>A one-colour DXT1 DDS image (009 DDSFile).</summary>
+        /// <summary>A one-colour DXT1 DDS image (DDSFile).</summary>
         public static byte[] Dds(int size, ushort rgb565) => Bytes(w =>
         {
             int blocks = size / 4 * (size / 4);
@@ -117,7 +117,7 @@ namespace SampleGame
             for (int i = 0; i < blocks; i++) { w.Write(rgb565); w.Write((ushort)0); w.Write(0u); }
         });
 
-        /// <summary>LDNB block (017 BlueprintArchitecture): 40-byte header, counts (i64), ids (u64 id, i32 index), offsets (24-bit BE), table data.</summary>
+        /// <summary>LDNB block (BlueprintArchitecture): 40-byte header, counts (i64), ids (u64 id, i32 index), offsets (24-bit BE), table data.</summary>
         public static byte[] Ldnb(params (ulong id, byte[] data)[] tables) => Bytes(w =>
         {
             int n = tables.Length, countsAt = 40, idsAt = countsAt + 8 * n, offsetsAt = idsAt + 12 * n, headerSize = offsetsAt + 3 * (n + 1);
@@ -132,7 +132,7 @@ namespace SampleGame
 
         public static byte[] Key(uint type, ulong instance) => Bytes(w => { w.Write(type); w.Write(0u); w.Write(instance); });
 
-        /// <summary>Room body v14 (017 RoomData/RoomArchitecture): empty unlock list, unk2, unk3, object list, flag 0, minimal architecture.</summary>
+        /// <summary>Room body v14 (RoomData/RoomArchitecture): empty unlock list, unk2, unk3, object list, flag 0, minimal architecture.</summary>
         public static byte[] RoomBody(byte[] objects) => Bytes(w =>
         {
             w.Write(14u); w.Write(0); w.Write(0u); w.Write(1f);
@@ -143,7 +143,7 @@ namespace SampleGame
     }
 
     /// <summary>
-    /// SimData ("DATA", 004 DataParser): header, table list, schemas with their columns, rows, a
+    /// SimData ("DATA", DataParser): header, table list, schemas with their columns, rows, a
     /// character table holding the strings, and the names. Offsets are relative to their own field.
     /// Cells: int (Int32), Loc (String8), string (String), Ref (TableReference), Vec (Vector),
     /// ResKey (ResourceKey).

@@ -1,6 +1,6 @@
 // The game's stand-in. The program reads a game install folder and the player's Documents folder,
 // which are not on this machine; this generator writes a small sample of both with the project's own
-// writers (016 PackageWriter, 010 ProtoFactory with 015's messages, 017 TrayImageUtility and
+// writers (PackageWriter, ProtoFactory with DRASANEX.Sims4's messages, TrayImageUtility and
 // BluePrintData.Save; Formats.cs holds the layouts that have readers but no writers).
 // Usage: SampleGame.exe <out>  ->  <out>/game (install folder) and <out>/docs (Documents folder).
 //        SampleGame.exe --index <out> <app folder>  ->  <app folder>/ContentIndex.txt (+ -lite), built from <out>/game.
@@ -42,7 +42,7 @@ namespace SampleGame
             ModChair = 0x5A3F00000000D001, ModChairModel = 0x5A3F00000000D0F1, ModWall = 0x5A3F00000000F001;
         // Tray items
         public const ulong HouseholdId = 0xA1001, Sim1 = 0xB2001, Sim2 = 0xB2002, LotId = 0xC3003, RoomId = 0xD4004, DamagedId = 0xE5005;
-        // Pack tuning (011 PackReader) and string keys
+        // Pack tuning (PackReader) and string keys
         const ulong PackTuning = 0x78E209CFD4410E5E;
         const uint BaseTitle = 0x5A000001, BaseFilter = 0x5A000002, EpTitle = 0x5A000011, EpFilter = 0x5A000012, EpDescription = 0x5A000013,
             HairTitle = 0x5A000101, ChairTitle = 0x5A000102, FloorTitle = 0x5A000103, JacketTitle = 0x5A000201;
@@ -114,7 +114,7 @@ namespace SampleGame
             {
                 [BaseTitle] = "The Sims 4", [BaseFilter] = "Base Game", [EpTitle] = "Sample Expansion", [EpFilter] = "Sample Expansion",
                 [EpDescription] = "The sample expansion pack", [HairTitle] = "Base Hair", [ChairTitle] = "Base Chair", [FloorTitle] = "Base Floor",
-                // keys 011 PackReader gives its extra entries (deluxe edition, rewards, guide)
+                // keys PackReader gives its extra entries (deluxe edition, rewards, guide)
                 [0x02E5130A] = "Deluxe Edition", [0xE1C1B99A] = "Rewards", [0x7AC44153] = "Guide", [0x6B4275FC] = "Guide content",
             })));
             string ep01 = Path.Combine(game, "EP01");
@@ -128,7 +128,7 @@ namespace SampleGame
         }
 
         /// <summary>
-        /// Pack tuning as 011 PackReader reads it: PACK_SPECIFIC_DATA (PackSpecificDataTuple rows with
+        /// Pack tuning as PackReader reads it: PACK_SPECIFIC_DATA (PackSpecificDataTuple rows with
         /// packId and a TunablePackDataTuple) and PACK_RELEASE_ORDER (pack ids).
         /// </summary>
         static byte[] PackTuningData()
@@ -169,7 +169,7 @@ namespace SampleGame
             Package(Path.Combine(mods, "UnusedDress.package"), (Casp, ModDress, Formats.CasPart("yfBody_UnusedDress", 0x5A3FC009, 0, 5, 0)));
         }
 
-        /// <summary>One DBPF package of uncompressed resources: group 0, and 0x006CA304 for the pack tuning SimData (011 PackReader).</summary>
+        /// <summary>One DBPF package of uncompressed resources: group 0, and 0x006CA304 for the pack tuning SimData (PackReader).</summary>
         static void Package(string path, params (uint type, ulong instance, byte[] data)[] resources)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
@@ -189,7 +189,7 @@ namespace SampleGame
         {
             Directory.CreateDirectory(tray);
             string Name(string type, ulong id, string ext) => Path.Combine(tray, $"0x{type}!0x{id:x16}.{ext}");
-            var created = (ulong)(new DateTime(2024, 5, 1, 12, 0, 0, DateTimeKind.Utc).Ticks / TimeSpan.TicksPerSecond + 60 * 60 * 24); // seconds, one day ahead (as 007 GetItemDatestamp reads it)
+            var created = (ulong)(new DateTime(2024, 5, 1, 12, 0, 0, DateTimeKind.Utc).Ticks / TimeSpan.TicksPerSecond + 60 * 60 * 24); // seconds, one day ahead (as GetItemDatestamp reads it)
 
             TraySimMetadata Sim(ulong id, string first, SimGender gender) => new TraySimMetadata { Id = id, FirstName = first, LastName = "Sample", Gender = gender, Age = SimAge.YoungAdult };
             WriteItem(Name("00000001", HouseholdId, "trayitem"), new TrayMetadata
@@ -220,7 +220,7 @@ namespace SampleGame
                 CreatorName = "SampleMaker", ItemTimestamp = created, MtxIds = new ulong[] { GameChair },
                 Metadata = new TrayMetadata.SpecificData { BpMetadata = new TrayBlueprintMetadata { VenueType = 28614, SizeX = 20, SizeZ = 15, NumBedrooms = 2, NumBathrooms = 1, NumThumbnails = 1 } }
             });
-            // Table00: build keys; Table05: (count, usage, key, 3, 0) as 017 BlueprintArchitecture reads them.
+            // Table00: build keys; Table05: (count, usage, key, 3, 0) as BlueprintArchitecture reads them.
             var t00 = BitConverter.GetBytes(1).Concat(Formats.Key(Wall, ModWall)).ToArray();
             var t05 = BitConverter.GetBytes(1).Concat(BitConverter.GetBytes(1)).Concat(Formats.Key(FloorPattern, GameFloor)).Concat(BitConverter.GetBytes(3)).Concat(BitConverter.GetBytes(0)).ToArray();
             var body = new MemoryStream();
@@ -238,7 +238,7 @@ namespace SampleGame
             Thumbnail(Name("00000002", RoomId, "rmi"), 256, 192, Color.MediumPurple);
             Thumbnail(Name("00000003", RoomId, "rmi"), 512, 384, Color.MediumPurple);
 
-            // A damaged item: no id and no item data; 017 repairs it from the file name and marks it broken.
+            // A damaged item: no id and no item data; Sims4.UserData repairs it from the file name and marks it broken.
             WriteItem(Name("00000002", DamagedId, "trayitem"), new TrayMetadata());
         }
 
@@ -247,10 +247,10 @@ namespace SampleGame
         static LotObjectList Objects(params ulong[] definitions) =>
             new LotObjectList { LotObjects = definitions.Select((d, i) => new LotObject { Id = (ulong)i + 1, ObjectDefGuid64 = d }).ToArray() };
 
-        /// <summary>u32 header, u32 size, message (017 TrayItem).</summary>
+        /// <summary>u32 header, u32 size, message (TrayItem).</summary>
         static void WriteItem(string path, TrayMetadata meta) => WriteContent(path, 0, Proto(meta));
 
-        /// <summary>u32 header, u32 size, body; a non-zero header means a Snappy-compressed body (017 TrayContentFile).</summary>
+        /// <summary>u32 header, u32 size, body; a non-zero header means a Snappy-compressed body (TrayContentFile).</summary>
         static void WriteContent(string path, uint header, byte[] body)
         {
             if (header != 0) body = Snappier.Snappy.CompressToArray(body);

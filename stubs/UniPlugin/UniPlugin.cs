@@ -1,5 +1,5 @@
 // Stand-in for the optional UniPlugin module (S4TI.UniPlugin.dll, an outside plug-in for sharing an item
-// on L'UniverSims; not in the repository, not served anywhere): only the members 012's UniPluginForm uses.
+// on L'UniverSims; not in the repository, not served anywhere): only the members the app's UniPluginForm uses.
 // CreateDoc writes an HTML summary of the item from its own metadata (name, type, creator, description,
 // the household's sims or the lot/room figures) for the {$content} of uniPlugin-6.html; labels reuse the
 // form's own French wording. The pack options (PacksDisplayMode/Size) need the game's pack data, which

@@ -17,7 +17,7 @@ using SeldaZa.Imaging;
 
 namespace Sims4TrayImporter.Dialogs
 {
-    // The tray image codec (017); Sims4TrayImporter.Utility would shadow it here.
+    // The tray image codec (Sims4.UserData); Sims4TrayImporter.Utility would shadow it here.
     using Utility = Sims4.UserData.Utility;
 
     /// <summary>

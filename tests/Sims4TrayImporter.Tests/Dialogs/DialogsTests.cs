@@ -28,7 +28,7 @@ namespace Sims4TrayImporter.Tests
     using SimData = DRASANEX.Sims4.Persistence.FileSerialization.SimData;
 
     /// <summary>
-    /// The dialogs of issues 16 and 17 (internal types of the app, reached by name) on a sample
+    /// The app's dialogs (internal types of the app, reached by name) on a sample
     /// game, with the loopback update server of stubs/UpdateServer standing in for the maker's site.
     /// </summary>
     [Collection("GameInstallation")]

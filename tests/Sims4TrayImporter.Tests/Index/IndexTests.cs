@@ -14,7 +14,7 @@ using static Sims4.GameInfo.GameInstallation;
 namespace Sims4TrayImporter.Tests
 {
     /// <summary>
-    /// Content index (011 MtxCatalog*) and "Can I run this?" (RequiredPacksForm2) on the sample game:
+    /// Content index (MtxCatalog*) and "Can I run this?" (RequiredPacksForm2) on the sample game:
     /// base hair 0xA101 in Data/Client, jacket 0xE101 in EP01 (pack id 3).
     /// </summary>
     [Collection("GameInstallation")]

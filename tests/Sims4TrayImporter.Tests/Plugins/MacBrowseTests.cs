@@ -8,7 +8,7 @@ using Xunit;
 namespace Sims4TrayImporter.Tests
 {
     /// <summary>
-    /// MacExtra.IOShell (001) Browse, run against the MonoMac stand-in, which keeps what the file viewer was last handed.
+    /// MacExtra.IOShell's Browse, run against the MonoMac stand-in, which keeps what the file viewer was last handed.
     /// </summary>
     public class MacBrowseTests
     {

@@ -30,7 +30,7 @@ namespace Sims4TrayImporter.Tests
         [ProtoMember(1, ValueTypes.Bytes, Kind = LabelKinds.Repeated)] public byte[][] Blobs { get; set; }
     }
 
-    // Like 008 CCModsItemList: a list property with no [ProtoMember] is numbered automatically.
+    // Like CCModsItemList: a list property with no [ProtoMember] is numbered automatically.
     public class ProtoTestStore : ProtoMessageBase<ProtoTestStore>
     {
         [ProtoMember(1, Kind = LabelKinds.Required)] public int Version { get; set; }
@@ -152,7 +152,7 @@ namespace Sims4TrayImporter.Tests
             var message = (ProtoTestOldMessage)((IProtoDeserializable)new ProtoTestOldMessage()).Deserialize(data);
             Assert.Equal("hi", message.Name);
 
-            // The isPrecise argument that 009 MtxCatalog passes.
+            // The isPrecise argument that MtxCatalog passes.
             var fields = new ProtoReader(new MemoryStream(data), isPrecise: true)
                 .ReadAllMessages(new ProtoFieldInfo(1, ValueTypes.String, LabelKinds.Optional, false, "Name"));
             Assert.Equal("hi", Assert.Single(fields).value);
