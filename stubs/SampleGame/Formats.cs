@@ -95,8 +95,8 @@ namespace SampleGame
         });
 
         /// <summary>
-        /// Floor pattern v6 (CTProductFloorPatternResource: aural materials first) or wall pattern (
-        /// CTProductWallPatternResource): u32 count of material keys (none), swatch colours, u32, catalog group.
+        /// Floor pattern v6 (CTProductFloorPatternResource: aural materials first) or wall pattern
+        /// (CTProductWallPatternResource): u32 count of material keys (none), swatch colours, u32, catalog group.
         /// </summary>
         public static byte[] CatalogPattern(bool floor, uint nameKey, short packId, ulong catalogGroup) => Bytes(w =>
         {
