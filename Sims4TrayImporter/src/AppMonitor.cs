@@ -124,20 +124,20 @@ namespace Sims4TrayImporter {
 		static void UnregisterInternal(List<int> processIds, params int[] oldProcessIds) {
 			if ((oldProcessIds == null) || (oldProcessIds.Length == 0))
 				return;
-			bool flag2 = false;
+			bool changed = false;
 			foreach (var i in oldProcessIds) {
 				if (processIds.Contains(i)) {
 					processIds.Remove(i);
-					flag2 = true;
+					changed = true;
 				}
 			}
 			if (processIds.Count > 10) {
 				while (processIds.Count > 10) {
 					processIds.RemoveAt(0);
 				}
-				flag2 = true;
+				changed = true;
 			}
-			if (flag2) {
+			if (changed) {
 				SaveState(processIds?.ToArray());
 			}
 		}

@@ -961,9 +961,9 @@ namespace Sims4TrayImporter
             {
                 return false;
             }
-            ulong num = BitConverter.ToUInt64(trayitem.Metadata.RemoteId, 0);
-            ulong num2 = BitConverter.ToUInt64(trayitem.Metadata.RemoteId, 8);
-            return num != 0 || num2 != 0;
+            ulong low = BitConverter.ToUInt64(trayitem.Metadata.RemoteId, 0);
+            ulong high = BitConverter.ToUInt64(trayitem.Metadata.RemoteId, 8);
+            return low != 0 || high != 0;
         }
     }
 }

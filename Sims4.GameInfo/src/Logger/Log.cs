@@ -55,16 +55,16 @@ namespace Sims4.GameInfo.Logger {
                 if (name != text) {
                     // Error sections use '*' rules and all others '='; each header line is 50
                     // characters wide.
-                    string text2 = new string((name == "Error") ? '*' : '=', 50);
+                    string rule = new string((name == "Error") ? '*' : '=', 50);
                     if (name != "Generic") {
-                        stringBuilder.Append(text2.Substring(0, 2));
+                        stringBuilder.Append(rule.Substring(0, 2));
                         stringBuilder.Append(" ").Append(name).Append(" ");
                         // For name "Disk": "== Disk " is 8 chars, then 50-(4+4)=42 more fill to
                         // 50; names over 46 characters make Substring throw.
-                        stringBuilder.Append(text2.Substring(4 + name.Length));
+                        stringBuilder.Append(rule.Substring(4 + name.Length));
                     }
                     else {
-                        stringBuilder.Append(text2);
+                        stringBuilder.Append(rule);
                     }
                     stringBuilder.AppendLine();
                 }
