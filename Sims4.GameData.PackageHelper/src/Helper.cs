@@ -205,48 +205,9 @@ namespace Sims4.GameData.PackageHelper
 
 					// With None or All every file is searched; otherwise a file is opened only if
 					// its name begins with a prefix whose flag is set.
-					switch (searchDefaultPath)
+					if (!MatchesDefaultPath(file, searchDefaultPath))
 					{
-						// Redundant, but included for completeness and legibility.
-						case SearchDefaultPath.None:
-						case SearchDefaultPath.All:
-							break;
-						default:
-							string fileNameNoExt = Path.GetFileNameWithoutExtension(file);
-
-							bool skip = false;
-
-							if ((searchDefaultPath & SearchDefaultPath.ClientDelta) != 0 && fileNameNoExt.StartsWith("ClientDelta", StringComparison.OrdinalIgnoreCase))
-							{
-								skip = true;
-							}
-							else if (!skip && (searchDefaultPath & SearchDefaultPath.ClientFull) != 0 && fileNameNoExt.StartsWith("ClientFull", StringComparison.OrdinalIgnoreCase))
-							{
-								skip = true;
-							}
-							else if (!skip && (searchDefaultPath & SearchDefaultPath.Strings) != 0 && fileNameNoExt.StartsWith("Strings", StringComparison.OrdinalIgnoreCase))
-							{
-								skip = true;
-							}
-							else if (!skip && (searchDefaultPath & SearchDefaultPath.Magalog) != 0 && fileNameNoExt.StartsWith("Magalog", StringComparison.OrdinalIgnoreCase))
-							{
-								skip = true;
-							}
-							else if (!skip && (searchDefaultPath & SearchDefaultPath.Thumbnails) != 0 && fileNameNoExt.StartsWith("Thumbnails", StringComparison.OrdinalIgnoreCase))
-							{
-								skip = true;
-							}
-							else if (!skip && (searchDefaultPath & SearchDefaultPath.UI) != 0 && fileNameNoExt.StartsWith("UI", StringComparison.OrdinalIgnoreCase))
-							{
-								skip = true;
-							}
-
-							// A file matching no selected prefix is passed over.
-							if (!skip)
-							{
-								continue;
-							}
-							break;
+						continue;
 					}
 					// Each package opened here and not kept as lastPP is left unclosed by this
 					// method.
