@@ -724,25 +724,14 @@ namespace Sims4.GameData
 							if (magic[1] != 0x01 && magic[1] != 0xda && magic[1] != 0x9c && magic[1] != 0x5e)
 								throw new InvalidDataException(invalidZLIBCompression);
 
+							var output = new MemoryStream((int)indexEntry.mnSizeDecompressed);
+							using (var dstream = new DeflateStream(input, CompressionMode.Decompress, true)) {
+								dstream.CopyTo(output);
+							}
+							output.Position = 0;
 							if (closeInput)
-							{
-								var output = new MemoryStream((int)indexEntry.mnSizeDecompressed);
-								using (var dstream = new DeflateStream(input, CompressionMode.Decompress, true)) {
-									dstream.CopyTo(output);
-								}
-								output.Position = 0;
 								input.Dispose();
-								return output;
-							}
-							else
-							{
-								var output = new MemoryStream((int)indexEntry.mnSizeDecompressed);
-								using (var dstream = new DeflateStream(input, CompressionMode.Decompress, true)) {
-									dstream.CopyTo(output);
-								}
-								output.Position = 0;
-								return output;
-							}
+							return output;
 						}
 						else
 						{
