@@ -41,14 +41,8 @@ namespace Sims4.UserData
         /// <returns></returns>
         public static Image ReadImage(String filename)
         {
-            using (FileStream fs = SafeFileAccess.OpenRead(filename, 4096, FileOptions.None))
-            {
-                int v;
-                MemoryStream ms = new MemoryStream();
-                fs.CopyTo(ms);
-                ms.Position = 0;
-                return ReadImage(ms, out v);
-            }
+            int v;
+            return ReadImage(filename, out v);
         }
         public static Image ReadImage(String filename, out int version)
         {
