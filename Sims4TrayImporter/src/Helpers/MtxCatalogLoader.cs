@@ -1057,11 +1057,9 @@ namespace Sims4TrayImporter.Helpers
                         {
                             // Here the later entry ji has the higher pack and wins, so mi is
                             // removed. Decrementing i makes the outer loop land on the item that
-                            // shifted into slot i. Decrementing j compensates for that shift in
-                            // the inner loop too. The inner loop then ends, and the outer loop
+                            // shifted into slot i. The inner loop then ends, and the outer loop
                             // resumes with the new mi, so the surviving ji is compared again.
                             mic.Items.RemoveAt(i--);
-                            j--;
                             break;
                         }
                     }

@@ -97,7 +97,7 @@ namespace Sims4.GameData.Component.Keys
 
         public override bool Equals(object obj)
         {
-            if (obj == null || !(obj is ResourceKeyInstanceFirst)) return false;
+            if (!(obj is ResourceKeyInstanceFirst)) return false;
             var rk = (ResourceKeyInstanceFirst)obj;
             return rk.mType == mType && rk.mInstance == mInstance && rk.mGroup == mGroup;
         }
