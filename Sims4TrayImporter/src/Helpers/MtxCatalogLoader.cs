@@ -1049,8 +1049,9 @@ namespace Sims4TrayImporter.Helpers
                             mic.Items.RemoveAt(j--);
                             if (mi.PackId == ji.PackId)
                             {
-                                // re-check with new item.ObjectKeys
+                                // re-check with new item.ObjectKeys, from the start of the inner loop
                                 i--;
+                                break;
                             }
                         }
                         else
