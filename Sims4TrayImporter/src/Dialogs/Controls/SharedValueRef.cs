@@ -23,8 +23,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
         {
             get
             {
-                // The shared array is read only while the per-row array is null; a null entry in a
-                // present per-row array yields null here.
+                // A null per-row array, or a null entry in it, falls back to the shared array.
                 return _values?[index] ?? _sharedValues?[index];
             }
 
