@@ -209,8 +209,7 @@ namespace Sims4.GameData.PackageHelper
 					{
 						continue;
 					}
-					// Each package opened here and not kept as lastPP is left unclosed by this
-					// method.
+					// Open with false reads the index and closes the file again.
 					Package pp = Package.Open(file, false);
 
 					Package.IndexEntry? hit = pp.Find(resourceType, resourceGroup, resourceId, false);
