@@ -3255,8 +3255,7 @@ namespace FindPackage
                         }
                         else
                         {
-                            if (matched != 0) { matched = 0; }
-                            if (tempBuffer[i] == buffer[0]) { matched = 1; }
+                            matched = FallBack(buffer, matched - 1, tempBuffer[i]);
                         }
                     }
 
@@ -3282,8 +3281,7 @@ namespace FindPackage
                     }
                     else
                     {
-                        if (matched != 0) { matched = 0; }
-                        if (tempBuffer[i] == buffer[0]) { matched = 1; }
+                        matched = FallBack(buffer, matched - 1, tempBuffer[i]);
                     }
                 }
 
@@ -3297,6 +3295,22 @@ namespace FindPackage
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// The length of the longest tail of buffer[0..matched-1] followed by current that is also
+        /// a prefix of buffer, so a mismatch resumes from the longest partial match.
+        /// </summary>
+        private static int FallBack(byte[] buffer, int matched, byte current)
+        {
+            for (int k = matched; k > 0; k--)
+            {
+                int j = 0;
+                while (j < k - 1 && buffer[j] == buffer[matched - k + 1 + j]) { j++; }
+                if (j == k - 1 && buffer[k - 1] == current) { return k; }
+            }
+
+            return 0;
         }
         #endregion
 

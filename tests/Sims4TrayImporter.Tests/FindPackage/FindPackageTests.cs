@@ -109,6 +109,23 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void HexBoxFindResumesFromARepeatedPrefix()
+        {
+            var type = typeof(GUIPlugin).Assembly.GetType("FindPackage.HexBox");
+            using (var hexBox = (Control)Activator.CreateInstance(type))
+            {
+                type.GetMethod("Load", new[] { typeof(byte[]) }).Invoke(hexBox, new object[] { new byte[] { 0x41, 0x41, 0x41, 0x42 } });
+                var find = type.GetMethod("Find", new[] { typeof(byte[]), typeof(int), typeof(int), typeof(GUIPlugin).Assembly.GetType("FindPackage.HexBoxFinds") });
+                foreach (var options in new[] { 4, 0 }) // SingleInstance, then all matches
+                {
+                    var result = find.Invoke(hexBox, new[] { new byte[] { 0x41, 0x41, 0x42 }, 0, 4, Enum.ToObject(find.GetParameters()[3].ParameterType, options) });
+                    Assert.NotNull(result);
+                    Assert.Equal(1, ((System.Collections.IEnumerable)result.GetType().GetProperty("Result").GetValue(result)).Cast<object>().Select(f => (int)f.GetType().GetProperty("Start").GetValue(f)).Single());
+                }
+            }
+        }
+
+        [Fact]
         public void CopyKeyAndPasteKeyInBothFormats()
         {
             WithWindow(form =>
