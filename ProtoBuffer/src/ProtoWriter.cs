@@ -556,6 +556,10 @@ namespace ProtoBuffer.Serialization
                             {
                                 writer.Write((double)field.value);
                             }
+                            else if (field.value is byte[])
+                            {
+                                writer.Write(field.value as byte[]);
+                            }
                             else
                             {
                                 throw new NotSupportedException();
@@ -592,6 +596,10 @@ namespace ProtoBuffer.Serialization
                             else if (field.value is float)
                             {
                                 writer.Write((float)field.value);
+                            }
+                            else if (field.value is byte[])
+                            {
+                                writer.Write(field.value as byte[]);
                             }
                             else
                             {

@@ -144,6 +144,14 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void UndeclaredFixed32AndFixed64FieldsWriteBack()
+        {
+            // Field 1 is the declared name; fields 7 (fixed32) and 8 (fixed64) are kept as raw bytes.
+            byte[] data = { 0x0A, 0x01, (byte)'x', 0x3D, 1, 2, 3, 4, 0x41, 1, 2, 3, 4, 5, 6, 7, 8 };
+            Assert.Equal(data, Write(ProtoFactory.CreateMessage<ProtoTestSim>(data)));
+        }
+
+        [Fact]
         public void OlderApiEntryPoints()
         {
             byte[] data = { 0x0A, 0x02, (byte)'h', (byte)'i' };
