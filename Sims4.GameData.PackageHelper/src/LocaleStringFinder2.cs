@@ -81,7 +81,7 @@ namespace Sims4.GameData.PackageHelper
                             {
                                 // Only the first string table in each package is read. If Find
                                 // returns null, stbl.Value throws, and the catch skips that file.
-                                var stbl = package.Find(0x220557DA, null, null);
+                                var stbl = package.Find(FileTypes.STBL, null, null);
                                 var stringTable = StringTable.Open(package.GetResource(stbl.Value));
                                 // The first table found becomes the cache itself. Later tables are
                                 // merged into it key by key.
@@ -232,7 +232,7 @@ namespace Sims4.GameData.PackageHelper
                     // The package is disposed once this file has been searched.
                     using var package = Package.Open(file);
                     var entries =
-                        package.FindAll(0x220557DA, null, null)
+                        package.FindAll(FileTypes.STBL, null, null)
                             .OrderBy(k => k.mGroup)
                             .ToList();
                     if (entries != null && entries.Count > 0)

@@ -170,7 +170,7 @@ namespace Sims4.GameData.PackageHelper //Maintain backward compatibility
 			{
 				var ppfiles = ResourceFinder3.GetPackageFiles(GameDirectories.Common | GameDirectories.Deltas | GameDirectories.Packs, SearchOption.TopDirectoryOnly, "Strings_???_??.package");
 				LocaleName locale_global = (LocaleName)GetLocaleCode(GetGameLocale());
-				foreach (var sri in ResourceFinder3.Default.FindAll(ppfiles, 0x220557DA))
+				foreach (var sri in ResourceFinder3.Default.FindAll(ppfiles, FileTypes.STBL))
 				{
 					// The locale code is the top byte of the low 32 bits of the instance. For
 					// example, 0x08123456 gives (0x08123456 & 0xFF000000) >> 24 = 8, which is
@@ -319,7 +319,7 @@ namespace Sims4.GameData.PackageHelper //Maintain backward compatibility
 				// three locales.
 				var locale_stbl = (LocaleName)GetLocaleCode(GetGameLocale());
 				var ppfiles = ResourceFinder3.GetPackageFiles(GameDirectories.UserMods, SearchOption.AllDirectories, "*.package");
-				foreach (var sri in ResourceFinder3.Default.FindAll(ppfiles, 0x220557DA))
+				foreach (var sri in ResourceFinder3.Default.FindAll(ppfiles, FileTypes.STBL))
 				{
 					var rif = (LocaleName)(int)((sri.Entry.mInstanceEx & 0xFF000000) >> 24);
 					if (rif == locale || rif == locale_stbl || rif == LocaleName.English)
@@ -406,7 +406,7 @@ namespace Sims4.GameData.PackageHelper //Maintain backward compatibility
 			{
 				var locale_stbl = (LocaleName)GetLocaleCode(GetGameLocale());
 				var ppfiles = ResourceFinder3.GetPackageFiles(GameDirectories.UserMods, SearchOption.AllDirectories, "*.package");
-				foreach (var sri in ResourceFinder3.Default.FindAll(ppfiles, 0x220557DA))
+				foreach (var sri in ResourceFinder3.Default.FindAll(ppfiles, FileTypes.STBL))
 				{
 					var rif = (LocaleName)(int)((sri.Entry.mInstanceEx & 0xFF000000) >> 24);
 					if (rif == locale || rif == locale_stbl || rif == LocaleName.English)
@@ -470,7 +470,7 @@ namespace Sims4.GameData.PackageHelper //Maintain backward compatibility
 					var pkg = Package.Open(male);
 					// Tables are ordered by group, so the lowest group is tried first within each
 					// package.
-					var stbls = pkg.FindAll(0x220557DA).OrderBy(k => k.mGroup).ToList();
+					var stbls = pkg.FindAll(FileTypes.STBL).OrderBy(k => k.mGroup).ToList();
 					if (stbls != null && stbls.Count > 0)
 					{
 						// Locales are tried in order: the requested locale, then English (code 0),

@@ -648,7 +648,7 @@ namespace Sims4.GameData.PackageHelper
             if (localeStrings == null)
             {
                 var package = Package.Open(localestringspath);
-                var entry = package.Find(0x220557DA, null, null);
+                var entry = package.Find(FileTypes.STBL, null, null);
                 var s = StringTable.Open(package.GetResource(entry.Value));
                 this.localeStrings = s.Entries;
 
@@ -685,7 +685,7 @@ namespace Sims4.GameData.PackageHelper
                             // cache
 
                             var package = Package.Open(Path.Combine(foldera, filename));
-                            var entry = package.Find(0x220557DA, null, null);
+                            var entry = package.Find(FileTypes.STBL, null, null);
                             var s = StringTable.Open(package.GetResource(entry.Value));
 
                             this.cachedDeltaLocales[path3] = deltaStrings = s.Entries;
