@@ -562,7 +562,7 @@ namespace Sims4TrayImporter.CCTracking
                     {
                         switch (item.Key.Type)
                         {
-                            case 55242443u: // outfit or genetic parts
+                            case Sims4.GameData.PackageHelper.FileTypes.CASPART: // outfit or genetic parts
                                 if (sim.OutfitPartIds.Contains(item.Key.Instance) ||
                                     sim.GeneticPartIds.Contains(item.Key.Instance))
                                 {
@@ -571,7 +571,7 @@ namespace Sims4TrayImporter.CCTracking
                                 }
                                 break;
 
-                            case 55867754u: // skin tones
+                            case Sims4.GameData.PackageHelper.FileTypes.SKINTONE: // skin tones
                                 if (sim.SkinToneIds.Contains(item.Key.Instance))
                                 {
                                     resultRefs.Add(item);
@@ -579,7 +579,7 @@ namespace Sims4TrayImporter.CCTracking
                                 }
                                 break;
 
-                            case 1415235194u: // aspiration and traits
+                            case Sims4.GameData.PackageHelper.FileTypes.TRAIT_DATA: // aspiration and traits
                                 if (sim.PrimaryAspiration == item.Key.Instance || sim.TraitIds.Contains(item.Key.Instance))
                                 {
                                     resultRefs.Add(item);
@@ -587,7 +587,7 @@ namespace Sims4TrayImporter.CCTracking
                                 }
                                 break;
 
-                            case 2635774068u: // sculpts
+                            case Sims4.GameData.PackageHelper.FileTypes.SCULPT: // sculpts
                                 if (sim.Sculpts.Contains(item.Key.Instance))
                                 {
                                     resultRefs.Add(item);
@@ -595,7 +595,7 @@ namespace Sims4TrayImporter.CCTracking
                                 }
                                 break;
 
-                            case 3321263678u: // face and body modifiers
+                            case Sims4.GameData.PackageHelper.FileTypes.SLIDERMODIFIER: // face and body modifiers
                                 if (sim.Modifiers.Contains(item.Key.Instance))
                                 {
                                     resultRefs.Add(item);

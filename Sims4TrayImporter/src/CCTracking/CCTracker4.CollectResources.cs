@@ -275,7 +275,7 @@ namespace Sims4TrayImporter.CCTracking
                                 // the ID as instance, matching the type filter used on the object
                                 // list below.
                                 var objKeys = archModel.objectIDList.Indices.Select((k) => { return k.Id; })
-                                    .Select((k) => { return new ResourceKey(0x319E4F1Du, 0, k); });
+                                    .Select((k) => { return new ResourceKey(Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG, 0, k); });
                                 installKeys.AddRange(objKeys);
                             }
                         }
@@ -293,7 +293,7 @@ namespace Sims4TrayImporter.CCTracking
                     // the architecture.
                     HashSet<ResourceKey> sortedKeys = new HashSet<ResourceKey>(installKeys);
                     sortedKeys.Remove(ResourceKey.Empty);
-                    if (object_list != null) { object_list.RemoveWhere((k) => { return null != sortedKeys.FirstOrDefault((k1) => { return k1.Type == 0x319E4F1Du && k1.Instance == k; }); }); }
+                    if (object_list != null) { object_list.RemoveWhere((k) => { return null != sortedKeys.FirstOrDefault((k1) => { return k1.Type == Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG && k1.Instance == k; }); }); }
                     if (!cancellationToken.IsCancellationRequested)
                     {
                         //add mannequins

@@ -157,22 +157,22 @@ namespace Sims4TrayImporter.CCTracking
                             // placeholder key has the same shape as a real match of that kind.
                             // Aspirations, sim traits and lot traits share one type and differ
                             // only by group.
-                            AddOrphans(cas_refs, searchList.CASParts, matchedCas.Keys, 0x034AEECB, 0x00000000);
+                            AddOrphans(cas_refs, searchList.CASParts, matchedCas.Keys, FileTypes.CASPART, 0x00000000);
                         }
 
                         if (hasSKN)
                         {
-                            AddOrphans(cas_refs, searchList.SkinTones, matchedSkn.Keys, 0x0354796A, 0x00000000);
+                            AddOrphans(cas_refs, searchList.SkinTones, matchedSkn.Keys, FileTypes.SKINTONE, 0x00000000);
                         }
 
                         if (hasASP)
                         {
-                            AddOrphans(cas_refs, searchList.SimAspirations, matchedAsp.Keys, 0x545AC67A, 0x0020FC6D);
+                            AddOrphans(cas_refs, searchList.SimAspirations, matchedAsp.Keys, FileTypes.TRAIT_DATA, FileGroups.SimAspiration);
                         }
 
                         if (hasTRT)
                         {
-                            AddOrphans(cas_refs, searchList.SimTraits, matchedTrt.Keys, 0x545AC67A, 0x005FDD0C);
+                            AddOrphans(cas_refs, searchList.SimTraits, matchedTrt.Keys, FileTypes.TRAIT_DATA, FileGroups.SimTrait);
                         }
                     }
 
@@ -195,7 +195,7 @@ namespace Sims4TrayImporter.CCTracking
                         // add dummy items
                         if (hasOBJ)
                         {
-                            AddOrphans(obj_refs, searchList.Objects, matchedObj.Keys, 0x319E4F1D, 0x00000000);
+                            AddOrphans(obj_refs, searchList.Objects, matchedObj.Keys, FileTypes.OBJCATALOG, 0x00000000);
                         }
 
                         if (hasKEY)
@@ -207,7 +207,7 @@ namespace Sims4TrayImporter.CCTracking
 
                         if (hasLOTTRT)
                         {
-                            AddOrphans(obj_refs, searchList.LotTraits, matchedLotTrt.Keys, 0x545AC67A, 0x001D87A5);
+                            AddOrphans(obj_refs, searchList.LotTraits, matchedLotTrt.Keys, FileTypes.TRAIT_DATA, FileGroups.LotTrait);
                         }
                     }
 
@@ -304,11 +304,11 @@ namespace Sims4TrayImporter.CCTracking
                         case CommonFileTypes.DATA:
                             // Aspirations, sim traits and lot traits share the type and differ by group.
                             if (hasASP)
-                                CollectMatchesParallel((uint)CommonFileTypes.DATA, 0x0020FC6Du, searchList.SimAspirations, typeCache.Value, source, cas_keyrefs, matchedAsp, syncobj);
+                                CollectMatchesParallel((uint)CommonFileTypes.DATA, FileGroups.SimAspiration, searchList.SimAspirations, typeCache.Value, source, cas_keyrefs, matchedAsp, syncobj);
                             if (hasTRT)
-                                CollectMatchesParallel((uint)CommonFileTypes.DATA, 0x005FDD0Cu, searchList.SimTraits, typeCache.Value, source, cas_keyrefs, matchedTrt, syncobj);
+                                CollectMatchesParallel((uint)CommonFileTypes.DATA, FileGroups.SimTrait, searchList.SimTraits, typeCache.Value, source, cas_keyrefs, matchedTrt, syncobj);
                             if (hasLOTTRT)
-                                CollectMatchesParallel((uint)CommonFileTypes.DATA, 0x001D87A5u, searchList.LotTraits, typeCache.Value, source, obj_keyrefs, matchedLotTrt, syncobj);
+                                CollectMatchesParallel((uint)CommonFileTypes.DATA, FileGroups.LotTrait, searchList.LotTraits, typeCache.Value, source, obj_keyrefs, matchedLotTrt, syncobj);
                             break;
                         case CommonFileTypes.SCPT:
                             if (hasPreset)

@@ -112,18 +112,18 @@ namespace Sims4TrayImporter.CCTracking
 											// The same trait type holds aspirations, sim traits
 											// and lot traits; each is told apart by its own group
 											// value passed here.
-											CollectMatches((uint)CommonFileTypes.DATA, 2161773u, searchList.SimAspirations, typeCache.Value, source, presentResult, hitAspirations);
+											CollectMatches((uint)CommonFileTypes.DATA, FileGroups.SimAspiration, searchList.SimAspirations, typeCache.Value, source, presentResult, hitAspirations);
 										}
 										if (matchTraits)
 										{
-											CollectMatches((uint)CommonFileTypes.DATA, 6282508u, searchList.SimTraits, typeCache.Value, source, presentResult, hitTraits);
+											CollectMatches((uint)CommonFileTypes.DATA, FileGroups.SimTrait, searchList.SimTraits, typeCache.Value, source, presentResult, hitTraits);
 										}
 										if (matchLotTraits)
 										{
 											// Lot traits go to presentList with objects and keys,
 											// not to presentResult, so they are reported in the
 											// second block.
-											CollectMatches((uint)CommonFileTypes.DATA, 1935269u, searchList.LotTraits, typeCache.Value, source, presentList, hitLotTraits);
+											CollectMatches((uint)CommonFileTypes.DATA, FileGroups.LotTrait, searchList.LotTraits, typeCache.Value, source, presentList, hitLotTraits);
 										}
 										break;
 									case CommonFileTypes.SCPT:
@@ -223,11 +223,11 @@ namespace Sims4TrayImporter.CCTracking
 						}
 						if (matchAspirations)
 						{
-							AddOrphans(presentResult, searchList.SimAspirations, hitAspirations, (uint)CommonFileTypes.DATA, 2161773u);
+							AddOrphans(presentResult, searchList.SimAspirations, hitAspirations, (uint)CommonFileTypes.DATA, FileGroups.SimAspiration);
 						}
 						if (matchTraits)
 						{
-							AddOrphans(presentResult, searchList.SimTraits, hitTraits, (uint)CommonFileTypes.DATA, 6282508u);
+							AddOrphans(presentResult, searchList.SimTraits, hitTraits, (uint)CommonFileTypes.DATA, FileGroups.SimTrait);
 						}
 					}
 					if (presentResult.Count > 0)
@@ -245,7 +245,7 @@ namespace Sims4TrayImporter.CCTracking
 					{
 						if (matchObjects)
 						{
-							AddOrphans(presentList, searchList.Objects, hitObjs, 832458525u, 0u);
+							AddOrphans(presentList, searchList.Objects, hitObjs, FileTypes.OBJCATALOG, 0u);
 						}
 						if (matchKeys)
 						{
@@ -253,7 +253,7 @@ namespace Sims4TrayImporter.CCTracking
 						}
 						if (matchLotTraits)
 						{
-							AddOrphans(presentList, searchList.LotTraits, hitLotTraits, (uint)CommonFileTypes.DATA, 1935269u);
+							AddOrphans(presentList, searchList.LotTraits, hitLotTraits, (uint)CommonFileTypes.DATA, FileGroups.LotTrait);
 						}
 					}
 					if (presentList.Count > 0)

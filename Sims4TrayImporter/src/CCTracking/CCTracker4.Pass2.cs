@@ -86,14 +86,14 @@ namespace Sims4TrayImporter.CCTracking
                     {
                         switch (key.Type)
                         {
-                            case 0x034AEECB:
-                            case 0x0354796A:
+                            case FileTypes.CASPART:
+                            case FileTypes.SKINTONE:
                             case 0x0418FE2A:
                             case 0x07936CE0:
                             case 0x1C1CF1F7:
                             case 0x1D6DF1CF:
                             case 0x2FAE983E:
-                            case 0x319E4F1D:
+                            case FileTypes.OBJCATALOG:
                             case 0x3F0C529A:
                             case 0x84C23219:
                             case 0x9151E6BC:
@@ -289,7 +289,7 @@ namespace Sims4TrayImporter.CCTracking
                             DRASANEX.Sims4.Network.ResourceKeys.ResourceKey key = resourceKeyRef.Key;
                             switch (key.Type)
                             {
-                                case 0x034AEECB:
+                                case FileTypes.CASPART:
                                     #region PartData File
                                     try
                                     {
@@ -311,7 +311,7 @@ namespace Sims4TrayImporter.CCTracking
                                     #endregion
                                     break;
 
-                                case 0x0354796A:
+                                case FileTypes.SKINTONE:
                                     #region Skintone File
                                     try
                                     {
@@ -341,8 +341,8 @@ namespace Sims4TrayImporter.CCTracking
                                     #endregion
                                     break;
 
-                                case 0x9D1AB874:
-                                case 0xC5F6763E:
+                                case FileTypes.SCULPT:
+                                case FileTypes.SLIDERMODIFIER:
                                     #region CASPreset File
                                     try
                                     {
@@ -351,7 +351,7 @@ namespace Sims4TrayImporter.CCTracking
                                         // entries with compression type 0xFFE0. Only the first
                                         // preset that contains a sculpt or modifier with the key's
                                         // instance is linked, because the break stops the search.
-                                        foreach (Sims4.GameData.Package.IndexEntry entry in package.Entries.Where(k => k.mType == 0xEAA32ADD && k.mnCompressionType != Sims4.GameData.Package.CompressionType.DeletedRecord))
+                                        foreach (Sims4.GameData.Package.IndexEntry entry in package.Entries.Where(k => k.mType == FileTypes.CASPRESET && k.mnCompressionType != Sims4.GameData.Package.CompressionType.DeletedRecord))
                                         {
                                             using (Stream caspresetStream = package.OpenResource(entry, false))
                                             {
@@ -359,7 +359,7 @@ namespace Sims4TrayImporter.CCTracking
                                                 // Type 0x9D1AB874 is matched against sculpts and the
                                                 // other type against modifiers. A null array counts
                                                 // as no match.
-                                                if (key.Type == 0x9D1AB874
+                                                if (key.Type == FileTypes.SCULPT
                                                     ? Array.FindIndex(casPreset.Sculpts ?? Array.Empty<CASPreset.Sculpt>(), k => k.Instance == key.Instance) != -1
                                                     : Array.FindIndex(casPreset.Modifiers ?? Array.Empty<CASPreset.Modifier>(), k => k.Instance == key.Instance) != -1)
                                                 {
@@ -380,7 +380,7 @@ namespace Sims4TrayImporter.CCTracking
                                     #endregion
                                     break;
 
-                                case 0x319E4F1D:
+                                case FileTypes.OBJCATALOG:
                                 case 0xC0DB5AE7:
                                     #region Object Definition
                                     try
@@ -398,7 +398,7 @@ namespace Sims4TrayImporter.CCTracking
                                                 HashSet<ResourceKeyInstanceFirst> references = new HashSet<ResourceKeyInstanceFirst>(new ObjectDef(objectDefinitionStream).Properties.ResourceKeys.Select(k => k.Value).Where(k => !k.IsEmpty));
                                                 Pass2AddReferences(resourceKeyRef, references, sortedTypes, deepScanList);
                                             }
-                                            else if (key.Type == 0x319E4F1D)
+                                            else if (key.Type == FileTypes.OBJCATALOG)
                                                 pass3Extra.Add(new ResourceKeyRef(0xC0DB5AE7, key.Group, key.Instance, null, resourceKeyRef));
                                         }
                                     }

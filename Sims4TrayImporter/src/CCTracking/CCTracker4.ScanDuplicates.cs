@@ -160,7 +160,7 @@ namespace Sims4TrayImporter.CCTracking
                     foreach (var resourceKey in indices)
                     {
                         // SimData and tuning resources are matched by instance only
-                        if (resourceKey.Type == 0x545AC67A || resourceKey.Type == 0x03B33DDF)
+                        if (resourceKey.Type == FileTypes.SIM_DATA || resourceKey.Type == FileTypes.ITUN)
                         {
                             // An instance was seen in an earlier mod file. The first repeat
                             // creates one master entry under the master's full key, and later
@@ -293,11 +293,11 @@ namespace Sims4TrayImporter.CCTracking
                     // iterate package entries
                     foreach (var resourceKey in indices)
                     {
-                        if (resourceKey.Type == 0x545AC67A || resourceKey.Type == 0x03B33DDF)    // SimData or tuning
+                        if (resourceKey.Type == FileTypes.SIM_DATA || resourceKey.Type == FileTypes.ITUN)    // SimData or tuning
                         {
                             // Instance matching applies when either SimData or tuning occurred
                             // among the mods.
-                            if (resourceTypesInGameFiles.Contains(0x545AC67A) || resourceTypesInGameFiles.Contains(0x03B33DDF))
+                            if (resourceTypesInGameFiles.Contains(FileTypes.SIM_DATA) || resourceTypesInGameFiles.Contains(FileTypes.ITUN))
                             {
                                 // mapGameGuids2 records only the first game file per instance.
                                 // Later game files with the same instance are ignored.
@@ -439,9 +439,9 @@ namespace Sims4TrayImporter.CCTracking
 
         private Func<IndexEntry, bool> IsCommonEntryFunc = IsCommonEntry;
 
-        private readonly uint[] OverlayTextureTypes = new uint[] { 0xB6C8B6A0, 0x3453CF95 };
-        private readonly uint[] MaterialTextureTypes = new uint[] { 0x3453CF95, 0x2BC04EDF };
-        private readonly uint[] BumpMapTextureTypes = new uint[] { 0x3453CF95 };
+        private readonly uint[] OverlayTextureTypes = new uint[] { 0xB6C8B6A0, FileTypes.IMG_RLE2 };
+        private readonly uint[] MaterialTextureTypes = new uint[] { FileTypes.IMG_RLE2, 0x2BC04EDF };
+        private readonly uint[] BumpMapTextureTypes = new uint[] { FileTypes.IMG_RLE2 };
 
         public CCTracker4(bool includeOriginals = false, bool includeOrphans = false) : base()
         {

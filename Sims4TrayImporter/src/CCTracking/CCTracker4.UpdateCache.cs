@@ -481,14 +481,14 @@ namespace Sims4TrayImporter.CCTracking
 
             switch ((uint)entry.mType)
             {
-                case 0x034AEECB:
-                case 0x0354796A:
+                case FileTypes.CASPART:
+                case FileTypes.SKINTONE:
                 case 0x0418FE2A:
                 case 0x07936CE0:
                 case 0x1C1CF1F7:
                 case 0x1D6DF1CF:
                 case 0x2FAE983E:
-                case 0x319E4F1D:
+                case FileTypes.OBJCATALOG:
                 case 0x3F0C529A:
                 case 0x84C23219:
                 case 0x9151E6BC:
@@ -510,12 +510,12 @@ namespace Sims4TrayImporter.CCTracking
                 case 0xFE33068E:
                 case 0xFF56010C:
                     return true;
-                case 0x545AC67A:
+                case FileTypes.TRAIT_DATA:
                     switch (entry.mGroup)
                     {
-                        case 0x0020FC6D:
-                        case 0x005FDD0C:
-                        case 0x001D87A5:
+                        case FileGroups.SimAspiration:
+                        case FileGroups.SimTrait:
+                        case FileGroups.LotTrait:
                             return true;
                     }
                     return false;

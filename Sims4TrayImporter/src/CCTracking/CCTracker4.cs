@@ -322,35 +322,35 @@ namespace Sims4TrayImporter.CCTracking
                                 var deferTypeTest = false;
                                 switch (item.Key.Type)
                                 {
-                                    case 0x034AEECB:
+                                    case Sims4.GameData.PackageHelper.FileTypes.CASPART:
                                         columnCollections[0] = trayItemCollections[i].CASParts;
                                         break;
-                                    case 0x0354796A:
+                                    case Sims4.GameData.PackageHelper.FileTypes.SKINTONE:
                                         columnCollections[0] = trayItemCollections[i].SkinTones;
                                         break;
                                     // This type is checked against three lists, each tied to its
                                     // own group id, so one instance value can mean different
                                     // things by group.
-                                    case 0x545AC67A:
+                                    case Sims4.GameData.PackageHelper.FileTypes.TRAIT_DATA:
                                         columnCollections[0] = trayItemCollections[i].SimAspirations;
                                         columnCollections[1] = trayItemCollections[i].SimTraits;
                                         columnCollections[2] = trayItemCollections[i].LotTraits;
-                                        columnIds[0] = 2161773;
-                                        columnIds[1] = 6282508;
-                                        columnIds[2] = 1935269;
+                                        columnIds[0] = Sims4.GameData.PackageHelper.FileGroups.SimAspiration;
+                                        columnIds[1] = Sims4.GameData.PackageHelper.FileGroups.SimTrait;
+                                        columnIds[2] = Sims4.GameData.PackageHelper.FileGroups.LotTrait;
                                         targetColumnsCount = 3;
                                         break;
-                                    case 0x9D1AB874:
+                                    case Sims4.GameData.PackageHelper.FileTypes.SCULPT:
                                         columnCollections[0] = trayItemCollections[i].CASPresets;
                                         break;
                                     // Face and body slider lists both apply here, with group ids
                                     // left at 0, so either list matches regardless of group.
-                                    case 0xC5F6763E:
+                                    case Sims4.GameData.PackageHelper.FileTypes.SLIDERMODIFIER:
                                         columnCollections[0] = trayItemCollections[i].FaceSliders;
                                         columnCollections[1] = trayItemCollections[i].BodySliders;
                                         targetColumnsCount = 2;
                                         break;
-                                    case 0x319E4F1D:
+                                    case Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG:
                                         columnCollections[0] = trayItemCollections[i].Objects;
                                         break;
                                     // Other types are matched by their whole resource key instead

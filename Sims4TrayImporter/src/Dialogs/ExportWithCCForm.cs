@@ -594,15 +594,15 @@ namespace Sims4TrayImporter.Dialogs {
 					bool check = ShouldCheckItem(keyRef, duplicateKeys);
 					string typeStr;
 					switch (keyRef.Key.Type) {
-						case 0x034AEECB: {
+						case Sims4.GameData.PackageHelper.FileTypes.CASPART: {
 								typeStr = "CAS";
 								break;
 							}
-						case 0x319E4F1D: {
+						case Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG: {
 								typeStr = "OBJ";
 								break;
 							}
-						case 0x545AC67A: {
+						case Sims4.GameData.PackageHelper.FileTypes.TRAIT_DATA: {
 								typeStr = "TRAIT_DATA";
 								break;
 							}
@@ -618,13 +618,13 @@ namespace Sims4TrayImporter.Dialogs {
 					if (typeStr == "INVALID") {
 						typeStr = " ??? ";
 					}
-					if (keyRef.Key.Type == 0x034AEECB && bodyTypes != null && bodyTypes.TryGetValue(keyRef.Key.Instance, out var bodyType)) {
+					if (keyRef.Key.Type == Sims4.GameData.PackageHelper.FileTypes.CASPART && bodyTypes != null && bodyTypes.TryGetValue(keyRef.Key.Instance, out var bodyType)) {
 						typeStr += "/" + ((Sims4.GameData.Enums.BodyType)bodyType).ToString().Replace("_", "");
 					}
 
 					lvi = new ListViewItem(new[] {
 								filename,
-								keyRef.Key.Type == 0x034AEECB || keyRef.Key.Type == 0x319E4F1D ? typeStr : string.Format("{0} (0x{1:X8})", typeStr, keyRef.Key.Type).Trim(),
+								keyRef.Key.Type == Sims4.GameData.PackageHelper.FileTypes.CASPART || keyRef.Key.Type == Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG ? typeStr : string.Format("{0} (0x{1:X8})", typeStr, keyRef.Key.Type).Trim(),
 								!string.IsNullOrWhiteSpace(filedir) ? string.Format("{0} ({1})", Path.GetFileName(filedir), Path.GetDirectoryName(filedir)) : "",
 								filesize
 							}, lvGroup) {
@@ -701,15 +701,15 @@ namespace Sims4TrayImporter.Dialogs {
 
 				string typeStr;
 				switch (keyRef.Key.Type) {
-					case 0x034AEECB: {
+					case Sims4.GameData.PackageHelper.FileTypes.CASPART: {
 							typeStr = "CAS";
 							break;
 						}
-					case 0x319E4F1D: {
+					case Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG: {
 							typeStr = "OBJ";
 							break;
 						}
-					case 0x545AC67A: {
+					case Sims4.GameData.PackageHelper.FileTypes.TRAIT_DATA: {
 							typeStr = "TRAIT_DATA";
 							break;
 						}
@@ -725,7 +725,7 @@ namespace Sims4TrayImporter.Dialogs {
 				if (typeStr == "INVALID") {
 					typeStr = " ??? ";
 				}
-				if (keyRef.Key.Type == 0x034AEECB && bodyTypes != null && bodyTypes.TryGetValue(keyRef.Key.Instance, out var bodyType)) {
+				if (keyRef.Key.Type == Sims4.GameData.PackageHelper.FileTypes.CASPART && bodyTypes != null && bodyTypes.TryGetValue(keyRef.Key.Instance, out var bodyType)) {
 					typeStr += "/" + ((Sims4.GameData.Enums.BodyType)bodyType).ToString().Replace("_", "");
 				}
 
@@ -735,7 +735,7 @@ namespace Sims4TrayImporter.Dialogs {
 				}
 				var lvi = new ListViewItem(new[] {
 							string.Format("0x{0:X16}", keyRef.Key.Instance),
-							keyRef.Key.Type == 0x034AEECB || keyRef.Key.Type == 0x319E4F1D ? typeStr : string.Format("{0} (0x{1:X8})", typeStr, keyRef.Key.Type).Trim(),
+							keyRef.Key.Type == Sims4.GameData.PackageHelper.FileTypes.CASPART || keyRef.Key.Type == Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG ? typeStr : string.Format("{0} (0x{1:X8})", typeStr, keyRef.Key.Type).Trim(),
 							"",
 							fileSize
 						}, lvGroup) {
@@ -1066,20 +1066,20 @@ namespace Sims4TrayImporter.Dialogs {
 
 				string typeStr;
 				switch (resKey.Type) {
-					case 0x034AEECB:
-					case 0x0354796A:
-					case 0x545AC67A: {
+					case Sims4.GameData.PackageHelper.FileTypes.CASPART:
+					case Sims4.GameData.PackageHelper.FileTypes.SKINTONE:
+					case Sims4.GameData.PackageHelper.FileTypes.TRAIT_DATA: {
 							typeStr = "CAS/";
 							switch (resKey.Type) {
-								case 0x034AEECB: {
+								case Sims4.GameData.PackageHelper.FileTypes.CASPART: {
 										typeStr += bodyTypes != null && bodyTypes.TryGetValue(resKey.Instance, out var bodyType) ? ((Sims4.GameData.Enums.BodyType)bodyType).ToString().Replace("_", "") : "???";
 										break;
 									}
-								case 0x545AC67A: {
+								case Sims4.GameData.PackageHelper.FileTypes.TRAIT_DATA: {
 										typeStr += "Trait";
 										break;
 									}
-								case 0x0354796A: {
+								case Sims4.GameData.PackageHelper.FileTypes.SKINTONE: {
 										typeStr += "Skintone";
 										break;
 									}
@@ -1309,20 +1309,20 @@ namespace Sims4TrayImporter.Dialogs {
 				// A node that is not a plain file is a content node, and CreateItem always sets
 				// ReferenceOLD on those.
 				switch (resKey.Type) {
-					case 0x034AEECB:
-					case 0x0354796A:
-					case 0x545AC67A: {
+					case Sims4.GameData.PackageHelper.FileTypes.CASPART:
+					case Sims4.GameData.PackageHelper.FileTypes.SKINTONE:
+					case Sims4.GameData.PackageHelper.FileTypes.TRAIT_DATA: {
 							typeStr = "CAS/";
 							switch (resKey.Type) {
-								case 0x034AEECB: {
+								case Sims4.GameData.PackageHelper.FileTypes.CASPART: {
 										typeStr += bodyTypes != null && bodyTypes.TryGetValue(resKey.Instance, out var bodyType) ? ((Sims4.GameData.Enums.BodyType)bodyType).ToString().Replace("_", "") : "???";
 										break;
 									}
-								case 0x545AC67A: {
+								case Sims4.GameData.PackageHelper.FileTypes.TRAIT_DATA: {
 										typeStr += "Trait";
 										break;
 									}
-								case 0x0354796A: {
+								case Sims4.GameData.PackageHelper.FileTypes.SKINTONE: {
 										typeStr += "Skintone";
 										break;
 									}

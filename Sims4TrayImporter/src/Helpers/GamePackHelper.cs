@@ -71,13 +71,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 2092459455,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 12150438210251595428),
+                            FileTypes.IMG_DDS, 0, 12150438210251595428),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 16762104481509965138),
+                            FileTypes.IMG_DDS, 0, 16762104481509965138),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 16762109979068106219),
+                            FileTypes.IMG_DDS, 0, 16762109979068106219),
                     pack_type = GamePackType.Base,
                     webstore_id = "mac-pc-download-base-game-standard-edition",
                     pack_release_order = packReleaseOrder["BASE"]
@@ -89,13 +89,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 48567050,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 12150438210251595428),
+                            FileTypes.IMG_DDS, 0, 12150438210251595428),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 16762104481509965138),
+                            FileTypes.IMG_DDS, 0, 16762104481509965138),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 16762109979068106219),
+                            FileTypes.IMG_DDS, 0, 16762109979068106219),
                     pack_type = GamePackType.DigitalContent,
                     webstore_id = "mac-pc-download-base-game-digital-deluxe-edition",
                     pack_release_order = packReleaseOrder["BASE_DELUX"]
@@ -107,13 +107,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 3787569562,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 12150438210251595428),
+                            FileTypes.IMG_DDS, 0, 12150438210251595428),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 16762104481509965138),
+                            FileTypes.IMG_DDS, 0, 16762104481509965138),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 16762109979068106219),
+                            FileTypes.IMG_DDS, 0, 16762109979068106219),
                     pack_type = GamePackType.Reward,
                     webstore_id = "rewards",
                     pack_release_order = packReleaseOrder["BASE_REWARDS_TS3"]
@@ -125,13 +125,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 2059682131,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 12150438210251595428),
+                            FileTypes.IMG_DDS, 0, 12150438210251595428),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 16762104481509965138),
+                            FileTypes.IMG_DDS, 0, 16762104481509965138),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 16762109979068106219),
+                            FileTypes.IMG_DDS, 0, 16762109979068106219),
                     pack_type = GamePackType.Reward,
                     webstore_id = "",
                     pack_release_order = packReleaseOrder["BASE_PRIMA"]
@@ -143,13 +143,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 264739597,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 646442433068786057),
+                            FileTypes.IMG_DDS, 0, 646442433068786057),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 12665488880424546785),
+                            FileTypes.IMG_DDS, 0, 12665488880424546785),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 12665492178959431384),
+                            FileTypes.IMG_DDS, 0, 12665492178959431384),
                     pack_type = GamePackType.ExpansionPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-get-to-work",
                     pack_release_order = packReleaseOrder["EP01"]
@@ -161,13 +161,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 2101926787,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 15747000885228800010),
+                            FileTypes.IMG_DDS, 0, 15747000885228800010),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 10840859229497462184),
+                            FileTypes.IMG_DDS, 0, 10840859229497462184),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 10840855930962577589),
+                            FileTypes.IMG_DDS, 0, 10840855930962577589),
                     pack_type = GamePackType.ExpansionPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-get-together",
                     pack_release_order = packReleaseOrder["EP02"]
@@ -179,13 +179,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 2909993033,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 12741308563389725928),
+                            FileTypes.IMG_DDS, 0, 12741308563389725928),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 9286489005505102958),
+                            FileTypes.IMG_DDS, 0, 9286489005505102958),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 9286485706970218359),
+                            FileTypes.IMG_DDS, 0, 9286485706970218359),
                     pack_type = GamePackType.FreePack,
                     webstore_id = "mac-pc-download-addon-holiday-celebration-pack",
                     pack_release_order = packReleaseOrder["FP01"]
@@ -197,13 +197,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 1303312102,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 2659449375237986499),
+                            FileTypes.IMG_DDS, 0, 2659449375237986499),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 3846646131428645667),
+                            FileTypes.IMG_DDS, 0, 3846646131428645667),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 3846649429963530270),
+                            FileTypes.IMG_DDS, 0, 3846649429963530270),
                     pack_type = GamePackType.GamePack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-outdoor-retreat",
                     pack_release_order = packReleaseOrder["GP01"]
@@ -215,13 +215,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 1384470194,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 18042336176904627872),
+                            FileTypes.IMG_DDS, 0, 18042336176904627872),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 4618082181285396454),
+                            FileTypes.IMG_DDS, 0, 4618082181285396454),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 4618078882750511759),
+                            FileTypes.IMG_DDS, 0, 4618078882750511759),
                     pack_type = GamePackType.GamePack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-spa-day",
                     pack_release_order = packReleaseOrder["GP02"]
@@ -233,13 +233,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 1696301479,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 7726791916604856047),
+                            FileTypes.IMG_DDS, 0, 7726791916604856047),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 8828568231288152023),
+                            FileTypes.IMG_DDS, 0, 8828568231288152023),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 8828562733730010962),
+                            FileTypes.IMG_DDS, 0, 8828562733730010962),
                     pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-luxury-party-stuff",
                     pack_release_order = packReleaseOrder["SP01"]
@@ -251,13 +251,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 1696301476,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 7966817526131604620),
+                            FileTypes.IMG_DDS, 0, 7966817526131604620),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 9294040981399923418),
+                            FileTypes.IMG_DDS, 0, 9294040981399923418),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 9294046478958064467),
+                            FileTypes.IMG_DDS, 0, 9294046478958064467),
                     pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-perfect-patio-stuff",
                     pack_release_order = packReleaseOrder["SP02"]
@@ -269,13 +269,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 2280072110,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 4876215733249388345),
+                            FileTypes.IMG_DDS, 0, 4876215733249388345),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 10065450642977597137),
+                            FileTypes.IMG_DDS, 0, 10065450642977597137),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 10065453941512481736),
+                            FileTypes.IMG_DDS, 0, 10065453941512481736),
                     pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-cool-kitchen-stuff",
                     pack_release_order = packReleaseOrder["SP03"]
@@ -287,13 +287,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 942603361,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 11099836408203033702),
+                            FileTypes.IMG_DDS, 0, 11099836408203033702),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 10653233066587339340),
+                            FileTypes.IMG_DDS, 0, 10653233066587339340),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 10653238564145480393),
+                            FileTypes.IMG_DDS, 0, 10653238564145480393),
                     pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-spooky-stuff",
                     pack_release_order = packReleaseOrder["SP04"]
@@ -305,13 +305,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 3104332030,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 14366056672213371563),
+                            FileTypes.IMG_DDS, 0, 14366056672213371563),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 11179900235866711755),
+                            FileTypes.IMG_DDS, 0, 11179900235866711755),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 11179903534401596454),
+                            FileTypes.IMG_DDS, 0, 11179903534401596454),
                     pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-movie-hangout-stuff",
                     pack_release_order = packReleaseOrder["SP05"]
@@ -323,13 +323,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 3249162418,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 11302199400170461192),
+                            FileTypes.IMG_DDS, 0, 11302199400170461192),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 11951336285723462542),
+                            FileTypes.IMG_DDS, 0, 11951336285723462542),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 11951332987188577943),
+                            FileTypes.IMG_DDS, 0, 11951332987188577943),
                     pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-romantic-garden-stuff",
                     pack_release_order = packReleaseOrder["SP06"]
@@ -341,13 +341,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 3366382832,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 5914909872202771741),
+                            FileTypes.IMG_DDS, 0, 5914909872202771741),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 5205970158011446973),
+                            FileTypes.IMG_DDS, 0, 5205970158011446973),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 5205964660453305892),
+                            FileTypes.IMG_DDS, 0, 5205964660453305892),
                     pack_type = GamePackType.GamePack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-dine-out",
                     pack_release_order = packReleaseOrder["GP03"]
@@ -359,13 +359,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 444868847,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 11423473355827372869),
+                            FileTypes.IMG_DDS, 0, 11423473355827372869),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 12416677094439848677),
+                            FileTypes.IMG_DDS, 0, 12416677094439848677),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 12416671596881707628),
+                            FileTypes.IMG_DDS, 0, 12416671596881707628),
                     pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-kids-room-stuff",
                     pack_release_order = packReleaseOrder["SP07"]
@@ -377,13 +377,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 3971453074,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 8451517663698685186),
+                            FileTypes.IMG_DDS, 0, 8451517663698685186),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 13188227493505933408),
+                            FileTypes.IMG_DDS, 0, 13188227493505933408),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 13188224194971048717),
+                            FileTypes.IMG_DDS, 0, 13188224194971048717),
                     pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-backyard-stuff",
                     pack_release_order = packReleaseOrder["SP08"]
@@ -395,13 +395,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 4219635,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 15837726009813552575),
+                            FileTypes.IMG_DDS, 0, 15837726009813552575),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 11306164853841745511),
+                            FileTypes.IMG_DDS, 0, 11306164853841745511),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 11306159356283604450),
+                            FileTypes.IMG_DDS, 0, 11306159356283604450),
                     pack_type = GamePackType.ExpansionPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-city-living",
                     pack_release_order = packReleaseOrder["EP03"]
@@ -413,13 +413,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 1758383160,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                        11720834, 0, 14679065794187543479),
+                        FileTypes.IMG_DDS, 0, 14679065794187543479),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                        11720834, 0, 13776009917115675615),
+                        FileTypes.IMG_DDS, 0, 13776009917115675615),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                        11720834, 0, 13776004419557534554),
+                        FileTypes.IMG_DDS, 0, 13776004419557534554),
                     pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-vintage-glamour-stuff",
                     pack_release_order = packReleaseOrder["SP09"]
@@ -431,13 +431,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 3452884136,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 17526964062963028466),
+                            FileTypes.IMG_DDS, 0, 17526964062963028466),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 723869280900309392),
+                            FileTypes.IMG_DDS, 0, 723869280900309392),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 723865982365424829),
+                            FileTypes.IMG_DDS, 0, 723865982365424829),
                     pack_type = GamePackType.GamePack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-vampires",
                     pack_release_order = packReleaseOrder["GP04"]
@@ -449,13 +449,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 2705925569,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 450268123271171273),
+                            FileTypes.IMG_DDS, 0, 450268123271171273),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 2647453647349741985),
+                            FileTypes.IMG_DDS, 0, 2647453647349741985),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 2647456945884626584),
+                            FileTypes.IMG_DDS, 0, 2647456945884626584),
                     pack_type = GamePackType.StuffPack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-bowling-night-stuff",
                     pack_release_order = packReleaseOrder["SP10"]
@@ -467,13 +467,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 2555328892,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 14467034246455330919),
+                            FileTypes.IMG_DDS, 0, 14467034246455330919),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 1495314126850085839),
+                            FileTypes.IMG_DDS, 0, 1495314126850085839),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 1495308629291944778),
+                            FileTypes.IMG_DDS, 0, 1495308629291944778),
                     pack_type = GamePackType.GamePack,
                     webstore_id = "mac-pc-download-addon-the-sims-4-parenthood",
                     pack_release_order = packReleaseOrder["GP05"]
@@ -485,13 +485,13 @@ namespace Sims4TrayImporter.Helpers
                     filter_name = 0,
                     icon_128 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 12150438210251595428),
+                            FileTypes.IMG_DDS, 0, 12150438210251595428),
                     icon_32 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 16762104481509965138),
+                            FileTypes.IMG_DDS, 0, 16762104481509965138),
                     icon_64 =
                         new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(
-                            11720834, 0, 16762109979068106219),
+                            FileTypes.IMG_DDS, 0, 16762109979068106219),
                     pack_type = GamePackType.Unknown,
                     webstore_id = "mac-pc-download-base-game-standard-edition",
                     pack_release_order = 4096

@@ -380,11 +380,11 @@ namespace Sims4TrayImporter.Helpers
             {
                 if (sectionName.StartsWith("CAS", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    objectType = 55242443;
+                    objectType = Sims4.GameData.PackageHelper.FileTypes.CASPART;
                 }
                 else if (sectionName.StartsWith("BUY", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    objectType = 832458525;
+                    objectType = Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG;
                 }
             }
             while ((line = t.ReadLine()) != null)
@@ -490,11 +490,11 @@ namespace Sims4TrayImporter.Helpers
                     {
                         if (sectionName.StartsWith("CAS", StringComparison.InvariantCultureIgnoreCase))
                         {
-                            type = 55242443;
+                            type = Sims4.GameData.PackageHelper.FileTypes.CASPART;
                         }
                         else if (sectionName.StartsWith("BUY", StringComparison.InvariantCultureIgnoreCase))
                         {
-                            type = 832458525;
+                            type = Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG;
                         }
                     }
                     if (objectKeys == null)

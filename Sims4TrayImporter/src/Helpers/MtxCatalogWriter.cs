@@ -416,16 +416,16 @@ namespace Sims4TrayImporter.Helpers
             sb.AppendLine("Reserved    :  " + "0");
 
             // ObjectType  :  -uint32-
-            sb.AppendLine("ObjectType  :  0x" + 0x034AEECBU.ToString("X8"));
+            sb.AppendLine("ObjectType  :  0x" + Sims4.GameData.PackageHelper.FileTypes.CASPART.ToString("X8"));
 
             // Items
             sb.AppendLine("Items");
             // LightWeight switches to the grouped form, which lists ids per pack instead of one
             // line per item.
             if ((options & MtxCatalogWriterOptions.LightWeight) == 0)
-                AddItemsReadable(sb, casParts, 0x034AEECBU, options);
+                AddItemsReadable(sb, casParts, Sims4.GameData.PackageHelper.FileTypes.CASPART, options);
             else
-                AddItemsReadableCompressGroups(sb, casParts, 0x034AEECBU, options);
+                AddItemsReadableCompressGroups(sb, casParts, Sims4.GameData.PackageHelper.FileTypes.CASPART, options);
 
             sb.AppendLine();
             sb.AppendLine("[BUY Catalog]");
@@ -442,14 +442,14 @@ namespace Sims4TrayImporter.Helpers
             sb.AppendLine("Reserved    :  " + "0");
 
             // ObjectType  :  -uint32-
-            sb.AppendLine("ObjectType  :  0x" + 0x319E4F1DU.ToString("X8"));
+            sb.AppendLine("ObjectType  :  0x" + Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG.ToString("X8"));
 
             // Items
             sb.AppendLine("Items");
             if ((options & MtxCatalogWriterOptions.LightWeight) == 0)
-                AddItemsReadable(sb, buyParts, 0x319E4F1DU, options);
+                AddItemsReadable(sb, buyParts, Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG, options);
             else
-                AddItemsReadableCompressGroups(sb, buyParts, 0x319E4F1DU, options);
+                AddItemsReadableCompressGroups(sb, buyParts, Sims4.GameData.PackageHelper.FileTypes.OBJCATALOG, options);
 
             sb.AppendLine();
             sb.AppendLine("[BUILD Catalog]");

@@ -50,7 +50,7 @@ namespace Sims4TrayImporter.Helpers {
         /// </summary>
         public TraitModel Parse(ulong id, uint group, Stream traitData) {
             TraitModel ret = new TraitModel(id);
-            if (group == 2161773u) {
+            if (group == FileGroups.SimAspiration) {
                 ret.Type = TraitType.Aspiration;
             }
             ReadTraitData(ret, traitData);
@@ -73,10 +73,10 @@ namespace Sims4TrayImporter.Helpers {
             if (key.IsEmpty) {
                 throw new ArgumentException("ResourceKey is empty!");
             }
-            if (key.Type != 1415235194u) {
+            if (key.Type != FileTypes.TRAIT_DATA) {
                 throw new ArgumentException("Invalid sim trait type!");
             }
-            if (key.Group != 2161773u && key.Group != 6282508u) {
+            if (key.Group != FileGroups.SimAspiration && key.Group != FileGroups.SimTrait) {
                 throw new ArgumentException("Invalid sim trait group!");
             }
             return GetTrait(key.Instance);
@@ -381,7 +381,7 @@ namespace Sims4TrayImporter.Helpers {
                     if (trait.ImageKey == null) {
                         // Icon keys are rebuilt with type 11720834 and group 0 around the stored
                         // instance.
-                        trait.ImageKey = new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(11720834u, 0, value.ImageKey);
+                        trait.ImageKey = new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(FileTypes.IMG_DDS, 0, value.ImageKey);
                     }
                     if (trait.FallbackImage == null) {
                         trait.FallbackImage = value.FallbackImage;
@@ -406,7 +406,7 @@ namespace Sims4TrayImporter.Helpers {
         /// </summary>
         private void ImportTraits(List<TraitModel> traits) {
             List<TraitModel> remaining = new List<TraitModel>(8);
-            uint[] instGroup = new uint[] { 2161773u, 6282508u };
+            uint[] instGroup = new uint[] { FileGroups.SimAspiration, FileGroups.SimTrait };
             for (int i = 0; i < traits.Count; i++) {
                 if (traits[i].DisplayNameHash == 0) {
                     remaining.Add(traits[i]);
@@ -423,7 +423,7 @@ namespace Sims4TrayImporter.Helpers {
                     // Service records aren't always included on base-game.
                     installedPacks = installedPacks.Union(ResourceFinder3.GetPackageFiles(GameDirectories.Events, SearchOption.AllDirectories, "*.package"));
                 }
-                var reference = ResourceFinder3.Default.Find(installedPacks, 1415235194u, instGroup, remaining.Select(k => { return k.Id; }).ToArray());
+                var reference = ResourceFinder3.Default.Find(installedPacks, FileTypes.TRAIT_DATA, instGroup, remaining.Select(k => { return k.Id; }).ToArray());
                 if (reference.FirstOrDefault() != null) {
                     // Resources are extracted one source package at a time so each file is opened
                     // once for all its entries.

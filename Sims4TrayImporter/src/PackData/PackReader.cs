@@ -58,7 +58,7 @@ namespace Sims4TrayImporter.PackData
                 DataParser dataParser = null;
                 using (Package pack = Package.Open(SIO.Path.Combine(daRoot, "Data", "Client", "ClientDeltaBuild0.package")))
                 {
-                    Package.IndexEntry? idx = pack.Find(0x545AC67A, 0x006CA304, resId);
+                    Package.IndexEntry? idx = pack.Find(Sims4.GameData.PackageHelper.FileTypes.DATA, 0x006CA304, resId);
                     if (idx != null)
                     {
                         using (var stream = pack.OpenResource(idx.Value.mType, idx.Value.mGroup, idx.Value.FullInstance))

@@ -543,13 +543,13 @@ namespace Sims4TrayImporter.SimData
             if (aspiration.DisplayNameHash == 0)
             {
                 models.Add(aspiration);
-                types.Add(0x20FC6D);
+                types.Add(FileGroups.SimAspiration);
             }
 
             if (bonus != null && bonus.Id != 0)
             {
                 models.Add(bonus);
-                types.Add(0x5FDD0C);
+                types.Add(FileGroups.SimTrait);
             }
 
             for (var i = 0; i < traits.Count; i++)
@@ -557,7 +557,7 @@ namespace Sims4TrayImporter.SimData
                 if (traits[i].DisplayNameHash == 0)
                 {
                     models.Add(traits[i]);
-                    if (types.Count < 2 && types.IndexOf(0x5FDD0C) == -1) types.Add(0x5FDD0C);
+                    if (types.Count < 2 && types.IndexOf(FileGroups.SimTrait) == -1) types.Add(FileGroups.SimTrait);
                 }
             }
 
@@ -576,7 +576,7 @@ namespace Sims4TrayImporter.SimData
                     // Every type is searched for every id, so one result can come from either
                     // tuning type. Results are grouped by package so that each file is opened only
                     // once.
-                    var result = ResourceFinder3.Default.Find(paths, 0x545AC67A, types.ToArray(), models.Select((k) => k.Id).ToArray());
+                    var result = ResourceFinder3.Default.Find(paths, FileTypes.TRAIT_DATA, types.ToArray(), models.Select((k) => k.Id).ToArray());
                     if (result.FirstOrDefault() != null)
                     {
                         foreach (var res in result.GroupBy((k) => k.Source))
@@ -673,7 +673,7 @@ namespace Sims4TrayImporter.SimData
                     if (input.DescriptionHash == 0)
                         input.DescriptionHash = info.DescriptionHash;
                     if (input.ImageKey == null)
-                        input.ImageKey = new ResourceKey(11720834, 0, info.ImageKey);
+                        input.ImageKey = new ResourceKey(FileTypes.IMG_DDS, 0, info.ImageKey);
                     if (input.FallbackImage == null)
                         input.FallbackImage = info.FallbackImage;
                 }

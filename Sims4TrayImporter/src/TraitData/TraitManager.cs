@@ -103,13 +103,13 @@ namespace Sims4TrayImporter.TraitData
             // throws NotSupportedException.
             switch (key.Group)
             {
-                case 0x0020FC6D:    // Aspiration
+                case FileGroups.SimAspiration:    // Aspiration
                     trait = new SimTraitModel(key.Instance) { Type = TraitType.Aspiration };
                     break;
-                case 0x001D87A5:    // Lot trait
+                case FileGroups.LotTrait:    // Lot trait
                     trait = new LotTraitModel(key.Instance);
                     break;
-                case 0x005FDD0C:    // Sim trait
+                case FileGroups.SimTrait:    // Sim trait
                     trait = new SimTraitModel(key.Instance);
                     break;
                 default:
@@ -143,13 +143,13 @@ namespace Sims4TrayImporter.TraitData
 
             switch (group)
             {
-                case 0x0020FC6D:    // Aspiration
+                case FileGroups.SimAspiration:    // Aspiration
                     trait = new SimTraitModel(id) { Type = TraitType.Aspiration };
                     break;
-                case 0x001D87A5:    // Lot trait
+                case FileGroups.LotTrait:    // Lot trait
                     trait = new LotTraitModel(id);
                     break;
-                case 0x005FDD0C:    // Sim trait
+                case FileGroups.SimTrait:    // Sim trait
                     trait = new SimTraitModel(id);
                     break;
                 default:
@@ -176,13 +176,13 @@ namespace Sims4TrayImporter.TraitData
 
             switch (group)
             {
-                case 0x0020FC6D:    // Aspiration
+                case FileGroups.SimAspiration:    // Aspiration
                     trait = new SimTraitModel(id) { Type = TraitType.Aspiration };
                     break;
-                case 0x001D87A5:    // Lot trait
+                case FileGroups.LotTrait:    // Lot trait
                     trait = new LotTraitModel(id);
                     break;
-                case 0x005FDD0C:    // Sim trait
+                case FileGroups.SimTrait:    // Sim trait
                     trait = new SimTraitModel(id);
                     break;
                 default:
@@ -212,17 +212,17 @@ namespace Sims4TrayImporter.TraitData
 
             switch (group)
             {
-                case 0x0020FC6D:    // Aspiration
-                case 0x005FDD0C:    // Sim trait
+                case FileGroups.SimAspiration:    // Aspiration
+                case FileGroups.SimTrait:    // Sim trait
                 // This group is handled like a sim trait here, but Parse(ulong, uint, Stream) does
                 // not accept it and throws NotSupportedException.
-                case 0x00BF1ADB:
+                case FileGroups.LotTraitDisplayInfo:
                     using (var pkg = Package.Open(packagePath))
                     {
                         // The trait is looked up by the tuning type and the given group and id;
                         // when the package has no such entry, null is returned rather than a model
                         // marked missing.
-                        Package.IndexEntry? entry = pkg.Find(0x545AC67A, group, id);
+                        Package.IndexEntry? entry = pkg.Find(FileTypes.TRAIT_DATA, group, id);
 
                         if (entry.HasValue)
                         {
@@ -233,7 +233,7 @@ namespace Sims4TrayImporter.TraitData
                         }
                     }
                     return null;
-                case 0x001D87A5:    // Lot trait
+                case FileGroups.LotTrait:    // Lot trait
                     // Lot traits are not read by their own id; the display info that references
                     // the id is resolved first, and null is returned when none is found.
                     XElement traitInfo = GetLotTraitDisplayInfo(id, packagePath);
@@ -281,12 +281,12 @@ namespace Sims4TrayImporter.TraitData
                 throw new ArgumentException("ResourceKey is empty!");
             }
 
-            if (key.Type != 0x545AC67A)
+            if (key.Type != FileTypes.TRAIT_DATA)
             {
                 throw new ArgumentException("Invalid sim/lot trait type!");
             }
 
-            if (key.Group != 0x0020FC6D && key.Group != 0x005FDD0C && key.Group != 0x001D87A5)
+            if (key.Group != FileGroups.SimAspiration && key.Group != FileGroups.SimTrait && key.Group != FileGroups.LotTrait)
             {
                 throw new ArgumentException("Invalid sim/lot trait group!");
             }
@@ -374,8 +374,8 @@ namespace Sims4TrayImporter.TraitData
             List<BaseTraitModel> pendingTraits = new List<BaseTraitModel>(8);
             uint[] types = new uint[]         // Resource groups to look for
             {
-                0x0020FC6D,                     // Aspiration tuning
-                0x005FDD0C                      // Sim trait tuning
+                FileGroups.SimAspiration,       // Aspiration tuning
+                FileGroups.SimTrait             // Sim trait tuning
             };
 
             for (int i = 0; i < traits.Count; i++)
@@ -404,7 +404,7 @@ namespace Sims4TrayImporter.TraitData
                     disc = disc.Union(ResourceFinder3.GetPackageFiles(PackageHelper.GameDirectories.UserData, SearchOption.AllDirectories, "*.package"));
                 }
 
-                IEnumerable<ResourceReference> discSearch = ResourceFinder3.Default.Find(disc, 0x545AC67A, types, pendingTraits.Select(k => k.Id).ToArray());
+                IEnumerable<ResourceReference> discSearch = ResourceFinder3.Default.Find(disc, FileTypes.TRAIT_DATA, types, pendingTraits.Select(k => k.Id).ToArray());
 
                 // FirstOrDefault only tests whether the lazy search found anything before it is
                 // grouped by source package, so each package is opened once for all of its
@@ -962,7 +962,7 @@ namespace Sims4TrayImporter.TraitData
         {
             try
             {
-                IEnumerable<Package.IndexEntry> entries = package.FindAll(0x545AC67A, 0x00BF1ADB);
+                IEnumerable<Package.IndexEntry> entries = package.FindAll(FileTypes.TRAIT_DATA, FileGroups.LotTraitDisplayInfo);
                 // The id is formatted as "0x" plus at least eight upper-case hex digits, for
                 // example 4096 becomes "0x00001000", and compared case-insensitively with the
                 // zone_modifier_reference value.
@@ -1118,7 +1118,7 @@ namespace Sims4TrayImporter.TraitData
                     {
                         // The table holds only the instance of the default icon; type and group
                         // are added here, with group 0.
-                        trait.ImageKey = new ResourceKey(0xB2D882, 0x00000000, info.ImageKey);
+                        trait.ImageKey = new ResourceKey(FileTypes.IMG_DDS, 0x00000000, info.ImageKey);
                     }
 
                     if (trait.FallbackImage == null)

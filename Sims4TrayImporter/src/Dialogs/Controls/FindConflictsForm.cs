@@ -1476,7 +1476,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
                                     int trans = 0;
                                     foreach (var r in dupNodeRes.Children.Select(k => k.Tag as ResourceKey))
                                     {
-                                        if (r.Type == 570775514u)
+                                        if (r.Type == FileTypes.STBL)
                                             ++trans;
                                     }
                                     // The translation mark is set only when every resource row

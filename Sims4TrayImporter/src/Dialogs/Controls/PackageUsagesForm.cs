@@ -796,14 +796,14 @@ namespace Sims4TrayImporter.Dialogs.Controls
                                 // and the instance equals the primary aspiration. Keys of the
                                 // trait logo group count when the instance is among the sim's
                                 // trait ids.
-                                if (keysByType.TryGetValue(1415235194u /*Aspiration LI*/, out ResourceKey[] keys))
+                                if (keysByType.TryGetValue(Sims4.GameData.PackageHelper.FileTypes.TRAIT_DATA /*Aspiration LI*/, out ResourceKey[] keys))
                                 {
                                     var primaryAspiration = sim.PrimaryAspiration;
                                     var traits = sim.Attributes.TraitTracker.TraitIds;
 
                                     for (int i = 0; i < keys.Length; i++)
                                     {
-                                        if (keys[i].Group == 2161773u /*Aspiration LI*/)
+                                        if (keys[i].Group == Sims4.GameData.PackageHelper.FileGroups.SimAspiration /*Aspiration LI*/)
                                         {
                                             if (primaryAspiration == keys[i].Instance)
                                             {
@@ -811,7 +811,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
                                                 continue;
                                             }
                                         }
-                                        else if (keys[i].Group == 6282508u /*Trait Logo*/ && Array.IndexOf(traits, keys[i].Instance) > -1)
+                                        else if (keys[i].Group == Sims4.GameData.PackageHelper.FileGroups.SimTrait /*Trait Logo*/ && Array.IndexOf(traits, keys[i].Instance) > -1)
                                         {
                                             usages[simIndex]++;
                                         }
@@ -820,7 +820,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
 
                                 // Checks the sim's own skin tone and each occult form's. A key
                                 // matched by the base form and one occult form adds 2.
-                                if (keysByType.TryGetValue(55867754u /*SkinTone*/, out keys))
+                                if (keysByType.TryGetValue(Sims4.GameData.PackageHelper.FileTypes.SKINTONE /*SkinTone*/, out keys))
                                 {
                                     var skins = Enumerable.Repeat(sim.SkinTone, 1);
                                     if(sim.Attributes?.OccultTracker?.OccultSimInfos != null)
@@ -837,7 +837,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
                                 // Adds one for each outfit and each genetic part list containing
                                 // the instance, occult forms included. A part used in three
                                 // outfits adds 3.
-                                if (keysByType.TryGetValue(55242443u /*CAS Part*/, out keys))
+                                if (keysByType.TryGetValue(Sims4.GameData.PackageHelper.FileTypes.CASPART /*CAS Part*/, out keys))
                                 {
                                     IEnumerable<ulong[]> allOutfits = sim.Outfits.Outfits.Select(outfit => outfit.Parts.Ids);
                                     IEnumerable<IEnumerable<PartData>> allParts = Enumerable.Repeat(sim.GeneticData.PartsList.Parts.AsEnumerable(), 1);
@@ -859,7 +859,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
 
                                 // Four arrays are searched: facial and genetic sculpts for the
                                 // sim, then both again for each occult form.
-                                if (keysByType.TryGetValue(2635774068u /*Sculpt*/, out keys))
+                                if (keysByType.TryGetValue(Sims4.GameData.PackageHelper.FileTypes.SCULPT /*Sculpt*/, out keys))
                                 {
                                     var sculpts = Enumerable.Repeat(sim.FacialAttributes.Sculpts, 1)
                                         .Concat(Enumerable.Repeat(sim.GeneticData.SculptsAndModsAttr.Sculpts, 1))
@@ -875,7 +875,7 @@ namespace Sims4TrayImporter.Dialogs.Controls
 
                                 // Only the sim's own face and body modifiers, facial and genetic,
                                 // are searched here.
-                                if (keysByType.TryGetValue(3321263678u /*Modifiers*/, out keys))
+                                if (keysByType.TryGetValue(Sims4.GameData.PackageHelper.FileTypes.SLIDERMODIFIER /*Modifiers*/, out keys))
                                 {
                                     var mods = Enumerable.Repeat(sim.FacialAttributes.FaceModifiers.Select(k => k.Key), 1)
                                     .Concat(Enumerable.Repeat(sim.FacialAttributes.BodyModifiers.Select(k => k.Key), 1))
