@@ -20,11 +20,11 @@ namespace S4TI.FindPackage
         /// </summary>
         public DialogResult ShowDialog(IWin32Window owner, bool showModal = true, bool allowMultiple = false)
         {
-            var form1 = Application.OpenForms.OfType<global::FindPackage.MainForm>().FirstOrDefault();
+            var openForm = Application.OpenForms.OfType<global::FindPackage.MainForm>().FirstOrDefault();
 
-            if (form1 != null)
+            if (openForm != null)
             {
-                form1.BringToFront();
+                openForm.BringToFront();
 
                 // None tells the caller no new window was shown.
                 return DialogResult.None;

@@ -3359,7 +3359,7 @@ namespace FindPackage
                     if (hDC != IntPtr.Zero)
                     {
                         Rectangle rect = new Rectangle(0, 0, this.Width, this.Height);
-                        Rectangle rect2 = rect;
+                        Rectangle innerRect = rect;
 
                         int border;
 
@@ -3372,13 +3372,13 @@ namespace FindPackage
                             border = SystemInformation.Border3DSize.Width;
                         }
 
-                        rect2.Inflate(-border, -border);
+                        innerRect.Inflate(-border, -border);
 
                         using (Graphics g = Graphics.FromHdc(hDC))
                         {
-                            // Clips to the ring outside rect2, so only the border is painted, not
+                            // Clips to the ring outside innerRect, so only the border is painted, not
                             // the client area or the scroll bars.
-                            g.SetClip(rect2, CombineMode.Exclude);
+                            g.SetClip(innerRect, CombineMode.Exclude);
 
                             if (this.borderRenderer == null)
                             {

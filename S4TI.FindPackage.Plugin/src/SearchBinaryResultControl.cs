@@ -167,17 +167,17 @@ namespace FindPackage
 
             foreach (var item in items)
             {
-                string str = item.PathReference.FullPath;
+                string fullPath = item.PathReference.FullPath;
 
                 string tag;
 
-                if (str.StartsWith(installDir))
+                if (fullPath.StartsWith(installDir))
                 {
-                    tag = Path.GetDirectoryName(str).Substring(installDir.Length + 1).Trim('/', '\\');
+                    tag = Path.GetDirectoryName(fullPath).Substring(installDir.Length + 1).Trim('/', '\\');
                 }
-                else if (str.StartsWith(modsDir))
+                else if (fullPath.StartsWith(modsDir))
                 {
-                    tag = Path.GetDirectoryName(str).Substring(modsDir.Length + 1).Trim('/', '\\');
+                    tag = Path.GetDirectoryName(fullPath).Substring(modsDir.Length + 1).Trim('/', '\\');
                 }
                 else
                 {
@@ -191,7 +191,7 @@ namespace FindPackage
                 TreeNode nodeRoot = this.treeViewAero1.Nodes[tag];
                 if (nodeRoot == null)
                 {
-                    nodeRoot = new TreeNode(tag) { Name = tag, Tag = Path.GetDirectoryName(str) };
+                    nodeRoot = new TreeNode(tag) { Name = tag, Tag = Path.GetDirectoryName(fullPath) };
                     rootAdded = true;
                 }
                 else
@@ -199,14 +199,14 @@ namespace FindPackage
                     rootAdded = false;
                 }
 
-                string packageFileName = Path.GetFileNameWithoutExtension(str);
+                string packageFileName = Path.GetFileNameWithoutExtension(fullPath);
 
                 // File nodes keep the full package path in Tag, which AfterSelect reads back from
                 // a leaf's parent.
                 TreeNode nodeFile = nodeRoot.Nodes[packageFileName];
                 if (nodeFile == null)
                 {
-                    nodeFile = new TreeNode(packageFileName) { Name = packageFileName, Tag = str };
+                    nodeFile = new TreeNode(packageFileName) { Name = packageFileName, Tag = fullPath };
                     nodeRoot.Nodes.Add(nodeFile);
                 }
 

@@ -182,22 +182,22 @@ namespace Sims4.GameData.PackageHelper
                         // the walk below can match results by position. For example, with keys [A,
                         // 0, B] and A and B empty, [A, B] are sent and result 0 fills slot 0,
                         // result 1 fills slot 2.
-                        var resultStrings2 = GetStrings("en_US", defaultLocaleIndices.ToArray());
-                        int resultStrings2Index = 0;
+                        var fallbackStrings = GetStrings("en_US", defaultLocaleIndices.ToArray());
+                        int fallbackIndex = 0;
                         for (int i = 0; i < totalStrings; ++i)
                         {
                             if (localeKeys[i] != 0 && resultStrings[i] == string.Empty)
                             {
                                 // When en_US has no text for a key, the empty local string is kept
                                 // rather than replaced with null.
-                                if (resultStrings2[resultStrings2Index] != null)
+                                if (fallbackStrings[fallbackIndex] != null)
                                 {
-                                    resultStrings[i] = resultStrings2[resultStrings2Index];
+                                    resultStrings[i] = fallbackStrings[fallbackIndex];
                                 }
 
                                 // The index moves forward even on a null result so that later keys
                                 // stay aligned.
-                                ++resultStrings2Index;
+                                ++fallbackIndex;
                             }
                         }
                     }

@@ -677,10 +677,10 @@ namespace Sims4.GameData.PackageHelper
                 // for resource search. The first folder whose table contains the key wins.
                 foreach (var foldera in Directory.EnumerateDirectories(root, "?P??", SearchOption.TopDirectoryOnly))
                 {
-                    string path3 = Path.Combine(foldera, filename);
-                    if (File.Exists(path3))
+                    string deltaPath = Path.Combine(foldera, filename);
+                    if (File.Exists(deltaPath))
                     {
-                        if (!this.cachedDeltaLocales.TryGetValue(path3, out var deltaStrings))
+                        if (!this.cachedDeltaLocales.TryGetValue(deltaPath, out var deltaStrings))
                         {
                             // cache
 
@@ -688,7 +688,7 @@ namespace Sims4.GameData.PackageHelper
                             var entry = package.Find(FileTypes.STBL, null, null);
                             var s = StringTable.Open(package.GetResource(entry.Value));
 
-                            this.cachedDeltaLocales[path3] = deltaStrings = s.Entries;
+                            this.cachedDeltaLocales[deltaPath] = deltaStrings = s.Entries;
                         }
 
                         if (deltaStrings.TryGetValue(key, out string str))

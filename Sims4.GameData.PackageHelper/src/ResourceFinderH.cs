@@ -126,13 +126,13 @@ namespace Sims4.GameData.PackageHelper
 
         public override int GetHashCode()
         {
-            int num = 385313670;
-            num = unchecked((num * -1521134295) + mType.GetHashCode());
-            num = unchecked((num * -1521134295) + mGroup.GetHashCode());
+            int hash = 385313670;
+            hash = unchecked((hash * -1521134295) + mType.GetHashCode());
+            hash = unchecked((hash * -1521134295) + mGroup.GetHashCode());
             // The instance is hashed as two 32-bit halves so that all 64 bits change the hash.
-            num = unchecked((num * -1521134295) + ((uint)(mInstance >> 32)).GetHashCode());
-            num = unchecked((num * -1521134295) + ((uint)mInstance).GetHashCode());
-            return num;
+            hash = unchecked((hash * -1521134295) + ((uint)(mInstance >> 32)).GetHashCode());
+            hash = unchecked((hash * -1521134295) + ((uint)mInstance).GetHashCode());
+            return hash;
         }
 
         public override bool Equals(object obj)

@@ -196,10 +196,10 @@ namespace Sims4.GameData.Resources
             CTProductBaseResource.ReadSwatchColors(r, ref this.mSwatchColors);
             this.mFenceHeight = r.ReadUInt32();
             // Each flag is stored as a full byte; any non-zero value counts as true.
-            byte num = r.ReadByte();
-            this.mIsStackable = num > 0;
-            num = r.ReadByte();
-            this.mCanItemDepreciate = num > 0;
+            byte flagByte = r.ReadByte();
+            this.mIsStackable = flagByte > 0;
+            flagByte = r.ReadByte();
+            this.mCanItemDepreciate = flagByte > 0;
             // Version 24 has no fallback keys, 25 has one and 26 has two; each key is read inline
             // as a 64-bit instance followed by two 32-bit fields.
             if (base.version >= 0x19)
@@ -299,12 +299,12 @@ namespace Sims4.GameData.Resources
                         }
                         else
                         {
-                            int num = reader.ReadByte();
-                            this.auralAmbientObjectCount = (byte)(num & 0xff);
+                            int count = reader.ReadByte();
+                            this.auralAmbientObjectCount = (byte)(count & 0xff);
                             // The count byte comes first and the array is only allocated when it
                             // is non-zero, so with a count of 0 secondaryAuralAmbientObject stays
                             // null rather than empty.
-                            if (num > 0)
+                            if (count > 0)
                             {
                                 this.secondaryAuralAmbientObject = new uint[this.auralAmbientObjectCount];
                                 for (int i = 0; i < this.auralAmbientObjectCount; i++)
@@ -1032,13 +1032,13 @@ namespace Sims4.GameData.Resources
                     // indicator when it equals 0 or 1, otherwise reinterpreted as the float that
                     // starts DecoExtra, so they must not be re-read from the stream.
                     byte[] bytes = r.ReadBytes(4);
-                    uint num = BitConverter.ToUInt32(bytes, 0);
-                    if ((num == 1) || (num == 0))
+                    uint hashIndicator = BitConverter.ToUInt32(bytes, 0);
+                    if ((hashIndicator == 1) || (hashIndicator == 0))
                     {
                         // Version 7 only: the hash indicator 1 adds three uint hashes before the
                         // two keys, 0 reads no hashes and leaves hashes null, but both still read
                         // an object definition key and a fence key.
-                        this.extraHalfwall = new Sims4.GameData.Resources.CTProductTrimResource.HalfwallExtra(num, (num == 1) ? new uint[] { r.ReadUInt32(), r.ReadUInt32(), r.ReadUInt32() } : null, CTProductBaseResource.ReadKey(r), CTProductBaseResource.ReadKey(r));
+                        this.extraHalfwall = new Sims4.GameData.Resources.CTProductTrimResource.HalfwallExtra(hashIndicator, (hashIndicator == 1) ? new uint[] { r.ReadUInt32(), r.ReadUInt32(), r.ReadUInt32() } : null, CTProductBaseResource.ReadKey(r), CTProductBaseResource.ReadKey(r));
                     }
                     else
                     {

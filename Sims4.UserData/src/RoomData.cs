@@ -210,57 +210,57 @@ namespace Sims4.UserData
                 // Each struct4 is 41 bytes at base size. Versions 30 and 31 add 4 bytes for
                 // unknown8, and versions above 33 add 4 for unknown11, so version 31 records are
                 // 45 bytes and version 34 records are 45 bytes.
-                struct4[] temp9 = new struct4[header.count];
+                struct4[] records = new struct4[header.count];
 
                 for (int j = 0; j < header.count; j++)
                 {
-                    temp9[j] = new struct4();
+                    records[j] = new struct4();
 
-                    temp9[j].unknown0 = data[offset++];
+                    records[j].unknown0 = data[offset++];
 
-                    temp9[j].unknown1 = BitConverter.ToUInt32(data, offset);
+                    records[j].unknown1 = BitConverter.ToUInt32(data, offset);
                     offset += 4;
 
-                    temp9[j].unknown2 = BitConverter.ToUInt32(data, offset);
+                    records[j].unknown2 = BitConverter.ToUInt32(data, offset);
                     offset += 4;
 
-                    temp9[j].unknown3 = BitConverter.ToUInt64(data, offset);
+                    records[j].unknown3 = BitConverter.ToUInt64(data, offset);
                     offset += 8;
 
-                    temp9[j].unknown4 = BitConverter.ToUInt32(data, offset);
+                    records[j].unknown4 = BitConverter.ToUInt32(data, offset);
                     offset += 4;
 
-                    temp9[j].unknown5 = BitConverter.ToUInt32(data, offset);
+                    records[j].unknown5 = BitConverter.ToUInt32(data, offset);
                     offset += 4;
 
-                    temp9[j].unknown6 = BitConverter.ToUInt32(data, offset);
+                    records[j].unknown6 = BitConverter.ToUInt32(data, offset);
                     offset += 4;
 
-                    temp9[j].unknown7 = BitConverter.ToUInt32(data, offset);
+                    records[j].unknown7 = BitConverter.ToUInt32(data, offset);
                     offset += 4;
 
                     // This range ends at 31, unlike the header range which ends at 32, so version
                     // 32 carries header unknown4 but not unknown8.
                     if (section1[i].version > 29 && section1[i].version < 32)
                     {
-                        temp9[j].unknown8 = BitConverter.ToUInt32(data, offset);
+                        records[j].unknown8 = BitConverter.ToUInt32(data, offset);
                         offset += 4;
                     }
 
-                    temp9[j].unknown9 = BitConverter.ToUInt32(data, offset);
+                    records[j].unknown9 = BitConverter.ToUInt32(data, offset);
                     offset += 4;
 
-                    temp9[j].unknown10 = BitConverter.ToUInt32(data, offset);
+                    records[j].unknown10 = BitConverter.ToUInt32(data, offset);
                     offset += 4;
 
                     if (section1[i].version > 33)
                     {
-                        temp9[j].unknown11 = BitConverter.ToUInt32(data, offset);
+                        records[j].unknown11 = BitConverter.ToUInt32(data, offset);
                         offset += 4;
                     }
                 }
 
-                section1[i].unknown2 = temp9;
+                section1[i].unknown2 = records;
 
                 section1[i].unknown3 = BitConverter.ToUInt32(data, offset);
                 offset += 4;

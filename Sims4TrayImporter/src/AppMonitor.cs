@@ -27,7 +27,7 @@ namespace Sims4TrayImporter {
 		}
 		public static bool Check(out int[] unregisteredProcessIds) {
 			var list = new List<int>();
-			var flag = false;
+			var foundUnregistered = false;
 
 			try {
 				// In safe mode the crash check is skipped and always reports success.
@@ -39,14 +39,14 @@ namespace Sims4TrayImporter {
 
 						if (processIds.Count > 0) {
 							var runningProcessIds = null as List<int>;
-							var unregisteredProcessIds2 = new List<int>();
+							var unregisteredIds = new List<int>();
 
 							using (var appProcess = Process.GetCurrentProcess()) {
-								GetRunningProcessIds(appProcess, processIds, runningProcessIds, unregisteredProcessIds2);
+								GetRunningProcessIds(appProcess, processIds, runningProcessIds, unregisteredIds);
 
-								if (unregisteredProcessIds2.Count > 0) {
-									flag = true;
-									list.AddRange(unregisteredProcessIds2);
+								if (unregisteredIds.Count > 0) {
+									foundUnregistered = true;
+									list.AddRange(unregisteredIds);
 								}
 							}
 						}
@@ -57,7 +57,7 @@ namespace Sims4TrayImporter {
 			unregisteredProcessIds = list.ToArray();
 			// False means some recorded process id from a past start is no longer running, i.e. it
 			// never unregistered.
-			return !flag;
+			return !foundUnregistered;
 		}
 		public static void Register() {
 			try {

@@ -368,12 +368,12 @@ internal partial class MainForm : FormEx, IUpdateLocale
             statusListBtn.Checked = false;
             miAppearanceLibrary.Checked = true;
             miAppearanceDefault.Checked = false;
-            bool parentVisible2 = ((Control)view).Parent.Visible;
+            bool parentVisible = ((Control)view).Parent.Visible;
             ((Control)view).Parent.Visible = false;
             CurrentView = libUITile;
             ((ILibraryUI)(view = libUITile)).ReloadFilterOptions(false);
-            ((Control)view).Parent.Visible = parentVisible2;
-            if (parentVisible2)
+            ((Control)view).Parent.Visible = parentVisible;
+            if (parentVisible)
             {
                 ((Control)view).BringToFront();
             }

@@ -787,9 +787,9 @@ namespace Sims4TrayImporter
                     throw new Exception("Error: FileList is Empty!");
                 }
 
-                using (var dlg1 = new SelectFolderDialog())
+                using (var dlg = new SelectFolderDialog())
                 {
-                    if (dlg1.ShowDialog(this) != DialogResult.OK)
+                    if (dlg.ShowDialog(this) != DialogResult.OK)
                     {
                         return;
                     }
@@ -847,7 +847,7 @@ namespace Sims4TrayImporter
 
                                 fn += ".png";
 
-                                fn = Path.Combine(dlg1.SelectedPath, fn);
+                                fn = Path.Combine(dlg.SelectedPath, fn);
 
                                 // OpenWrite keeps an existing longer file's length. SetLength cuts
                                 // off whatever is left past the new image.
@@ -880,10 +880,10 @@ namespace Sims4TrayImporter
         {
             // The flattened tree, sorted by FullAltName. Folder entries are included and get their
             // own directory entries in the archive.
-            FileEntry[] array = FileEntryTreeBuilder.BuildFileTree(fileSources).Flatten().OrderBy(k => k.FullAltName).ToArray();
+            FileEntry[] entries = FileEntryTreeBuilder.BuildFileTree(fileSources).Flatten().OrderBy(k => k.FullAltName).ToArray();
             int length = 0;
-            List<FileEntry> exportEntries = new List<FileEntry>(array.Length);
-            foreach (var fi in array)
+            List<FileEntry> exportEntries = new List<FileEntry>(entries.Length);
+            foreach (var fi in entries)
             {
                 length++;
                 // An entry seen again is recorded as an error and not written twice. Contains uses
@@ -944,7 +944,7 @@ namespace Sims4TrayImporter
 
             // length rises before any skip or break. A break on cancel after the last entry
             // therefore still reports complete.
-            return length == array.Length;
+            return length == entries.Length;
         }
 
         /// <summary>

@@ -815,9 +815,9 @@ namespace Sims4TrayImporter
 
         private void miGameCheck_Click(object sender, EventArgs e)
         {
-            using (var dialog1 = new AppReportsForm())
-            using (new SnapController(dialog1))
-                dialog1.ShowDialog(this);
+            using (var dialog = new AppReportsForm())
+            using (new SnapController(dialog))
+                dialog.ShowDialog(this);
         }
 
         private void miShowInstallLog_Click(object sender, EventArgs e)

@@ -822,32 +822,32 @@ namespace Sims4TrayImporter
             // Bounds and WindowState are saved because applying resources to $this can change the
             // form's size. The window is set to Normal while the layout is redone, then the saved
             // state and bounds are restored.
-            object[] objArray1 = new object[2] { Bounds, WindowState };
-            object[] objArray2 = new object[3];
+            object[] savedWindow = new object[2] { Bounds, WindowState };
+            object[] savedVisible = new object[3];
             ComponentResourceManager resources = new ComponentResourceManager(typeof(MainForm));
             statusStrip1.SuspendLayout();
             SuspendLayout();
             // ApplyResources can reset Visible from the designer resources, so each control's
             // visibility is saved and put back.
-            objArray2[0] = libUIClassic.Visible;
+            savedVisible[0] = libUIClassic.Visible;
             resources.ApplyResources(libUIClassic, "libUIClassic");
-            libUIClassic.Visible = (Boolean)objArray2[0];
+            libUIClassic.Visible = (Boolean)savedVisible[0];
             libUIClassic.UpdateLocale();
-            objArray2[0] = libUITile.Visible;
+            savedVisible[0] = libUITile.Visible;
             resources.ApplyResources(libUITile, "libUITile");
-            libUITile.Visible = (Boolean)objArray2[0];
+            libUITile.Visible = (Boolean)savedVisible[0];
             libUITile.UpdateLocale();
-            objArray2[0] = generalView.Visible;
+            savedVisible[0] = generalView.Visible;
             resources.ApplyResources(generalView, "generalView");
-            generalView.Visible = (Boolean)objArray2[0];
+            generalView.Visible = (Boolean)savedVisible[0];
             generalView.UpdateLocale();
-            objArray2[0] = fileView.Visible;
+            savedVisible[0] = fileView.Visible;
             resources.ApplyResources(fileView, "fileView");
-            fileView.Visible = (Boolean)objArray2[0];
+            fileView.Visible = (Boolean)savedVisible[0];
             fileView.UpdateLocale();
-            objArray2[0] = ccFileView.Visible;
+            savedVisible[0] = ccFileView.Visible;
             resources.ApplyResources(ccFileView, "ccFileView");
-            ccFileView.Visible = (Boolean)objArray2[0];
+            ccFileView.Visible = (Boolean)savedVisible[0];
             ccFileView.UpdateLocale();
             resources.ApplyResources(openFileDialog1, "openFileDialog1");
             UpdateItemCount();
@@ -857,8 +857,8 @@ namespace Sims4TrayImporter
             statusStrip1.PerformLayout();
             ResumeLayout(false);
             PerformLayout();
-            WindowState = (FormWindowState)objArray1[1];
-            Bounds = (Rectangle)objArray1[0];
+            WindowState = (FormWindowState)savedWindow[1];
+            Bounds = (Rectangle)savedWindow[0];
             UpdateLocaleSidebar();
             if (active != null)
             {
@@ -935,7 +935,7 @@ namespace Sims4TrayImporter
                 // but only when the modifier has a gallery URL.
                 bool modifieronly = action.IndexOf("OCreator") != -1 && HasCreatorGalleryUrl(trayitem, true);
                 TrayItem selected = SelectedItem;
-                string text = modifieronly ? selected.Metadata.ModifierName : selected.Metadata.CreatorName;
+                string creatorName = modifieronly ? selected.Metadata.ModifierName : selected.Metadata.CreatorName;
                 if (HasCreatorGalleryUrl(selected, modifieronly))
                 {
                     if (action == "SearchCreatorInGallery" || action == "SearchOCreatorInGallery")
@@ -948,7 +948,7 @@ namespace Sims4TrayImporter
                     }
                     else if (action == "CopyCreatorName" || action == "CopyOCreatorName")
                     {
-                        Clipboard.SetText(text);
+                        Clipboard.SetText(creatorName);
                     }
                 }
             }

@@ -167,8 +167,8 @@ namespace Sims4TrayImporter
                     var param = new GameInstallation.SetupParams();
 
                     var props = settings.Properties.OfType<SettingsProperty>().Where(k => k.Name != "SettingsVersion" && k.Name != "AutoDetect" && k.Name != "GameLauncher").Select(k => k.Name);
-                    var props2 = typeof(GameInstallation.SetupParams).GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(k => k.Name != "ValidOptions").ToDictionary(k => k.Name, k => k);
-                    var props3 = Enum.GetValues(typeof(GameInstallation.SetupParamsOptions)).OfType<GameInstallation.SetupParamsOptions>().ToDictionary(k => k.ToString(), k => k);
+                    var paramProperties = typeof(GameInstallation.SetupParams).GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(k => k.Name != "ValidOptions").ToDictionary(k => k.Name, k => k);
+                    var paramOptions = Enum.GetValues(typeof(GameInstallation.SetupParamsOptions)).OfType<GameInstallation.SetupParamsOptions>().ToDictionary(k => k.ToString(), k => k);
                     Dictionary<string, string> names = new Dictionary<string, string>
                     {
                         {"GameLocale", "Language" },                        
@@ -182,11 +182,11 @@ namespace Sims4TrayImporter
                             // If no exact match exists, the "Game" prefix is stripped and
                             // "Override" added, then the alias table is tried. For example,
                             // "GameLocale" tries "LocaleOverride", then "Language".
-                            if (!props2.TryGetValue(prop, out p) && prop.StartsWith("Game") && prop.Length > 4 && !props2.TryGetValue(prop.Substring(4) + "Override", out p))
+                            if (!paramProperties.TryGetValue(prop, out p) && prop.StartsWith("Game") && prop.Length > 4 && !paramProperties.TryGetValue(prop.Substring(4) + "Override", out p))
                             {
                                 string s;
                                 if (names.TryGetValue(prop, out s))
-                                    props2.TryGetValue(s, out p);
+                                    paramProperties.TryGetValue(s, out p);
                             }
                             if (p != null)
                             {
@@ -196,7 +196,7 @@ namespace Sims4TrayImporter
                                 if (!string.IsNullOrEmpty(v))
                                 {
                                     p.SetValue(param, v);
-                                    param.ValidOptions |= props3[p.Name];
+                                    param.ValidOptions |= paramOptions[p.Name];
                                 }
                             }
                         }

@@ -1618,7 +1618,7 @@ namespace Sims4TrayImporter
 
             protected override void OnRenderSeparator(ToolStripSeparatorRenderEventArgs e)
             {
-                Point[] array = new Point[2];
+                Point[] points = new Point[2];
                 // On the bar itself a separator is a vertical line centred inside its padding; in
                 // drop-downs it is a horizontal line inset 6 px from each side.
                 if (!e.ToolStrip.IsDropDown)
@@ -1628,26 +1628,26 @@ namespace Sims4TrayImporter
                         var start = e.Item.Padding.Left;
                         var finish = e.Item.Padding.Right;
                         var center = start + (e.Item.Width - start - finish) / 2;
-                        array[0] = new Point(center, e.Item.Padding.Top + 1);
-                        array[1] = new Point(center, e.Item.Height - e.Item.Padding.Bottom - 1);
+                        points[0] = new Point(center, e.Item.Padding.Top + 1);
+                        points[1] = new Point(center, e.Item.Height - e.Item.Padding.Bottom - 1);
                     }
                     else
                     {
-                        array[0] = new Point(e.Item.Padding.Left, e.Item.Padding.Top);
-                        array[1] = new Point(e.Item.Width - e.Item.Padding.Right, e.Item.Padding.Top);
+                        points[0] = new Point(e.Item.Padding.Left, e.Item.Padding.Top);
+                        points[1] = new Point(e.Item.Width - e.Item.Padding.Right, e.Item.Padding.Top);
                     }
                 }
                 else
                 {
-                    array[0] = new Point(e.Item.Padding.Left + 6, e.Item.Height / 2);
-                    array[1] = new Point(e.Item.Width - e.Item.Padding.Right - 6, e.Item.Height / 2);
+                    points[0] = new Point(e.Item.Padding.Left + 6, e.Item.Height / 2);
+                    points[1] = new Point(e.Item.Width - e.Item.Padding.Right - 6, e.Item.Height / 2);
                 }
                 {
                     var backColor = e.ToolStrip.BackColor;
 
                     using (Pen pen = new Pen(ControlPaint.Dark(Color.FromArgb(backColor.ToArgb()), -0.33f)))
                     {
-                        e.Graphics.DrawLine(pen, array[0], array[1]);
+                        e.Graphics.DrawLine(pen, points[0], points[1]);
                     }
                 }
             }
@@ -1778,15 +1778,15 @@ namespace Sims4TrayImporter
                     {
                         e.TextColor = SystemColors.GrayText;
 
-                        var r2 = textRect;
+                        var shortcutRect = textRect;
                         // The shortcut goes in a band from the right edge whose width is the right
                         // padding minus the left padding, and uses the padding set in
                         // OverflowButton_DropDownOpening.
                         var p = e.Item.Padding.Right - e.Item.Padding.Left;
-                        r2.X = e.Item.Width - p;
-                        r2.Width = p;
+                        shortcutRect.X = e.Item.Width - p;
+                        shortcutRect.Width = p;
 
-                        e.TextRectangle = r2;
+                        e.TextRectangle = shortcutRect;
 
                         e.Text = overflowMenuTextItem.ShortcutKeyDisplayString;
 

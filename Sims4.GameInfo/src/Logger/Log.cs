@@ -48,11 +48,11 @@ namespace Sims4.GameInfo.Logger {
 
         public string GetText() {
             StringBuilder stringBuilder = new StringBuilder();
-            string text = "";
+            string previousName = "";
             stringBuilder.AppendLine("GameInfo.Log").AppendLine();
             foreach (Entry entry in entries) {
                 string name = entry.Name;
-                if (name != text) {
+                if (name != previousName) {
                     // Error sections use '*' rules and all others '='; each header line is 50
                     // characters wide.
                     string rule = new string((name == "Error") ? '*' : '=', 50);
@@ -69,7 +69,7 @@ namespace Sims4.GameInfo.Logger {
                     stringBuilder.AppendLine();
                 }
                 stringBuilder.Append("- ").AppendLine(entry.Value);
-                text = name;
+                previousName = name;
             }
             return stringBuilder.ToString();
         }

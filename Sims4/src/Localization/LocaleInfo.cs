@@ -172,25 +172,25 @@ namespace Sims4.Localization
             // An unknown or null-mapped name falls back to English for the code, but the culture
             // is still built from the given name; "xx-YY" can therefore pair the English code with
             // another culture.
-            string name2 = name.Replace('_', '-');
-            LocaleCode code = GetCodeInternal(name2);
-            Initialize(code, name2);
+            string dashedName = name.Replace('_', '-');
+            LocaleCode code = GetCodeInternal(dashedName);
+            Initialize(code, dashedName);
         }
 
         private void Initialize(LocaleCode code, string localeName)
         {
             // "NO-NO" gets special handling and "no" is looked up in its place, while the name
             // keeps the form "no-NO".
-            bool flag = string.Equals(localeName, "NO-NO", StringComparison.InvariantCultureIgnoreCase);
-            _culture = ((!flag) ? CultureInfo.GetCultureInfo(localeName) : CultureInfo.GetCultureInfo("no"));
+            bool isNorwegian = string.Equals(localeName, "NO-NO", StringComparison.InvariantCultureIgnoreCase);
+            _culture = ((!isNorwegian) ? CultureInfo.GetCultureInfo(localeName) : CultureInfo.GetCultureInfo("no"));
             _code = code;
             // The culture's own Name is used, so casing follows the culture, e.g. "en-us" is
             // stored as "en-US".
-            _name = ((!flag) ? _culture.Name : "no-NO");
+            _name = ((!isNorwegian) ? _culture.Name : "no-NO");
             _altName = _name.Replace('-', '_');
             // A two-letter name such as "de" is its own root and base culture, so the short and
             // full display names match.
-            if (flag || localeName.Length == 2)
+            if (isNorwegian || localeName.Length == 2)
             {
                 _rootCulture = (_baseCulture = _culture);
             }
@@ -341,12 +341,12 @@ namespace Sims4.Localization
         public static LocaleCode GetCode(string name)
         {
             // Null is treated as empty, which reaches the default branch and throws.
-            string[] array = (name ?? "").Split(new char[2]
+            string[] parts = (name ?? "").Split(new char[2]
             {
                 '_',
                 '-'
             }, 2);
-            switch (array[0].ToLowerInvariant())
+            switch (parts[0].ToLowerInvariant())
             {
                 case "en":
                     return LocaleCode.English;
@@ -397,12 +397,12 @@ namespace Sims4.Localization
         {
             // Matches three-letter codes on the part before the first separator, in any letter
             // case.
-            string[] array = (isoname ?? "").Split(new char[2]
+            string[] parts = (isoname ?? "").Split(new char[2]
             {
                 '_',
                 '-'
             }, 2);
-            switch (array[0].ToUpperInvariant())
+            switch (parts[0].ToUpperInvariant())
             {
                 case "ENG":
                     return LocaleCode.English;
@@ -549,12 +549,12 @@ namespace Sims4.Localization
         {
             if (name != null)
             {
-                string[] array = name.Split(new char[2]
+                string[] parts = name.Split(new char[2]
                 {
                     '_',
                     '-'
                 }, 2);
-                switch (array[0].ToLowerInvariant())
+                switch (parts[0].ToLowerInvariant())
                 {
                     case "en":
                         code = LocaleCode.English;
@@ -633,13 +633,13 @@ namespace Sims4.Localization
         public static LocaleInfo[] GetLocales()
         {
             LocaleCode[] localeCodes = GetLocaleCodes();
-            int num = localeCodes.Length;
-            LocaleInfo[] array = new LocaleInfo[num];
-            for (int i = 0; i < num; i++)
+            int count = localeCodes.Length;
+            LocaleInfo[] locales = new LocaleInfo[count];
+            for (int i = 0; i < count; i++)
             {
-                array[i] = GetLocaleInfo(localeCodes[i]);
+                locales[i] = GetLocaleInfo(localeCodes[i]);
             }
-            return array;
+            return locales;
         }
 
         public override int GetHashCode()

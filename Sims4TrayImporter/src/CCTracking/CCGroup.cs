@@ -101,9 +101,9 @@ namespace Sims4TrayImporter.CCTracking
 
                         if (subitem.Items?.Count > 0)
                         {
-                            foreach (var group1 in subitem.Items)
+                            foreach (var grandchild in subitem.Items)
                             {
-                                yield return group1;
+                                yield return grandchild;
                             }
                         }
                     }

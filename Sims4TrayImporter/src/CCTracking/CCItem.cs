@@ -87,9 +87,9 @@ namespace Sims4TrayImporter.CCTracking
                 {
                     yield return subitem;
 
-                    foreach (var group1 in subitem.Items)
+                    foreach (var grandchild in subitem.Items)
                     {
-                        yield return group1;
+                        yield return grandchild;
                     }
                 }
             }

@@ -87,9 +87,9 @@ namespace Sims4TrayImporter.CCTracking
                         if (subitem.Items == null || subitem.Items.Count == 0)
                             continue;
 
-                        foreach (var group1 in subitem.Items)
+                        foreach (var grandchild in subitem.Items)
                         {
-                            yield return group1;
+                            yield return grandchild;
                         }
                     }
                 }
@@ -199,10 +199,10 @@ namespace Sims4TrayImporter.CCTracking
             {
                 if (collection is ICollection<CCGroup> c && c.Count > 0)
                 {
-                    var c2 = Count + c.Count;
-                    if (c2 > Capacity)
+                    var newCount = Count + c.Count;
+                    if (newCount > Capacity)
                     {
-                        _innerItems.Capacity = c2;
+                        _innerItems.Capacity = newCount;
                     }
                 }
 
@@ -303,8 +303,8 @@ namespace Sims4TrayImporter.CCTracking
             {
                 if (index >= 0 && index < Count)
                 {
-                    var obj = _innerItems[index];
-                    _innerHashes.Remove(obj.GetHashCode());
+                    var item = _innerItems[index];
+                    _innerHashes.Remove(item.GetHashCode());
                     _innerItems.RemoveAt(index);
 
                     if (index < Count)
@@ -412,10 +412,10 @@ namespace Sims4TrayImporter.CCTracking
             {
                 if (collection is ICollection<CCItem> c && c.Count > 0)
                 {
-                    var c2 = Count + c.Count;
-                    if (c2 > Capacity)
+                    var newCount = Count + c.Count;
+                    if (newCount > Capacity)
                     {
-                        _innerItems.Capacity = c2;
+                        _innerItems.Capacity = newCount;
                     }
                 }
 
@@ -497,8 +497,8 @@ namespace Sims4TrayImporter.CCTracking
             {
                 if (index >= 0 && index < Count)
                 {
-                    var obj = _innerItems[index];
-                    _innerHashes.Remove(obj.GetHashCode());
+                    var item = _innerItems[index];
+                    _innerHashes.Remove(item.GetHashCode());
                     _innerItems.RemoveAt(index);
 
                     if (index < Count)

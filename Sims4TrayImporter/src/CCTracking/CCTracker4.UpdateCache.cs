@@ -110,7 +110,7 @@ namespace Sims4TrayImporter.CCTracking
 
                     var searchListIndex = 0;
                     var newSearchItemCount = 0;
-                    var searchList2 = new List<string>();
+                    var foundSubfolders = new List<string>();
 
                     while (searchList.Count > 0)
                     {
@@ -250,7 +250,7 @@ namespace Sims4TrayImporter.CCTracking
 
                             foreach (var directory in Directory.EnumerateDirectories(searchFolder, "*", SearchOption.TopDirectoryOnly))
                             {
-                                searchList2.Add(directory);
+                                foundSubfolders.Add(directory);
                                 newSearchItemCount += 1;
                             }
                         }
@@ -263,13 +263,13 @@ namespace Sims4TrayImporter.CCTracking
                         finally
                         {
                             // This runs in finally, so subfolders found before an enumeration
-                            // error are still queued. searchList2 is never cleared, so
+                            // error are still queued. foundSubfolders is never cleared, so
                             // searchListIndex marks where this folder's new items start. For
                             // example, after 3 then 2 subfolders, the second push reads items 3
                             // and 4.
                             if (newSearchItemCount > 0)
                             {
-                                StackListHelpers.PushMany(searchList, searchList2, searchListIndex, newSearchItemCount, true);
+                                StackListHelpers.PushMany(searchList, foundSubfolders, searchListIndex, newSearchItemCount, true);
                                 searchListIndex += newSearchItemCount;
                                 newSearchItemCount = 0;
                             }

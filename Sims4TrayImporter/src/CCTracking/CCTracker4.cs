@@ -484,7 +484,7 @@ namespace Sims4TrayImporter.CCTracking
             // Both sides must be ordered by the same comparer for the merge walk below to line up.
             var compare = PathFullNameComparer.BasicOrdinalIgnoreCase;
             var resultListArray = resultList.OrderBy(k => k.Key, compare).ToArray();
-            var k1 = 0;
+            var resultIndex = 0;
 
 
             var finalList = new List<PackageUsage>(128);
@@ -495,22 +495,22 @@ namespace Sims4TrayImporter.CCTracking
             // Each origin is enumerated in order on its own, so the two are merged into one order here.
             foreach (var item in EnumerateFileCache(FolderOriginFlags.Custom | FolderOriginFlags.UserMods, customFolders, compare).OrderBy(k => k.Key, compare))
             {
-                if (k1 < resultListArray.Length)
+                if (resultIndex < resultListArray.Length)
                 {
-                    var compareResult = compare.Compare(item.Key, resultListArray[k1].Key);
+                    var compareResult = compare.Compare(item.Key, resultListArray[resultIndex].Key);
                     if (compareResult > 0)
                     {
                         // Skips used entries whose path sorts before this file. They have no
                         // matching file and are not emitted.
-                        while (compareResult > 0 && ++k1 < resultListArray.Length)
-                            compareResult = compare.Compare(item.Key, resultListArray[k1].Key);
+                        while (compareResult > 0 && ++resultIndex < resultListArray.Length)
+                            compareResult = compare.Compare(item.Key, resultListArray[resultIndex].Key);
 
                         if (compareResult > 0)
                             continue;
                     }
                     if (compareResult == 0)
                     {
-                        finalList.Add(resultListArray[k1++].Value);
+                        finalList.Add(resultListArray[resultIndex++].Value);
                         continue;
                     }
                 }

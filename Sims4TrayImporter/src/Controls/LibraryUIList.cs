@@ -1285,22 +1285,22 @@ namespace Sims4TrayImporter.Controls
                 return;
             }
             CheckBox checkBox = sender as CheckBox;
-            ContentImage flag;
+            ContentImage contentImage;
             if (checkBox == cbShowHH)
             {
-                flag = ContentImage.TypeHH;
+                contentImage = ContentImage.TypeHH;
             }
             else if (checkBox == cbShowBP)
             {
-                flag = ContentImage.TypeBP;
+                contentImage = ContentImage.TypeBP;
             }
             else if (checkBox == cbShowRO)
             {
-                flag = ContentImage.TypeRO;
+                contentImage = ContentImage.TypeRO;
             }
             else if (checkBox == cbShowAll)
             {
-                flag = ContentImage.TypeALL;
+                contentImage = ContentImage.TypeALL;
             }
             else
             {
@@ -1323,12 +1323,12 @@ namespace Sims4TrayImporter.Controls
                 using (var imageAttributes = new ImageAttributes())
                 {
                     imageAttributes.SetColorMatrix(ColorMatrixPresets.AlphaBlend50);
-                    e.Graphics.DrawImage(mCommonCache.GetContentImage(flag), rc, imageAttributes);
+                    e.Graphics.DrawImage(mCommonCache.GetContentImage(contentImage), rc, imageAttributes);
                 }
             }
             else
             {
-                e.Graphics.DrawImage(mCommonCache.GetContentImage(flag), rc);
+                e.Graphics.DrawImage(mCommonCache.GetContentImage(contentImage), rc);
             }
         }
 

@@ -117,11 +117,11 @@ namespace Sims4TrayImporter.Controls
             return Color.FromArgb(a, r, g, b);
         }
 
-        private void InitPaint(ToolStripItemRenderEventArgs e, out bool flag, out ColorData colorData, out Rectangle clientRectangle, out Color backColor)
+        private void InitPaint(ToolStripItemRenderEventArgs e, out bool customBorder, out ColorData colorData, out Rectangle clientRectangle, out Color backColor)
         {
             // A custom border is drawn only when the size differs from the default of 1 or a
             // border colour is set.
-            flag = (this.FlatAppearance.BorderSize != 1) || !this.FlatAppearance.BorderColor.IsEmpty;
+            customBorder = (this.FlatAppearance.BorderSize != 1) || !this.FlatAppearance.BorderColor.IsEmpty;
             colorData = new ColorData(e.Item).Calculate();
             // 设置新的边框颜色
             if (!this.FlatAppearance.BorderColor.IsEmpty)
@@ -138,11 +138,11 @@ namespace Sims4TrayImporter.Controls
 
         private void PaintDown(ToolStripItemRenderEventArgs e)
         {
-            bool flag;
+            bool customBorder;
             ColorData colorData;
             Rectangle clientRectangle;
             Color backColor;
-            this.InitPaint(e, out flag, out colorData, out clientRectangle, out backColor);
+            this.InitPaint(e, out customBorder, out colorData, out clientRectangle, out backColor);
             CheckState state = GetState(e);
             // MouseDownBackColor takes precedence over the check state.
             if (!this.FlatAppearance.MouseDownBackColor.IsEmpty)
@@ -172,7 +172,7 @@ namespace Sims4TrayImporter.Controls
             Graphics g = e.Graphics;
             this.PaintBackground(g, clientRectangle, backColor);
 
-            if (flag)
+            if (customBorder)
             {
                 // BorderSize 0 also takes this path. The strips then have zero width, so no
                 // visible border is drawn.
@@ -207,11 +207,11 @@ namespace Sims4TrayImporter.Controls
             }
             else
             {
-                bool flag;
+                bool customBorder;
                 ColorData colorData;
                 Rectangle clientRectangle;
                 Color backColor;
-                this.InitPaint(e, out flag, out colorData, out clientRectangle, out backColor);
+                this.InitPaint(e, out customBorder, out colorData, out clientRectangle, out backColor);
                 CheckState state = GetState(e);
                 // Hover colour precedence is MouseOverBackColor first, then CheckedBackColor
                 // blended for checked or indeterminate items, then the derived lowButtonFace.
@@ -230,7 +230,7 @@ namespace Sims4TrayImporter.Controls
 
                 Graphics g = e.Graphics;
                 this.PaintBackground(g, clientRectangle, colorData.highContrast ? SystemColors.Highlight : backColor);
-                if (flag)
+                if (customBorder)
                 {
                     if (this.FlatAppearance.BorderSize != 1)
                     {
@@ -250,11 +250,11 @@ namespace Sims4TrayImporter.Controls
 
         private void PaintUp(ToolStripItemRenderEventArgs e)
         {
-            bool flag;
+            bool customBorder;
             ColorData colorData;
             Rectangle clientRectangle;
             Color backColor;
-            this.InitPaint(e, out flag, out colorData, out clientRectangle, out backColor);
+            this.InitPaint(e, out customBorder, out colorData, out clientRectangle, out backColor);
             CheckState state = GetState(e);
             // An unchecked item keeps its own BackColor. The up state never draws a border.
             switch (state)
@@ -380,12 +380,12 @@ namespace Sims4TrayImporter.Controls
             /// </summary>
             internal static int Adjust255(float percentage, int value)
             {
-                int num = (int)(percentage * value);
-                if (num > 0xff)
+                int scaled = (int)(percentage * value);
+                if (scaled > 0xff)
                 {
                     return 0xff;
                 }
-                return num;
+                return scaled;
             }
         }
 

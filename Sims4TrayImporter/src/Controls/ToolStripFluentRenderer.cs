@@ -118,11 +118,11 @@ namespace Sims4TrayImporter.Controls
         }
 
 
-        private void InitPaint(ToolStripItemRenderEventArgs e,out bool flag,out ColorData colorData,out Rectangle clientRectangle,out Color backColor)
+        private void InitPaint(ToolStripItemRenderEventArgs e,out bool customBorder,out ColorData colorData,out Rectangle clientRectangle,out Color backColor)
         {
-            // The flag is true whenever the border differs from the stock 1px,
+            // customBorder is true whenever the border differs from the stock 1px,
             // window-frame-colored look. It then selects the custom border path.
-            flag = this.FlatAppearance.BorderSize != 1 || !this.FlatAppearance.BorderColor.IsEmpty;
+            customBorder = this.FlatAppearance.BorderSize != 1 || !this.FlatAppearance.BorderColor.IsEmpty;
             colorData = new ColorData(e.Item).Calculate();
             if (!this.FlatAppearance.BorderColor.IsEmpty)
             {
@@ -138,7 +138,7 @@ namespace Sims4TrayImporter.Controls
 
         private void PaintDown(ToolStripItemRenderEventArgs e)
         {
-            this.InitPaint(e, out var flag, out var colorData, out var clientRectangle, out var backColor);
+            this.InitPaint(e, out var customBorder, out var colorData, out var clientRectangle, out var backColor);
 
             CheckState state = GetState(e);
             // Precedence is an explicit mouse-down color, then a mixed tone for indeterminate,
@@ -158,7 +158,7 @@ namespace Sims4TrayImporter.Controls
 
             Graphics g = e.Graphics;
             this.PaintBackground(g, clientRectangle, backColor);
-            if (flag)
+            if (customBorder)
             {
                 if (this.FlatAppearance.BorderSize != 1)
                 {
@@ -183,7 +183,7 @@ namespace Sims4TrayImporter.Controls
             // border.
             if (toolStripButton != null && toolStripButton.Checked)
             {
-                this.PaintFluentBorder(e, e.Graphics, flag, ref colorData, ref clientRectangle, ref backColor);
+                this.PaintFluentBorder(e, e.Graphics, customBorder, ref colorData, ref clientRectangle, ref backColor);
             }
         }
 
@@ -195,7 +195,7 @@ namespace Sims4TrayImporter.Controls
                 this.PaintUp(e);
                 return;
             }
-            this.InitPaint(e, out var flag, out var colorData, out var clientRectangle, out var backColor);
+            this.InitPaint(e, out var customBorder, out var colorData, out var clientRectangle, out var backColor);
 
             CheckState state = GetState(e);
 
@@ -216,7 +216,7 @@ namespace Sims4TrayImporter.Controls
 
             Graphics g = e.Graphics;
             this.PaintBackground(g, clientRectangle, colorData.highContrast ? SystemColors.Highlight : backColor);
-            if (flag)
+            if (customBorder)
             {
                 if (this.FlatAppearance.BorderSize != 1)
                 {
@@ -234,13 +234,13 @@ namespace Sims4TrayImporter.Controls
             ToolStripButton? toolStripButton = e.Item as ToolStripButton;
             if (toolStripButton != null && toolStripButton.Checked)
             {
-                this.PaintFluentBorder(e, g, flag, ref colorData, ref clientRectangle, ref backColor);
+                this.PaintFluentBorder(e, g, customBorder, ref colorData, ref clientRectangle, ref backColor);
             }
         }
 
         private void PaintUp(ToolStripItemRenderEventArgs e)
         {    
-            this.InitPaint(e, out var flag, out var colorData, out var clientRectangle, out var backColor);
+            this.InitPaint(e, out var customBorder, out var colorData, out var clientRectangle, out var backColor);
 
             CheckState state = GetState(e);
 
@@ -261,21 +261,21 @@ namespace Sims4TrayImporter.Controls
             this.PaintBackground(g, clientRectangle, colorData.highContrast ? SystemColors.Highlight : backColor);
             if (e.Item is ToolStripButton toolStripButton && toolStripButton.Checked)
             {
-                this.PaintFluentBorder(e, g, flag, ref colorData, ref clientRectangle, ref backColor);
+                this.PaintFluentBorder(e, g, customBorder, ref colorData, ref clientRectangle, ref backColor);
             }
         }
 
-        private void PaintFluentBorder(ToolStripItemRenderEventArgs e, Graphics g, bool flag, ref ColorData colorData,ref Rectangle clientRectangle, ref Color backColor)
+        private void PaintFluentBorder(ToolStripItemRenderEventArgs e, Graphics g, bool customBorder, ref ColorData colorData,ref Rectangle clientRectangle, ref Color backColor)
         {
             if (this.fluentBorderBrush == null)
             {
                 this.fluentBorderBrush = new SolidBrush(SystemColors.Highlight);
             }
 
-            // The bar covers the middle half of the item's height. Example: height 32 gives num 8,
+            // The bar covers the middle half of the item's height. Example: height 32 gives inset 8,
             // so the bar runs from y 8 to y 24, 4px wide at the left edge.
-            int num = clientRectangle.Height >> 2;
-            Rectangle borderRectangle = Rectangle.FromLTRB(clientRectangle.Left, clientRectangle.Top + num, clientRectangle.Left + 4, clientRectangle.Bottom - num);
+            int inset = clientRectangle.Height >> 2;
+            Rectangle borderRectangle = Rectangle.FromLTRB(clientRectangle.Left, clientRectangle.Top + inset, clientRectangle.Left + 4, clientRectangle.Bottom - inset);
             // Unlike PaintBackground, this method restores the caller's smoothing and pixel offset
             // modes.
             var backupSmoothing = g.SmoothingMode;
@@ -650,10 +650,10 @@ namespace Sims4TrayImporter.Controls
                 // Values are truncated toward zero and clamped at 255. Example: 1.2 times 240 is
                 // 288, which becomes 255. Inputs are 0–255 channels, so the result is never
                 // negative.
-                int num = (int)(percentage * (float)value);
-                if (num <= 255)
+                int scaled = (int)(percentage * (float)value);
+                if (scaled <= 255)
                 {
-                    return num;
+                    return scaled;
                 }
                 return 255;
             }

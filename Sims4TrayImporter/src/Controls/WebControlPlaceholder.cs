@@ -228,10 +228,10 @@ namespace Sims4TrayImporter.Controls
                         // A null first argument selects the installed runtime. The storage path
                         // becomes the user data folder.
                         var environmentTask = CoreWebView2Environment.CreateAsync(null, storagePath);
-                        var r1 = await environmentTask.ConfigureAwait(true);
-                        if (!environmentTask.IsFaulted && r1.BrowserVersionString != "")
+                        var environment = await environmentTask.ConfigureAwait(true);
+                        if (!environmentTask.IsFaulted && environment.BrowserVersionString != "")
                         {
-                            var coreWebViewTask = browser.EnsureCoreWebView2Async(r1);
+                            var coreWebViewTask = browser.EnsureCoreWebView2Async(environment);
                             await coreWebViewTask.ConfigureAwait(true);
                             // The catch clauses below map the same exceptions when the await
                             // throws instead of returning a faulted task.
@@ -387,10 +387,10 @@ namespace Sims4TrayImporter.Controls
             var c = Controls.OfType<WebView2>().FirstOrDefault();
             if (c == null)
             {
-                var c2 = otherPlaceholder.Controls.OfType<WebView2>().FirstOrDefault();
-                if (c2 != null)
+                var otherView = otherPlaceholder.Controls.OfType<WebView2>().FirstOrDefault();
+                if (otherView != null)
                 {
-                    c2.CoreWebView2?.NavigateToString("");
+                    otherView.CoreWebView2?.NavigateToString("");
                     otherPlaceholder.MoveHostedViewTo(this, true);
                 }
                 else

@@ -247,12 +247,12 @@ namespace Sims4TrayImporter.Dialogs
 
             if (image != null)
             {
-                Image obj;
+                Image cachedImage;
                 // A replaced image restores its own offset and quality. Otherwise the offset is
                 // zero and the quality goes back to the default 90.
-                if (_applyImageCache.TryGetValue(image, out obj))
+                if (_applyImageCache.TryGetValue(image, out cachedImage))
                 {
-                    pictureViewer1.Image = obj;
+                    pictureViewer1.Image = cachedImage;
                     
                     // btnReplaceImage stores settings alongside every _applyImageCache entry.
                     var settings = _applyImageSettings[image];
@@ -266,8 +266,8 @@ namespace Sims4TrayImporter.Dialogs
                 }
                 else
                 {
-                    pictureViewer1.Image = _tempImageCache.TryGetValue(image, out obj)
-                        ? obj
+                    pictureViewer1.Image = _tempImageCache.TryGetValue(image, out cachedImage)
+                        ? cachedImage
                         : ReadTrayImage(image);
 
                     horizontalValue.Minimum = 0;

@@ -390,26 +390,26 @@ namespace Sims4TrayImporter.Dialogs
                 using (var maxisKey = localMachine.OpenSubKey(keyName)) {
                     if (maxisKey != null) {
                         var count = 0;
-                        foreach (var name1 in maxisKey.GetSubKeyNames()) {
+                        foreach (var subKeyName in maxisKey.GetSubKeyNames()) {
                             try {
-                                if (!name1.StartsWith("The Sims 4", StringComparison.OrdinalIgnoreCase)) {
+                                if (!subKeyName.StartsWith("The Sims 4", StringComparison.OrdinalIgnoreCase)) {
                                     continue;
                                 }
                                 count++;
-                                sb.AppendLine("[\\" + name1 + "]");
-                                using (var keyName2 = maxisKey.OpenSubKey(name1)) {
+                                sb.AppendLine("[\\" + subKeyName + "]");
+                                using (var gameKey = maxisKey.OpenSubKey(subKeyName)) {
                                     string locale = null, installDir = null, productGuid = null;
-                                    foreach (var name2 in keyName2.GetValueNames()) {
+                                    foreach (var valueName in gameKey.GetValueNames()) {
                                         // Pads names to 12 characters so the "=" signs line up;
                                         // longer names are not cut ("Locale" gets 6 spaces).
-                                        sb.AppendLine($" {name2 + new string(' ', Math.Max(0, 12 - name2.Length))} = {keyName2.GetValue(name2)}");
+                                        sb.AppendLine($" {valueName + new string(' ', Math.Max(0, 12 - valueName.Length))} = {gameKey.GetValue(valueName)}");
                                         // Keeps the first matching value name only.
-                                        if (locale == null && "Locale".Equals(name2, StringComparison.InvariantCultureIgnoreCase)) {
-                                            locale = keyName2.GetValue(name2) as string;
-                                        } else if (installDir == null && "Install Dir".Equals(name2, StringComparison.InvariantCultureIgnoreCase)) {
-                                            installDir = keyName2.GetValue(name2) as string;
-                                        } else if (productGuid == null && "Product GUID".Equals(name2, StringComparison.InvariantCultureIgnoreCase)) {
-                                            productGuid = keyName2.GetValue(name2) as string;
+                                        if (locale == null && "Locale".Equals(valueName, StringComparison.InvariantCultureIgnoreCase)) {
+                                            locale = gameKey.GetValue(valueName) as string;
+                                        } else if (installDir == null && "Install Dir".Equals(valueName, StringComparison.InvariantCultureIgnoreCase)) {
+                                            installDir = gameKey.GetValue(valueName) as string;
+                                        } else if (productGuid == null && "Product GUID".Equals(valueName, StringComparison.InvariantCultureIgnoreCase)) {
+                                            productGuid = gameKey.GetValue(valueName) as string;
                                         }
                                     }
                                     if (string.IsNullOrWhiteSpace(locale)) {

@@ -449,7 +449,7 @@ namespace Sims4TrayImporter.Dialogs
 				if (first == -1)
 					return null;
 
-				int pos2 = first;
+				int closeQuote = first;
 				first++;
 				int last;
 				do
@@ -457,23 +457,23 @@ namespace Sims4TrayImporter.Dialogs
 					// Skips quotes escaped by an odd run of backslashes. In a\"b the inner quote
 					// is passed over, while in a\\" the run of two is even and the quote closes
 					// the string.
-					pos2 = data.IndexOf('"', pos2 + 1);
-					if (pos2 == -1)
+					closeQuote = data.IndexOf('"', closeQuote + 1);
+					if (closeQuote == -1)
 						break;
 
-					last = pos2 - 1;
+					last = closeQuote - 1;
 					while (last > first && data[last] == '\\')
 					{
 						last--;
 					}
 					if (data[last] != '\\')
 						last++;
-				} while ((((pos2 - 1) - last) & 0x01) != 0x01);
+				} while ((((closeQuote - 1) - last) & 0x01) != 0x01);
 
-				if (pos2 >= first)
+				if (closeQuote >= first)
 				{
-					pos = pos2;
-					return data.Substring(first, pos2 - first);
+					pos = closeQuote;
+					return data.Substring(first, closeQuote - first);
 				}
 				return null;
 			}
@@ -912,16 +912,16 @@ namespace Sims4TrayImporter.Dialogs
 								updateUri = itemlnk.GetAttribute("href");
 							}
 						}
-						var itemlnk2 = toolList.NextSibling;
-						if (itemlnk2 != null && "hr".Equals(itemlnk2.TagName, StringComparison.OrdinalIgnoreCase))
+						var supportLink = toolList.NextSibling;
+						if (supportLink != null && "hr".Equals(supportLink.TagName, StringComparison.OrdinalIgnoreCase))
 						{
-							itemlnk2 = itemlnk2.NextSibling;
+							supportLink = supportLink.NextSibling;
 						}
-						if (itemlnk2 != null)
+						if (supportLink != null)
 						{
-							if ("a".Equals(itemlnk2.TagName, StringComparison.OrdinalIgnoreCase))
+							if ("a".Equals(supportLink.TagName, StringComparison.OrdinalIgnoreCase))
 							{
-								supportUri = itemlnk2.GetAttribute("href");
+								supportUri = supportLink.GetAttribute("href");
 							}
 						}
 					}
@@ -1217,16 +1217,16 @@ namespace Sims4TrayImporter.Dialogs
 								updateUri = itemlnk.GetAttribute("href");
 							}
 						}
-						var itemlnk2 = toolList.NextSibling;
-						if (itemlnk2 != null && "hr".Equals(itemlnk2.TagName, StringComparison.OrdinalIgnoreCase))
+						var supportLink = toolList.NextSibling;
+						if (supportLink != null && "hr".Equals(supportLink.TagName, StringComparison.OrdinalIgnoreCase))
 						{
-							itemlnk2 = itemlnk2.NextSibling;
+							supportLink = supportLink.NextSibling;
 						}
-						if (itemlnk2 != null)
+						if (supportLink != null)
 						{
-							if ("a".Equals(itemlnk2.TagName, StringComparison.OrdinalIgnoreCase))
+							if ("a".Equals(supportLink.TagName, StringComparison.OrdinalIgnoreCase))
 							{
-								supportUri = itemlnk2.GetAttribute("href");
+								supportUri = supportLink.GetAttribute("href");
 							}
 						}
 					}

@@ -1157,8 +1157,8 @@ namespace Sims4TrayImporter.Dialogs {
 			}
 
 			// Dependencies get one file node per FileSource. A null source is skipped.
-			foreach (var group2 in resources.GroupBy(k => k.FileSource)) {
-				if (group2.Key == null) {
+			foreach (var sourceGroup in resources.GroupBy(k => k.FileSource)) {
+				if (sourceGroup.Key == null) {
 					continue;
 				}
 
@@ -1168,7 +1168,7 @@ namespace Sims4TrayImporter.Dialogs {
 					// list.
 					if (parent != null && parent.ReferenceOLD != null && parent.ReferenceOLD.Origin != FileOrigin.CommonFolder) {
 						if (parent.ReferenceOLD != null && parent.ReferenceOLD.Origin < Sims4TrayImporter.CCTracking.FileOrigin.Premade) {
-							if (group2.Key != null && group2.Key.Origin >= Sims4TrayImporter.CCTracking.FileOrigin.Premade) {
+							if (sourceGroup.Key != null && sourceGroup.Key.Origin >= Sims4TrayImporter.CCTracking.FileOrigin.Premade) {
 								continue;
 							}
 						}
@@ -1180,8 +1180,8 @@ namespace Sims4TrayImporter.Dialogs {
 				CCItem subFile = null;
 				try {
 					subFile = new CCItem(group, parent) {
-						DisplayName = Path.GetFileNameWithoutExtension(group2.Key.Name),
-						Name = group2.Key.FullName,
+						DisplayName = Path.GetFileNameWithoutExtension(sourceGroup.Key.Name),
+						Name = sourceGroup.Key.FullName,
 						ReferenceOLD = null,
 						IsFile = true,
 						IsContent = false,
@@ -1192,7 +1192,7 @@ namespace Sims4TrayImporter.Dialogs {
 						subFile.Flags |= CCItemFlags.NotFound;
 					}
 
-					var sizeProps = GetFileInfos(group2.Key.FullName, subFile);
+					var sizeProps = GetFileInfos(sourceGroup.Key.FullName, subFile);
 					ListViewItem lvParent = parent.View ?? parent.Parent.View;
 
 					// A parent without a row borrows its own parent's row. If a sibling already
@@ -1223,7 +1223,7 @@ namespace Sims4TrayImporter.Dialogs {
 						subFile.View = lvi;
 					}
 
-					foreach (var res in group2.OrderBy(k => k.Key.Instance).ThenBy(k => k.Key.Group)) {
+					foreach (var res in sourceGroup.OrderBy(k => k.Key.Instance).ThenBy(k => k.Key.Group)) {
 						try {
 							string loc = res.Location;
 							if (loc == null) {
@@ -1508,8 +1508,8 @@ namespace Sims4TrayImporter.Dialogs {
 										// child's source is used.
 										if (!result_files.TryGetValue(cci.FileInfo.Name, out var fs) || fs == null) {
 											if (cci.ReferenceOLD?.FileSource == null) {
-												var fs2 = cci.Items?.FirstOrDefault()?.ReferenceOLD?.FileSource;
-												result_files[cci.FileInfo.Name] = fs2;
+												var childSource = cci.Items?.FirstOrDefault()?.ReferenceOLD?.FileSource;
+												result_files[cci.FileInfo.Name] = childSource;
 											} else {
 												result_files[cci.FileInfo.Name] = cci.ReferenceOLD.FileSource;
 											}
@@ -1517,11 +1517,11 @@ namespace Sims4TrayImporter.Dialogs {
 
 										if (!local) {
 											if (cci.Items != null) {
-												foreach (var res2 in cci.Items) {
-													if (!dupIndex.TryGetValue(res2.ReferenceOLD.Key, out var duplicateList)) {
-														dupIndex[res2.ReferenceOLD.Key] = duplicateList = new HashSet<ResourceKeyRef>();
+												foreach (var childItem in cci.Items) {
+													if (!dupIndex.TryGetValue(childItem.ReferenceOLD.Key, out var duplicateList)) {
+														dupIndex[childItem.ReferenceOLD.Key] = duplicateList = new HashSet<ResourceKeyRef>();
 													}
-													duplicateList.Add(res2.ReferenceOLD);
+													duplicateList.Add(childItem.ReferenceOLD);
 												}
 											}
 										}

@@ -12,11 +12,11 @@ namespace Sims4TrayImporter.Dialogs
             // allowMultiple always creates a new form.
             if (!(showModal || allowMultiple))
             {
-                var form1 = Application.OpenForms.OfType<FindConflictsForm>().FirstOrDefault();
+                var openForm = Application.OpenForms.OfType<FindConflictsForm>().FirstOrDefault();
 
-                if (form1 != null)
+                if (openForm != null)
                 {
-                    form1.BringToFront();
+                    openForm.BringToFront();
 
                     // None tells the caller no new window was shown.
                     return DialogResult.None;

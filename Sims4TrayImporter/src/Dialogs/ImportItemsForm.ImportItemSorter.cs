@@ -60,35 +60,35 @@ namespace Sims4TrayImporter.Dialogs
                     return -1;
                 }
 
-                int num;
+                int result;
                 switch (sortmode)
                 {
                     // Description mode compares names.
                     case TrayItemSortMode.Description:
-                        num = SeldaZa.IO.FilenameComparer.Comparer.Compare(x.Name, y.Name);
+                        result = SeldaZa.IO.FilenameComparer.Comparer.Compare(x.Name, y.Name);
                         break;
                     case TrayItemSortMode.Creator:
-                        num = SeldaZa.IO.FilenameComparer.Comparer.Compare(x.CreatorName, y.CreatorName);
+                        result = SeldaZa.IO.FilenameComparer.Comparer.Compare(x.CreatorName, y.CreatorName);
                         break;
                     case TrayItemSortMode.Unique:
-                        num = x.Id.CompareTo(y.Id);
+                        result = x.Id.CompareTo(y.Id);
                         break;
                     case TrayItemSortMode.Date:
                         // Date returns at once, with no further tiebreak.
                         return x.LastModified.CompareTo(y.LastModified);
                     case TrayItemSortMode.Type:
-                        num = x.Type.CompareTo(y.Type);
+                        result = x.Type.CompareTo(y.Type);
                         break;
                     default:
-                        num = SeldaZa.IO.FilenameComparer.Comparer.Compare(x.FileSource.FullPath, y.FileSource.FullPath);
+                        result = SeldaZa.IO.FilenameComparer.Comparer.Compare(x.FileSource.FullPath, y.FileSource.FullPath);
                         break;
                 }
 
-                if (num == 0)
+                if (result == 0)
                 {
                     return x.LastModified.CompareTo(y.LastModified);
                 }
-                return num;
+                return result;
             }
         }
     }

@@ -428,8 +428,8 @@ namespace Sims4TrayImporter.Dialogs
                                                     continue;
                                                 }
                                                 string fileName = Path.GetFileName(entry.Key);
-                                                string ext2 = Path.GetExtension(fileName).ToLowerInvariant();
-                                                switch (ext2)
+                                                string extension = Path.GetExtension(fileName).ToLowerInvariant();
+                                                switch (extension)
                                                 {
                                                     // Check all items with extensions .trayitem, .hhi, .bpi, and .rmi to find tray items and thumbnails separately
                                                     case ".trayitem":
@@ -1182,9 +1182,9 @@ namespace Sims4TrayImporter.Dialogs
         private void lvContentList_SizeChanged(object sender, EventArgs e)
         {
             Rectangle clientRectangle = SeldaZa.Windows.Forms.UnsafeNativeMethods.FormUtility.GetClientRect(this.lvContentList);
-            Rectangle rect2 = SeldaZa.Windows.Forms.UnsafeNativeMethods.FormUtility.GetWindowRect(this.lvContentList);
+            Rectangle windowRectangle = SeldaZa.Windows.Forms.UnsafeNativeMethods.FormUtility.GetWindowRect(this.lvContentList);
             int width = clientRectangle.Width;
-            int width2 = rect2.Width;
+            int windowWidth = windowRectangle.Width;
             BorderStyle borderStyle = this.lvContentList.BorderStyle;
             this.lvContentList.Columns[0].Width = width - 10;
         }
@@ -1414,8 +1414,8 @@ namespace Sims4TrayImporter.Dialogs
                             var folders = Directory.EnumerateDirectories(tempFolder, "*.*", SearchOption.AllDirectories);
                             // Sort descending so subfolders are deleted before their parents.
                             var foldersByLength = folders.OrderByDescending(k => k);
-                            foreach (var dir2 in foldersByLength)
-                                Directory.Delete(dir2);
+                            foreach (var folder in foldersByLength)
+                                Directory.Delete(folder);
                             Directory.Delete(tmpEntriesFolder);
                         }
                     }

@@ -36,8 +36,8 @@ namespace Sims4TrayImporter.Dialogs
                 // A '[' with no closing ']' is dropped and the rest is copied as is.
                 if (markdown[i] == '[')
                 {
-                    var i2 = markdown.IndexOf(']', i + 1);
-                    if (i2 != -1)
+                    var closeIndex = markdown.IndexOf(']', i + 1);
+                    if (closeIndex != -1)
                     {
                         // Offsets are taken in the output text, not the markdown. The end is
                         // filled in after formatting because the formatted length can differ from
@@ -47,9 +47,9 @@ namespace Sims4TrayImporter.Dialogs
                         // placeholders such as {0} work only inside brackets. For example, "See
                         // [{0}] now" with "About" gives "See About now" and a link at 4 with
                         // length 5.
-                        sb.AppendFormat(markdown.Substring(i + 1, i2 - (i + 1)), args);
+                        sb.AppendFormat(markdown.Substring(i + 1, closeIndex - (i + 1)), args);
                         links[(links.Count - 1)][1] = sb.Length;
-                        i = i2;
+                        i = closeIndex;
                     }
                 }
                 else sb.Append(markdown[i]);

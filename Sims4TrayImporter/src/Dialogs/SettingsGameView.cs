@@ -146,18 +146,18 @@ namespace Sims4TrayImporter.Dialogs
                 // only for Default or Quick. The call returns the most recently written match, or
                 // "". The await resumes on the UI thread, so the control writes below happen
                 // there.
-                string found2 = await detector.FindAsync(GameFinderSearchOptions.Deep, null, findGameSource.Token);
+                string foundPath = await detector.FindAsync(GameFinderSearchOptions.Deep, null, findGameSource.Token);
                 // A cancel that arrives after the search has finished still discards the result.
                 if (!findGameSource.IsCancellationRequested)
                 {
-                    if (!string.IsNullOrWhiteSpace(found2))
+                    if (!string.IsNullOrWhiteSpace(foundPath))
                     {
                         GameProfile profile = new GameProfile()
                         {
-                            Location = found2,
-                            Locale = detector.GetLocale(found2, "en_US")
+                            Location = foundPath,
+                            Locale = detector.GetLocale(foundPath, "en_US")
                         };
-                        this._statusMessage = new StatusStateMessage(true, string.Format(StringsLocale.Find_Result, found2), 1);
+                        this._statusMessage = new StatusStateMessage(true, string.Format(StringsLocale.Find_Result, foundPath), 1);
                         // Setting the text raises Editables_ValueChanged, which pushes the folder
                         // into gameSettings, rebuilds the locale texts and revalidates.
                         textInstallDir.Text = profile.Location;
@@ -353,29 +353,29 @@ namespace Sims4TrayImporter.Dialogs
 
             for (int i = 0; i < length; i++)
             {
-                string l1 = localeNames[i];
+                string displayText = localeNames[i];
                 if (localeNameWidths[i] < maxLocaleNameWidth)
                 {
                     // The loop stops before the padded name would reach the widest width, so no
                     // padded name measures wider than the widest one.
-                    while (TextRenderer.MeasureText(l1 + " (", localeFont).Width < maxLocaleNameWidth)
+                    while (TextRenderer.MeasureText(displayText + " (", localeFont).Width < maxLocaleNameWidth)
                     {
-                        l1 += " ";
+                        displayText += " ";
                     }
                 }
 
-                l1 = l1 + "(" + locales[i].EnglishName + ")";
+                displayText = displayText + "(" + locales[i].EnglishName + ")";
                 // "**" marks a locale whose strings package exists in the install folder.
                 // "Recommended" marks the game's active locale or the system locale.
                 if (locales[i].IsInstalled)
                 {
-                    l1 += "**";
+                    displayText += "**";
                 }
                 if (locales[i].IsActive || locales[i].IsSystem)
                 {
-                    l1 = l1 + "  -  " + StringsLocale.DlgPaths_Recommended;
+                    displayText = displayText + "  -  " + StringsLocale.DlgPaths_Recommended;
                 }
-                locales[i].DisplayText = l1;
+                locales[i].DisplayText = displayText;
             }
         }
         /// <summary>

@@ -109,14 +109,14 @@ namespace Sims4TrayImporter.Exporter
         {
             get
             {
-                string str = Name;
+                string path = Name;
                 FileEntry p = Parent;
                 while (p != null)
                 {
-                    str = p.Name + "/" + str;
+                    path = p.Name + "/" + path;
                     p = p.Parent;
                 }
-                return str;
+                return path;
             }
         }
 
@@ -128,14 +128,14 @@ namespace Sims4TrayImporter.Exporter
         {
             get
             {
-                string str = AltName;
+                string path = AltName;
                 FileEntry p = Parent;
                 while (p != null)
                 {
-                    str = p.AltName + "/" + str;
+                    path = p.AltName + "/" + path;
                     p = p.Parent;
                 }
-                return str;
+                return path;
             }
         }
 

@@ -116,11 +116,11 @@ namespace Sims4TrayImporter.Helpers
                                     // Pack list form is "{name:id:order, ...}". Each pack is
                                     // indexed under both its name and its id text, so item entries
                                     // may refer to either.
-                                    string[] array = values[1].Trim(new char[] { '{', '}', ' ' }).Split(new char[] { ',' });
-                                    if (array.Length != 0)
+                                    string[] packEntries = values[1].Trim(new char[] { '{', '}', ' ' }).Split(new char[] { ',' });
+                                    if (packEntries.Length != 0)
                                     {
-                                        packs = new Dictionary<string, PackData>(array.Length * 2);
-                                        foreach (string[] kv in array.Select(k => k.Trim().Split(new char[] { ':' })))
+                                        packs = new Dictionary<string, PackData>(packEntries.Length * 2);
+                                        foreach (string[] kv in packEntries.Select(k => k.Trim().Split(new char[] { ':' })))
                                         {
                                             PackData pd = new PackData()
                                             {
@@ -578,12 +578,12 @@ namespace Sims4TrayImporter.Helpers
         private string[] ReadNextValue(StreamReader t, out string line)
         {
             line = t.ReadLine();
-            string[] array = line.Split(new char[] { ':' }, 2);
-            if (array.Length > 1)
+            string[] parts = line.Split(new char[] { ':' }, 2);
+            if (parts.Length > 1)
             {
-                array[0] = array[0].Trim().ToUpperInvariant();
-                array[1] = array[1].Trim();
-                return array;
+                parts[0] = parts[0].Trim().ToUpperInvariant();
+                parts[1] = parts[1].Trim();
+                return parts;
             }
             return null;
         }
@@ -594,16 +594,16 @@ namespace Sims4TrayImporter.Helpers
             // an empty array, which callers must check before indexing.
             if (line.IndexOf(':') > 0)
             {
-                string[] array = line.Split(new char[] { ':' }, 2);
-                if (array.Length != 0)
+                string[] parts = line.Split(new char[] { ':' }, 2);
+                if (parts.Length != 0)
                 {
-                    array[0] = array[0].Trim().ToUpperInvariant();
+                    parts[0] = parts[0].Trim().ToUpperInvariant();
                 }
-                if (array.Length > 1)
+                if (parts.Length > 1)
                 {
-                    array[1] = array[1].Trim();
+                    parts[1] = parts[1].Trim();
                 }
-                return array;
+                return parts;
             }
             return new string[0];
         }
@@ -670,11 +670,11 @@ namespace Sims4TrayImporter.Helpers
 
         private static ulong[] ParseUInt64Array(string s)
         {
-            string[] array = TrimSide(s).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            var list = new List<ulong>(array.Length);
-            for (int i = 0; i < array.Length; i++)
+            string[] parts = TrimSide(s).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            var list = new List<ulong>(parts.Length);
+            for (int i = 0; i < parts.Length; i++)
             {
-                list.Add(ParseUInt64(array[i]));
+                list.Add(ParseUInt64(parts[i]));
             }
             return list.ToArray();
         }
@@ -776,18 +776,18 @@ namespace Sims4TrayImporter.Helpers
             // Dispatches to the parser matching the file's key layout: the compact array form
             // first, then version 4, then version 3 and older.
             bool v4 = DetectCompactArray(keys, version);
-            string[] array = TrimSide(keys).Split(new char[] { ';' });
+            string[] entries = TrimSide(keys).Split(new char[] { ';' });
             if (v4)
             {
-                return ParseKeysV4(array, defaultType);
+                return ParseKeysV4(entries, defaultType);
             }
             else if (version > 3)
             {
-                return ParseKeysV3(array, defaultType);
+                return ParseKeysV3(entries, defaultType);
             }
             else
             {
-                return ParseKeysV2(array);
+                return ParseKeysV2(entries);
             }
         }
 

@@ -255,8 +255,8 @@ namespace Sims4TrayImporter.Helpers {
                             result = (T)(object)(Sims4.GameData.Component.Keys.ResourceKey)val;
                             return true;
                         } else if (typeof(T) == typeof(DRASANEX.Sims4.Network.ResourceKeys.ResourceKey)) {
-                            DRASANEX.Sims4.Network.ResourceKeys.ResourceKey val2 = new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(val.Type, val.Group, val.Instance);
-                            result = (T)(object)val2;
+                            DRASANEX.Sims4.Network.ResourceKeys.ResourceKey networkKey = new DRASANEX.Sims4.Network.ResourceKeys.ResourceKey(val.Type, val.Group, val.Instance);
+                            result = (T)(object)networkKey;
                             return true;
                         } else if (typeof(T) == typeof(System.Drawing.Image)) {
                             ResourceReference value = ResourceFinder3.Default.Find(val.Type, val.Group, val.Instance);

@@ -155,14 +155,14 @@ namespace Sims4TrayImporter.PackData
                                         // an attribute. Image slots are sized to match but not
                                         // filled here.
                                         var layerStr = (regionNode.GetElement("parallax_layers").FirstNode as XCData)?.Value ?? "";
-                                        var array = ExtractCDATA(layerStr);
-                                        if (array.Length > 0)
+                                        var layerTokens = ExtractCDATA(layerStr);
+                                        if (layerTokens.Length > 0)
                                         {
-                                            regInfo.ParallaxLayerKeys = new ResourceKey[array.Length];
-                                            regInfo.ParallaxLayers = new Image[array.Length];
-                                            for (int index = 0; index < array.Length; index++)
+                                            regInfo.ParallaxLayerKeys = new ResourceKey[layerTokens.Length];
+                                            regInfo.ParallaxLayers = new Image[layerTokens.Length];
+                                            for (int index = 0; index < layerTokens.Length; index++)
                                             {
-                                                regInfo.ParallaxLayerKeys[index] = ParseResourceKey(array[index].Trim());
+                                                regInfo.ParallaxLayerKeys[index] = ParseResourceKey(layerTokens[index].Trim());
                                             }
                                         }
                                         // bool.Parse throws on a missing or non-boolean value,
@@ -186,12 +186,12 @@ namespace Sims4TrayImporter.PackData
                             var order_tokens = tokens.Select(k => (GamePackID)(short)ParseInt(k)).ToList();
                             for (int i = 0; i < result.Count; i++)
                             {
-                                int id0 = order_tokens.IndexOf(result[i].PackId);
-                                if (id0 == -1)
+                                int releaseOrder = order_tokens.IndexOf(result[i].PackId);
+                                if (releaseOrder == -1)
                                 {
                                     orphanos.Add(i);
                                 }
-                                result[i].ReleaseOrder = id0;
+                                result[i].ReleaseOrder = releaseOrder;
                             }
                             // A single unlisted pack is placed after every listed one. With two or
                             // more unlisted packs, each keeps -1 and sorts last through the

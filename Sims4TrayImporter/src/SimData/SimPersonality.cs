@@ -383,7 +383,7 @@ namespace Sims4TrayImporter.SimData
         {
             // The return value is false when any web section is absent or any trait fails to
             // parse. The already collected models are kept regardless.
-            bool flag = true;
+            bool complete = true;
 
             // Missing localized strings
             if (meta.WebAspirationInfo != null)
@@ -419,7 +419,7 @@ namespace Sims4TrayImporter.SimData
                 }
                 catch
                 {
-                    flag = false;
+                    complete = false;
                 }
                 #endregion
 
@@ -468,13 +468,13 @@ namespace Sims4TrayImporter.SimData
                     }
                     catch
                     {
-                        flag = false;
+                        complete = false;
                     }
                 }
                 #endregion
             }
             else
-                flag = false;
+                complete = false;
 
             // Missing localized strings and resource keys
             if (meta.TraitTracker != null)
@@ -514,19 +514,19 @@ namespace Sims4TrayImporter.SimData
                         }
                         catch
                         {
-                            flag = false;
+                            complete = false;
                         }
                     }
                 }
                 catch
                 {
-                    flag = false;
+                    complete = false;
                 }
             }
             else
-                flag = false;
+                complete = false;
 
-            return flag;
+            return complete;
         }
 
         /// <summary>

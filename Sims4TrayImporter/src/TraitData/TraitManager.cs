@@ -966,7 +966,7 @@ namespace Sims4TrayImporter.TraitData
                 // The id is formatted as "0x" plus at least eight upper-case hex digits, for
                 // example 4096 becomes "0x00001000", and compared case-insensitively with the
                 // zone_modifier_reference value.
-                string str = "0x" + id.ToString("X8");
+                string idText = "0x" + id.ToString("X8");
 
                 foreach (Package.IndexEntry entry in entries)
                 {
@@ -989,7 +989,7 @@ namespace Sims4TrayImporter.TraitData
                     // so it is skipped and will be tried again on a later call.
                     if (parser != null)
                     {
-                        if (string.Equals(str, parser.Element("zone_modifier_reference")?.GetAttributeValue("data_value", "0"), StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals(idText, parser.Element("zone_modifier_reference")?.GetAttributeValue("data_value", "0"), StringComparison.OrdinalIgnoreCase))
                         {
                             return entry.FullInstance;
                         }

@@ -43,13 +43,13 @@ namespace Sims4TrayImporter.UIResources
         /// </summary>
         public static Image[] GetImages(string[] names)
         {
-            int num = names.Length;
-            if (num > 0)
+            int count = names.Length;
+            if (count > 0)
             {
-                var needLoadedName = new System.Collections.Generic.List<string>(num);
-                var needLoadedIndex = new System.Collections.Generic.List<int>(num);
-                var images = new Image[num];
-                for (int i = 0; i < num; i++)
+                var needLoadedName = new System.Collections.Generic.List<string>(count);
+                var needLoadedIndex = new System.Collections.Generic.List<int>(count);
+                var images = new Image[count];
+                for (int i = 0; i < count; i++)
                 {
                     if (!string.IsNullOrWhiteSpace(names[i]))
                     {

@@ -112,8 +112,8 @@ namespace Sims4.GameData.IO
 										if (!(buffer[1] == 0x01 || buffer[1] == 0xDA || buffer[1] == 0x9C || buffer[1] == 0x5E))
 											throw new InvalidDataException("Unknown ZLIB Compression Type");
 
-										var data2 = new byte[index.mnSizeDecompressed];
-										var temp = new MemoryStream(data2, 0, data2.Length, true, true);
+										var decompressed = new byte[index.mnSizeDecompressed];
+										var temp = new MemoryStream(decompressed, 0, decompressed.Length, true, true);
 										using (var deflateStream = new DeflateStream(packageStream, CompressionMode.Decompress, true))
 											deflateStream.CopyTo(temp);
 										temp.Position = 0;
