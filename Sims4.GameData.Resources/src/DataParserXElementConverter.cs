@@ -200,9 +200,8 @@ namespace Sims4.GameData.Resources
 
         /// <summary>
         /// Writes a schema-less table as flat text: a header line, then one value per row with
-        /// ",\n" between rows. Table references are expanded inline by recursion. stackCounter is
-        /// passed along but never checked or incremented here, so cycles through CDATA tables are
-        /// not bounded.
+        /// ",\n" between rows. Table references are expanded inline by recursion, which counts
+        /// against the same stackCounter bound as AppendToXML.
         /// </summary>
         private void CreateCDATA(StringBuilder sb,
             DataParser dataParser,
@@ -213,6 +212,9 @@ namespace Sims4.GameData.Resources
             bool insertComments,
             ref int stackCounter)
         {
+            if (stackCounter++ >= 10000)
+                return;
+
             sb.AppendLine($"---- {root.DataType.ToString()} ----");
             for (var k = rowStartIndex; k < rowEndIndex; k++)
             {
