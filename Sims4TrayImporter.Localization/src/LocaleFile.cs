@@ -39,8 +39,8 @@ namespace Sims4TrayImporter.Localization {
 			// read as "Strings", but if headers exist and none is named "Strings" the result is
 			// null.
 			if (sections.TryGetValue("Strings", out localeDataSuper)) {
-				// ToDictionary throws on a repeated key, and a duplicate name in the file makes
-				// the load fail.
+				// A name given more than once keeps its last value.
+				CleanDuplicateEntrie(localeDataSuper);
 				return localeDataSuper.ToDictionary(k => k.name, v => v.value);
 			}
 
@@ -77,10 +77,8 @@ namespace Sims4TrayImporter.Localization {
 
 					if (string.Equals(lines[j].name, lines[i].name, StringComparison.InvariantCultureIgnoreCase)) {
 						lines.RemoveAt(i);
-						if (i > 0)
-							i--;
-						if (j > 0)
-							j--;
+						// The entry that moved into slot i is compared from the start again.
+						j = i;
 						length--;
 					}
 				}

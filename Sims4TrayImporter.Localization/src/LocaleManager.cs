@@ -568,7 +568,7 @@ namespace Sims4TrayImporter.Localization
          string outFile = Path.Combine(CustomLocalePath, Path.GetFileName(filename));
 
          // Importing a file that is already in the locales folder reports no new file name and
-         // copies the file onto itself.
+         // leaves the file where it is.
          if (!filename.Equals(outFile, StringComparison.InvariantCultureIgnoreCase))
          {
             localeFilename = outFile;
@@ -582,7 +582,10 @@ namespace Sims4TrayImporter.Localization
             localeFilename = null;
          }
          Directory.CreateDirectory(CustomLocalePath);
-         File.Copy(filename, outFile);
+         if (localeFilename != null)
+         {
+            File.Copy(filename, outFile);
+         }
 
          // Clears the cache so the next lookup rescans the folder and sees the imported file.
          localesCache = null;

@@ -66,6 +66,30 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void FileAlreadyInTheLocalesFolderImportsAgain()
+        {
+            using (var box = new LocaleSandbox())
+            {
+                string file = Path.Combine(box.Root, "locale_de.txt");
+                File.WriteAllText(file, "Version 1.0.0.0\r\n[Cmd_Export,\tExportieren]\r\n");
+                Assert.True(LocaleManager.Default.ImportLocale(file, out string imported));
+
+                Assert.True(LocaleManager.Default.ImportLocale(imported, out string again));
+                Assert.Null(again);
+                Assert.Equal("Exportieren", LocaleFile.Load(imported).Entries["Cmd_Export"]);
+            }
+        }
+
+        [Fact]
+        public void RepeatedEntryNameKeepsTheLastValue()
+        {
+            var read = LocaleFile.Parse("Version 1.0.0.0\r\n[A,\t1]\r\n[B,\t2]\r\n[B,\t3]\r\n[A,\t4]\r\n");
+            Assert.Equal("4", read.Entries["A"]);
+            Assert.Equal("3", read.Entries["B"]);
+            Assert.Equal(2, read.Entries.Count);
+        }
+
+        [Fact]
         public void FileNotStartingWithVersionIsRefusedAndNotCopied()
         {
             using (var box = new LocaleSandbox())
