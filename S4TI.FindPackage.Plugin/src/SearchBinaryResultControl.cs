@@ -115,10 +115,10 @@ namespace FindPackage
 
                     foreach (string packageFile in Directory.EnumerateFiles(GameInstallation.InstallDir, "Client*Build?.package", SearchOption.AllDirectories))
                     {
-                        // Cuts the install folder and one separator off the file's folder. For
+                        // Cuts the install folder and the separators off the file's folder. For
                         // example, with install "C:\Game" and file
                         // "C:\Game\Data\Client\ClientFullBuild0.package" this gives "Data\Client".
-                        string dir = Path.GetDirectoryName(packageFile).Substring(GameInstallation.InstallDir.TrimEnd('/', '\\').Length + 1).Trim('/', '\\');
+                        string dir = Path.GetDirectoryName(packageFile).Substring(GameInstallation.InstallDir.TrimEnd('/', '\\').Length).Trim('/', '\\');
 
                         folders.Add(dir);
                         c++;
@@ -173,11 +173,11 @@ namespace FindPackage
 
                 if (fullPath.StartsWith(installDir))
                 {
-                    tag = Path.GetDirectoryName(fullPath).Substring(installDir.Length + 1).Trim('/', '\\');
+                    tag = Path.GetDirectoryName(fullPath).Substring(installDir.Length).Trim('/', '\\');
                 }
                 else if (fullPath.StartsWith(modsDir))
                 {
-                    tag = Path.GetDirectoryName(fullPath).Substring(modsDir.Length + 1).Trim('/', '\\');
+                    tag = Path.GetDirectoryName(fullPath).Substring(modsDir.Length).Trim('/', '\\');
                 }
                 else
                 {

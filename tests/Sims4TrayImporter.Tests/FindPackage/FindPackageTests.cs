@@ -100,6 +100,21 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void BinarySearchListsAPackageLyingDirectlyInTheGameFolder()
+        {
+            WithWindow(form =>
+            {
+                Write(Path.Combine(InstallDir, "ClientDeltaBuild2.package"), 0xBEEF, 7, Encoding.UTF8.GetBytes("needle"));
+                Find<RadioButton>(form, "ckSearchBinary").Checked = true;
+                Find<TextBox>(form, "tbBinaryValue").Text = "u'needle'";
+                Search(form);
+                var files = Find<TreeView>(form, "treeViewAero1").Nodes.Cast<TreeNode>().SelectMany(r => r.Nodes.Cast<TreeNode>().Select(p => r.Text + "|" + p.Text + "|" + p.Nodes.Count));
+                Assert.Contains("|ClientDeltaBuild2|1", files);
+                Assert.Contains(Path.Combine("Data", "Client") + "|ClientDeltaBuild1|1", files);
+            });
+        }
+
+        [Fact]
         public void BinarySearchEncodesAThreeByteValue()
         {
             var data = Activator.CreateInstance(typeof(GUIPlugin).Assembly.GetType("FindPackage.SearchDataBINARY"));
