@@ -187,7 +187,7 @@ namespace Sims4TrayImporter
                 // The category is chosen from the resource type with the same rule used when
                 // writing, so the lookup only searches the one <items> group the item could have
                 // been saved under.
-                if (keyref.Key.Type == 0 || keyref.Key.Type < 0x2000000)
+                if (keyref.Key.Type == 0 || keyref.Key.Type < 0x2000000 || keyref.Key.Type == 0xFFFFFFFF)
                 {
                     if (store_items_unknown == null)
                         store_items_unknown = store_items.FirstOrDefault(k => k.GetAttributeValue("category") == "unknown");

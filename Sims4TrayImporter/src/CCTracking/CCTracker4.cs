@@ -501,12 +501,10 @@ namespace Sims4TrayImporter.CCTracking
                     if (compareResult > 0)
                     {
                         // Skips used entries whose path sorts before this file. They have no
-                        // matching file and are not emitted.
+                        // matching file and are not emitted. When none is left, the file falls
+                        // through and is emitted as unused.
                         while (compareResult > 0 && ++resultIndex < resultListArray.Length)
                             compareResult = compare.Compare(item.Key, resultListArray[resultIndex].Key);
-
-                        if (compareResult > 0)
-                            continue;
                     }
                     if (compareResult == 0)
                     {

@@ -106,6 +106,22 @@ namespace Sims4TrayImporter.Tests
             Assert.Null(Get(read, "Creator"));
         }
 
+        [Fact]
+        public void Store_ReadsBackAnItemOfTypeFFFFFFFF()
+        {
+            var storeType = App.GetType("Sims4TrayImporter.CCXmlStore");
+            var store = storeType.GetMethod("Load", new[] { typeof(string), typeof(string) }).Invoke(null, new object[] { Path.Combine(root, "store.xml"), "store" });
+            var keys = Array.CreateInstance(App.GetType("Sims4TrayImporter.CCTracking.ResourceKeyRef"), 1);
+            keys.SetValue(Activator.CreateInstance(keys.GetType().GetElementType(), 0xFFFFFFFFu, 0u, 0x1234UL, "Odd.package"), 0);
+            var info = Activator.CreateInstance(App.GetType("Sims4TrayImporter.CCItemInfo"), true);
+            info.GetType().GetProperty("Key").SetValue(info, keys.GetValue(0));
+            info.GetType().GetProperty("Name").SetValue(info, "Odd Item");
+            storeType.GetMethod("UpdateStore").Invoke(store, new[] { info });
+            var read = ((Hashtable)storeType.GetMethod("ReadStoreItems").Invoke(store, new object[] { keys }))[keys.GetValue(0)];
+            Assert.NotNull(read);
+            Assert.Equal("Odd Item", Get(read, "Name"));
+        }
+
         static object Get(object o, string name)
         {
             var p = o.GetType().GetProperty(name, All);

@@ -78,6 +78,17 @@ namespace Sims4TrayImporter.Tests
             nodes = Flatten(Get(form, "_items")).ToList();
             Assert.DoesNotContain(nodes, n => Get(n, "Tag") is ResourceKey k && k.Type == Casp);
             Assert.Single(nodes, n => (bool)Get(n, "IsBroken"));
+
+            // Only CAS parts hides the hair's package (it also holds a texture); clearing the filters
+            // shows it again without a rescan.
+            filters.GetType().GetField("IgnoreResTypes").SetValue(filters, new uint[0]);
+            foreach (var onlyWith in new[] { new[] { Casp }, new uint[0] })
+            {
+                filters.GetType().GetField("OnlyWithResTypes").SetValue(filters, onlyWith);
+                Set(form, "_scanFilters", filters);
+                Run(form, "ApplyFilters");
+                Assert.Equal(onlyWith.Length == 0, Flatten(Get(form, "_items")).Any(n => ((string)Get(n, "Name")).EndsWith("SampleHair.package")));
+            }
         }
 
         [Fact]

@@ -1627,13 +1627,15 @@ namespace Sims4TrayImporter.Dialogs.Controls
                                                          from gels in els
                                                          where IsVisibleFile(gels.Key, exclusions, internalCache)
                                                          select gels.Key));
-            preArrange = from k in preArrange
-                         where onlyOfSources.Contains(k.FileSource)
-                         select k;
+            // Each kept ref is copied with its own Duplicates list, so the pruning below leaves the
+            // stored scan result whole for a later refilter.
+            preArrange = (from k in preArrange
+                          where onlyOfSources.Contains(k.FileSource)
+                          select new ResourceKeyRef(k.Key, null, k.Parent, k.FileSource) { Duplicates = new List<ResourceKeyRef>(k.Duplicates) }).ToList();
             foreach (var k in preArrange)
             {
-                // Entries are removed from the Duplicates lists in place, on the same objects the
-                // stored scan result holds. The index advances only when an entry is kept.
+                // Entries are removed from the copied Duplicates lists in place. The index advances
+                // only when an entry is kept.
                 for (var i = 0; i < k.Duplicates.Count;)
                 {
                     if (!onlyOfSources.Contains(k.Duplicates[i].FileSource) &&
