@@ -245,6 +245,7 @@ namespace Sims4TrayImporter.Dialogs
                 }
             }
 
+            selectedImage = image;
             if (image != null)
             {
                 Image cachedImage;
@@ -282,7 +283,6 @@ namespace Sims4TrayImporter.Dialogs
                 }
             }
 
-            selectedImage = image;
             btnExtractImage.Enabled = true;
         }
 
@@ -792,7 +792,7 @@ namespace Sims4TrayImporter.Dialogs
                 {
                     if (sizeControlArray[i] != null)
                     {
-                        sizeControlArray[i].Enabled = this.supportedSizes.Contains((TrayImageSize)i);
+                        sizeControlArray[i].Enabled = this.supportedSizes.Contains((TrayImageSize)(sizeLayoutIndex == 1 ? i | 16 : i));
                     }
                 }
 

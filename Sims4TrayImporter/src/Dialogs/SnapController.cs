@@ -245,7 +245,7 @@ namespace Sims4TrayImporter.Dialogs {
                 } else {
                     var topSnapBounds = new Rectangle(
                         /* X */ currentMousePos.X - (controller.snapInfo.UnsnapSize.Width >> 1),
-                        /* Y */ controller.OwnerForm.RectangleToScreen(controller.OwnerForm.ClientRectangle).Top * (SystemInformation.CaptionHeight >> 1),
+                        /* Y */ controller.OwnerForm.RectangleToScreen(controller.OwnerForm.ClientRectangle).Top - (SystemInformation.CaptionHeight >> 1),
                         /* W */ controller.snapInfo.UnsnapSize.Width,
                         /* H */ (controller.snapInfo.UnsnapSize.Height >> 1) + (controller.snapInfo.UnsnapSize.Height >> 1 >> 1)
                     );

@@ -275,6 +275,68 @@ namespace Sims4TrayImporter.Tests
             }
         }
 
+        /// <summary>Adds to the add-image dialog a household collection of <paramref name="index"/>, one thumbnail per type field.</summary>
+        object HouseholdImages(object dialog, int index, params (string field, int width, int height)[] thumbnails)
+        {
+            string dir = Path.Combine(game.Root, "tray");
+            Directory.CreateDirectory(dir);
+            var household = Enum.Parse(AppType("Dialogs.TrayImageCollectionType"), "Household");
+            var collection = New("Dialogs.TrayImageCollection", household, 0xa1UL, index);
+            foreach (var (field, width, height) in thumbnails)
+            {
+                string file = Path.Combine(dir, TrayName(field, 0xa1, "hhi"));
+                File.WriteAllBytes(file, Thumbnail(Color.SteelBlue, width, height));
+                var image = New("Dialogs.TrayImage", household, file);
+                SetProp(image, "Collection", collection);
+                ((IList)Prop(collection, "Images")).Add(image);
+            }
+            ((IList)Prop(dialog, "Images")).Add(collection);
+            return collection;
+        }
+
+        [Fact]
+        public void AddImageOffersTheSimSizesOfASimCollection()
+        {
+            var dialog = New("Dialogs.AddImageDialog");
+            HouseholdImages(dialog, 1, ("00000112", 256, 256), ("00000113", 640, 640));
+            SetProp(dialog, "SelectedSize", Enum.Parse(AppType("Dialogs.TrayImageSize"), "SimMedium"));
+            using (var form = (Form)New("Dialogs.AddImageForm", dialog))
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.True(((RadioButton)Field(form, "rbSize13")).Enabled);
+                Assert.True(((RadioButton)Field(form, "rbSize14")).Enabled);
+            }
+        }
+
+        [Fact]
+        public void AddImageKeepsTheQualityOfAReplacedImageWhenAnotherSizeIsSelected()
+        {
+            var dialog = New("Dialogs.AddImageDialog");
+            var collection = HouseholdImages(dialog, 0, ("00000002", 300, 200), ("00000003", 591, 394));
+            var large = ((IList)Prop(collection, "Images"))[1];
+            SetProp(dialog, "SelectedSize", Enum.Parse(AppType("Dialogs.TrayImageSize"), "Large"));
+            using (var form = (Form)New("Dialogs.AddImageForm", dialog))
+            using (var picture = new Bitmap(591, 394))
+            {
+                form.Show();
+                Application.DoEvents();
+                // What btnReplaceImage_Click leaves behind for the picture the user opened.
+                ((IDictionary)Field(form, "_applyImageCache"))[large] = picture;
+                ((IDictionary)Field(form, "_applyImageSettings"))[large] = New("Dialogs.AddImageForm+ImageSettings");
+                Call(form, "LoadImage");
+                var quality = (NumericUpDown)Field(form, "qualityValue");
+                quality.Value = 95;
+
+                ((RadioButton)Field(form, "rbSize3")).Checked = true;
+                Pump(() => (int)Field(form, "_selectedSizeIndex") == 2);
+                Assert.Equal(90, quality.Value);
+                ((RadioButton)Field(form, "rbSize4")).Checked = true;
+                Pump(() => (int)Field(form, "_selectedSizeIndex") == 3);
+                Assert.Equal(95, quality.Value);
+            }
+        }
+
         [Fact]
         public void AppReportListsTheGameFoldersOfTheSample()
         {
