@@ -765,10 +765,8 @@ namespace ProtoBuffer {
                     var propertyAccessor = propertyCollection.GetProperty(fieldInfo.name);
                     object value = propertyAccessor.GetValue(message);
                     object default_value;
-                    // Unlike CreateStream, a null collection goes to the single-value branch here.
-                    // There the optional-default check skips it, because the default of a
-                    // reference type is null.
-                    if ((fieldInfo.kind == LabelKinds.Repeated || fieldInfo.ispacked) && value is IList) {
+                    // As in CreateStream, a null collection takes this branch and is skipped.
+                    if ((fieldInfo.kind == LabelKinds.Repeated || fieldInfo.ispacked) && (value == null || value is IList)) {
                         if ((fieldInfo.kind == LabelKinds.Optional || fieldInfo.kind == LabelKinds.Repeated) && (value == null || (value as IList).Count == 0)) {
                             continue;
                         }

@@ -60,6 +60,13 @@ namespace Sims4TrayImporter.Tests
         [ProtoMember(2, ValueTypes.Fixed32)] public uint Hash { get; set; }
     }
 
+    // A plain object with no message interface, written through CreateStreamFromUnknown.
+    public class ProtoTestPlain
+    {
+        [ProtoMember(1, ValueTypes.String)] public string Name { get; set; }
+        [ProtoMember(2, ValueTypes.UInt32, Kind = LabelKinds.Repeated)] public uint[] Ids { get; set; }
+    }
+
     public class ProtoTestOldMessage : ProtoMessage
     {
         public string Name { get; set; }
@@ -124,6 +131,14 @@ namespace Sims4TrayImporter.Tests
 
             // An array with no Kind stays repeated, and ValueType sets the type.
             Assert.Equal(new[] { "p", "q" }, RoundTrip(new ProtoTestNoKind { Values = new[] { "p", "q" } }).Values);
+        }
+
+        [Fact]
+        public void PlainObjectWithANullRepeatedPropertyWritesTheOtherFields()
+        {
+            // A null array is skipped as in CreateStream (was NullReferenceException).
+            var stream = (MemoryStream)ProtoFactory.CreateStreamFromUnknown(new ProtoTestPlain { Name = "x" });
+            Assert.Equal(new byte[] { 0x0A, 0x01, (byte)'x' }, stream.ToArray());
         }
 
         [Fact]
