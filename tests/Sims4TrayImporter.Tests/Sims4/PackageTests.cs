@@ -71,6 +71,31 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void EnhancedZlibAndRequestedCompressionAreWritten()
+        {
+            var ms = new MemoryStream();
+            using (var writer = new PackageWriter(ms, 2, CompressionLib.Enhanced))
+            {
+                writer.BeginWrite();
+                writer.WriteEntry(new PackageWriter.Entry(TypeA, GroupA, 1, Package.CompressionType.ZLIB), new MemoryStream(Data));
+                writer.WriteEntryEx(new PackageWriter.Entry(TypeA, GroupA, 2), Data, Package.CompressionType.InternalCompression);
+                writer.EndWrite();
+            }
+            ms.Position = 0;
+            using (var package = Package.Open(ms))
+            {
+                Assert.Equal(new[] { Package.CompressionType.ZLIB, Package.CompressionType.InternalCompression },
+                    package.Entries.Select(e => e.mnCompressionType).ToArray());
+                foreach (var entry in package.Entries)
+                {
+                    var output = new MemoryStream();
+                    package.ExtractResource(entry, output);
+                    Assert.Equal(Data, output.ToArray());
+                }
+            }
+        }
+
+        [Fact]
         public void FindAllByTypeAndByTypeAndGroup()
         {
             using (var package = Package.Open(WritePackage()))

@@ -195,6 +195,9 @@ namespace Sims4.GameData.IO
         {
             if (!beginWrite) throw new NotSupportedException();
 
+            if (newCompressionType != null)
+                entry = new Entry(entry.Type, entry.Group, entry.Instance, newCompressionType.Value);
+
             if (data != null && entry.CompressionType == Package.CompressionType.DeletedRecord)
             {
                 data = null;
@@ -301,7 +304,7 @@ namespace Sims4.GameData.IO
         private void CompressDataEnhanced(Stream input, Stream output)
         {
             using (var deflate =
-                new ZlibStream(output, CompressionMode.Compress,
+                new ZlibStream(SharpCompress.IO.NonDisposingStream.Create(output), CompressionMode.Compress,
                     SharpCompress.Compressors.Deflate.CompressionLevel.BestCompression, Encoding.UTF8))
             {
                 input.CopyTo(deflate);
