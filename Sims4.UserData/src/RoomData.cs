@@ -324,8 +324,7 @@ namespace Sims4.UserData
                     offset += 9;
                 }
 
-                // The 16-byte key is stored as instance, then type, then group. Unparse writes
-                // type, group, instance, so the two orders differ.
+                // The 16-byte key is stored as instance, then type, then group, as Unparse writes it.
                 temp.resourceKey = new ResourceKeys.ResourceKey(BitConverter.ToUInt32(data, offset + 8), BitConverter.ToUInt32(data, offset + 12), BitConverter.ToUInt64(data, offset));
                 offset += 16;
 
@@ -517,9 +516,9 @@ namespace Sims4.UserData
                             bw.Write(this.section4[i].values[j].data);
                         }
 
+                        bw.Write(this.section4[i].resourceKey.Instance);
                         bw.Write(this.section4[i].resourceKey.Type);
                         bw.Write(this.section4[i].resourceKey.Group);
-                        bw.Write(this.section4[i].resourceKey.Instance);
 
                         bw.Write(this.section4[i].resourceKeys.count);
 

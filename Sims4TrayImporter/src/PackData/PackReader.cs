@@ -323,7 +323,7 @@ namespace Sims4TrayImporter.PackData
 
         /// <summary>
         /// Accepts two layouts. If the first part is longer than ten characters, it is read as
-        /// group-instance-type. Otherwise it is read as type-group-instance. Bad input returns the
+        /// instance-type-group. Otherwise it is read as type-group-instance. Bad input returns the
         /// default key.
         /// </summary>
         private ResourceKey ParseResourceKey(string value)
@@ -335,9 +335,9 @@ namespace Sims4TrayImporter.PackData
                 {
                     if (tokens[0].Length > 10)
                     {
-                        return new(uint.Parse(tokens[2].Replace("0x", ""), NumberStyles.AllowHexSpecifier),
-                            uint.Parse(tokens[0].Replace("0x", ""), NumberStyles.AllowHexSpecifier),
-                            ulong.Parse(tokens[1].Replace("0x", ""), NumberStyles.AllowHexSpecifier));
+                        return new(uint.Parse(tokens[1].Replace("0x", ""), NumberStyles.AllowHexSpecifier),
+                            uint.Parse(tokens[2].Replace("0x", ""), NumberStyles.AllowHexSpecifier),
+                            ulong.Parse(tokens[0].Replace("0x", ""), NumberStyles.AllowHexSpecifier));
                     }
                     else
                     {

@@ -164,6 +164,17 @@ namespace Sims4TrayImporter.Tests
             Assert.Equal("Unavailable", LoadRequiredPacks(0xE101).Single(i => i.pack == "EP01").state);
         }
 
+        // Pack tuning icon and overlay keys (PackReader): a key string with the 64-bit instance first reads as the same key.
+        [Fact]
+        public void PackReaderReadsAnInstanceFirstKeyStringAsTheSameKey()
+        {
+            var reader = Activator.CreateInstance(App.GetType("Sims4TrayImporter.PackData.PackReader"), true);
+            object Parse(string value) => reader.GetType().GetMethod("ParseResourceKey", Any).Invoke(reader, new object[] { value });
+            var key = new Sims4.GameData.Component.Keys.ResourceKey(0x00B2D882, 0, 0x5A10000000000020);
+            Assert.Equal(key, Parse("0x00b2d882-0x00000000-0x5a10000000000020"));
+            Assert.Equal(key, Parse("0x5a10000000000020-0x00b2d882-0x00000000"));
+        }
+
         // Tools > Package It (MainForm.miCreatePackage_Click) on the sample household: every tray file but the
         // .sgi images goes into one package, its group and instance taken from the file name.
         [Fact]

@@ -117,6 +117,18 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void RoomArchitecture_UnparseWritesTheListKeysAsParseReadsThem()
+        {
+            var w = new BinaryWriter(new MemoryStream());
+            w.Write(0); w.Write(0u);
+            for (int i = 0; i < 3; i++) { w.Write(0u); w.Write(WallKey.Instance + (ulong)i); w.Write(WallKey.Type); w.Write(0x80000000u); w.Write(0u); }
+            var blob = ((MemoryStream)w.BaseStream).ToArray();
+            var arch = new RoomArchitecture();
+            arch.Parse(blob);
+            Assert.Equal(blob, arch.Unparse());
+        }
+
+        [Fact]
         public void Sublot_LoadsHouseholdAndBlueprintContent()
         {
             const ulong id = 0xf6006;
