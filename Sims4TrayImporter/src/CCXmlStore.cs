@@ -187,13 +187,14 @@ namespace Sims4TrayImporter
                 // The category is chosen from the resource type with the same rule used when
                 // writing, so the lookup only searches the one <items> group the item could have
                 // been saved under.
-                if (keyref.Key.Type == 0 || keyref.Key.Type < 0x2000000 || keyref.Key.Type == 0xFFFFFFFF)
+                string keyCategory = GetItemCatagory(keyref.Key.Type);
+                if (keyCategory == "unknown")
                 {
                     if (store_items_unknown == null)
                         store_items_unknown = store_items.FirstOrDefault(k => k.GetAttributeValue("category") == "unknown");
                     store_category = store_items_unknown;
                 }
-                else if (keyref.Key.Type == (uint)Sims4.GameData.PackageHelper.CommonFileTypes.CASPART)
+                else if (keyCategory == "cas")
                 {
                     if (store_items_cas == null)
                         store_items_cas = store_items.FirstOrDefault(k => k.GetAttributeValue("category") == "cas");
