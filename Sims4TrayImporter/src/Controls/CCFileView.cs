@@ -239,14 +239,14 @@ namespace Sims4TrayImporter.Controls
                         CreateStateImages();
 
                     // If the filter is currently attached to a lot, it disables its filters and event handling
-                    // until the new CCList has finished assembling its cc item info list.
+                    // until the new CCList has finished assembling its cc item info list. It takes the new value
+                    // (even if the value is null) first, as a search that ends at once builds the filter view from it.
                     filter.IsAttached = false;
+                    filter.TrayItem = value;
 
                     LoadFiles();
 
-                    // Then attaching it to the new value (even if the value is null) causes it to update its filters and
-                    // re-enable event handling.
-                    filter.TrayItem = value;
+                    // Then attaching it re-enables event handling.
                     filter.IsAttached = true;
                 }
             }

@@ -23,15 +23,19 @@ namespace Sims4TrayImporter.Tests
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         readonly string root = Path.Combine(Path.GetTempPath(), "s4ti-ccinfo-" + Path.GetRandomFileName());
         readonly string oldXdg = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        readonly SynchronizationContext previousContext = SynchronizationContext.Current;
 
         public CCInfoTests()
         {
+            // The search's continuation then runs on this thread, as in the program, and not beside the test.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             SampleSetup.Use(root);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
         }
 
         public void Dispose()
         {
+            SynchronizationContext.SetSynchronizationContext(previousContext);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldXdg);
             GameInstallation.Reset();
             GameInstallation.Update();

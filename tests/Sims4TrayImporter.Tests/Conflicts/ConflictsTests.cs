@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using DRASANEX.Sims4.Network.ResourceKeys;
 using Sims4.GameInfo;
@@ -27,9 +28,12 @@ namespace Sims4TrayImporter.Tests
         const ulong ModHair = 0x5A3F00000000C001;
         readonly string root = Path.Combine(Path.GetTempPath(), "s4ti-cf-" + Path.GetRandomFileName());
         readonly string mods;
+        readonly SynchronizationContext previousContext = SynchronizationContext.Current;
 
         public ConflictsTests()
         {
+            // The scan's continuation then runs on this thread, as in the program, and not beside the test.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             SampleSetup.Use(root);
             mods = GameInstallation.UserDataModsDir;
             File.WriteAllBytes(Path.Combine(mods, "Broken.package"), Encoding.ASCII.GetBytes("DBPF but not really a package"));
@@ -38,6 +42,7 @@ namespace Sims4TrayImporter.Tests
 
         public void Dispose()
         {
+            SynchronizationContext.SetSynchronizationContext(previousContext);
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
             try { Directory.Delete(root, true); } catch { }
         }

@@ -32,9 +32,12 @@ namespace Sims4TrayImporter.Tests
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         readonly HelperSampleGame game = new HelperSampleGame();
         readonly string tray;
+        readonly SynchronizationContext previousContext = SynchronizationContext.Current;
 
         public ViewsTests()
         {
+            // The CC search's continuation then runs on this thread, as in the program, and not beside the test.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             game.Setup();
             tray = GameInstallation.UserDataTrayDir;
             Directory.CreateDirectory(tray);
@@ -44,6 +47,7 @@ namespace Sims4TrayImporter.Tests
 
         public void Dispose()
         {
+            SynchronizationContext.SetSynchronizationContext(previousContext);
             try { Directory.Delete(game.Root, true); } catch { }
         }
 
