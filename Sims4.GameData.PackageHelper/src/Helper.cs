@@ -135,7 +135,8 @@ namespace Sims4.GameData.PackageHelper
 				{
 					rt = resourceTypeMask.Value;
 					// A mask is only kept when a value is given and the mask is not all ones; rt,
-					// rg and ri are then never passed on to Find.
+					// rg and ri stay all ones otherwise, which FindMasked below reads as an exact
+					// match.
 					haveTypeMask = rt != uint.MaxValue;
 				}
 				else
@@ -180,11 +181,18 @@ namespace Sims4.GameData.PackageHelper
 
 				ResourceReference entry = null;
 
+				// A given part matches when its bits under the mask equal the value's bits under
+				// the same mask. Deleted records are skipped, as Find does.
+				Package.IndexEntry? FindMasked(Package package) => package.Entries.Where(e => e.mnCompressionType != Package.CompressionType.DeletedRecord
+					&& (!haveType || (e.mType & rt) == (resourceType.Value & rt))
+					&& (!haveGroup || (e.mGroup & rg) == (resourceGroup.Value & rg))
+					&& (!haveId || (e.FullInstance & ri) == (resourceId.Value & ri))).Cast<Package.IndexEntry?>().FirstOrDefault();
+
 				// The package that held the last hit is searched first, so repeated lookups in one
 				// package skip the directory scan.
 				if (lastPP != null && files.Contains(lastPP.filename) && MatchesDefaultPath(lastPP.filename, searchDefaultPath))
 				{
-					Package.IndexEntry? lastHit = lastPP.sims4pp.Find(resourceType, resourceGroup, resourceId, false);
+					Package.IndexEntry? lastHit = FindMasked(lastPP.sims4pp);
 
 					if (lastHit.HasValue)
 					{
@@ -212,7 +220,7 @@ namespace Sims4.GameData.PackageHelper
 					// Open with false reads the index and closes the file again.
 					Package pp = Package.Open(file, false);
 
-					Package.IndexEntry? hit = pp.Find(resourceType, resourceGroup, resourceId, false);
+					Package.IndexEntry? hit = FindMasked(pp);
 
 					if (hit.HasValue)
 					{
@@ -402,11 +410,14 @@ namespace Sims4.GameData.PackageHelper
 
 			Package pp = Package.Open(filename, false);
 
-			// Only the first resource in the package is read as the string table; a package with
-			// other resources first gives the wrong table.
-			if (StringTable.Open(pp.GetResource(pp.Entries.FirstOrDefault()), null).Entries.TryGetValue(loc, out string value))
+			// Each string table in the package is read in turn, and the first that holds the key
+			// gives the value.
+			foreach (Package.IndexEntry table in pp.FindAll(FileTypes.STBL))
 			{
-				return value;
+				if (StringTable.Open(pp.GetResource(table), null).Entries.TryGetValue(loc, out string value))
+				{
+					return value;
+				}
 			}
 
 			return null;
@@ -416,17 +427,22 @@ namespace Sims4.GameData.PackageHelper
 		{
 			Package pp = Package.Open(filename, false);
 
-			StringTable st = StringTable.Open(pp.GetResource(pp.Entries.FirstOrDefault()), null);
-
 			Dictionary<uint, string> entries = new Dictionary<uint, string>();
 
-			foreach (KeyValuePair<uint, string> entry in st.Entries)
+			// Every string table in the package is searched; a key found in an earlier table
+			// keeps that table's text.
+			foreach (Package.IndexEntry table in pp.FindAll(FileTypes.STBL))
 			{
-				// Matching is case-insensitive and by substring; a null text throws inside
-				// IndexOf.
-				if (entry.Value.IndexOf(text, 0, StringComparison.OrdinalIgnoreCase) != -1)
+				StringTable st = StringTable.Open(pp.GetResource(table), null);
+
+				foreach (KeyValuePair<uint, string> entry in st.Entries)
 				{
-					entries.Add(entry.Key, entry.Value);
+					// Matching is case-insensitive and by substring; a null text throws inside
+					// IndexOf.
+					if (entry.Value.IndexOf(text, 0, StringComparison.OrdinalIgnoreCase) != -1 && !entries.ContainsKey(entry.Key))
+					{
+						entries.Add(entry.Key, entry.Value);
+					}
 				}
 			}
 
@@ -453,8 +469,10 @@ namespace Sims4.GameData.PackageHelper
 				Package pp = Package.Open(file, false);
 
 				// Packages lacking the key are left out, so the result can be shorter than the
-				// file count and holds no file names.
-				if (StringTable.Open(pp.GetResource(pp.Entries.FirstOrDefault()), null).Entries.TryGetValue(loc, out string value))
+				// file count and holds no file names. A package's string tables are read in turn
+				// until one holds the key.
+				string value = null;
+				if (pp.FindAll(FileTypes.STBL).Any(table => StringTable.Open(pp.GetResource(table), null).Entries.TryGetValue(loc, out value)))
 				{
 					entries.Add(value);
 				}

@@ -731,6 +731,12 @@ namespace Sims4TrayImporter.Dialogs
             _applyImageCache.Clear();
             _applyImageStreamCache.Clear();
             btnApply.Enabled = false;
+
+            // An image that could not be written keeps its old file, so the user is told.
+            if (!result || erroCount > 0)
+            {
+                MessageBox.Show(this, "Oops! Some images were not saved.");
+            }
         }
 
         private void listThumbs_SelectedIndexChanged(object sender, EventArgs e)

@@ -76,13 +76,13 @@ namespace Sims4TrayImporter.Tests
             }
         }
 
-        /// <summary>Closes any message box the code under test shows, so its modal loop returns.</summary>
+        /// <summary>Closes any message box the code under test shows, so its modal loop returns; the timer's Tag keeps the last one.</summary>
         static System.Windows.Forms.Timer CloseMessageBoxes(Form main)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Modal).ToList()) f.Close();
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Modal).ToList()) { timer.Tag = f; f.Close(); }
             };
             timer.Start();
             return timer;
@@ -292,6 +292,28 @@ namespace Sims4TrayImporter.Tests
             }
             ((IList)Prop(dialog, "Images")).Add(collection);
             return collection;
+        }
+
+        [Fact]
+        public void ApplyThatCannotWriteAnImageSaysSo()
+        {
+            var dialog = New("Dialogs.AddImageDialog");
+            var collection = HouseholdImages(dialog, 0, ("00000003", 591, 394));
+            var image = ((IList)Prop(collection, "Images"))[0];
+            // A folder where the backup goes makes moving the old file aside fail.
+            Directory.CreateDirectory(Prop(image, "Filename") + ".bak");
+
+            using (var form = (Form)New("Dialogs.AddImageForm", dialog))
+            using (var picture = new Bitmap(591, 394))
+            using (var closer = CloseMessageBoxes(form))
+            {
+                ((IDictionary)Field(form, "_applyImageCache"))[image] = picture;
+                SetProp(image, "IsDirty", true);
+                SetProp(collection, "IsDirty", true);
+
+                Call(form, "btnApply_Click", null, EventArgs.Empty);
+                Assert.NotNull(closer.Tag);
+            }
         }
 
         [Fact]

@@ -81,6 +81,20 @@ namespace Sims4TrayImporter.Tests
         }
 
         [Fact]
+        public void TwoLetterCodeWhoseCountryDiffersSelectsItsLocale()
+        {
+            using (var box = new LocaleSandbox())
+            {
+                string file = Path.Combine(box.Root, "locale_ja.txt");
+                File.WriteAllText(file, "Version 1.0.0.0\r\n[Cmd_Export,\tエクスポート]\r\n");
+                Assert.True(LocaleManager.Default.ImportLocale(file, out _));
+
+                Assert.True(LocaleManager.Default.SetLanguage("ja"));
+                Assert.Equal("ja", LocaleManager.Default.FindLocale(CultureInfo.DefaultThreadCurrentUICulture.Name).Name);
+            }
+        }
+
+        [Fact]
         public void RepeatedEntryNameKeepsTheLastValue()
         {
             var read = LocaleFile.Parse("Version 1.0.0.0\r\n[A,\t1]\r\n[B,\t2]\r\n[B,\t3]\r\n[A,\t4]\r\n");

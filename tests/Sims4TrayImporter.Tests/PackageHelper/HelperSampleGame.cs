@@ -58,7 +58,7 @@ namespace Sims4TrayImporter.Tests
         }
 
         /// <summary>STBL v5: "STBL", u16 5, u8 0, u64 count, 2 reserved, u32 size, then u32 key, u8 flags, u16 length, UTF-8.</summary>
-        static byte[] StringTable(params (uint key, string text)[] entries)
+        internal static byte[] StringTable(params (uint key, string text)[] entries)
         {
             var ms = new MemoryStream();
             using (var w = new BinaryWriter(ms))

@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using Sims4.GameData;
+using Sims4.GameData.IO;
 using Sims4.GameData.PackageHelper;
 using Sims4.GameInfo;
 using Sims4.Localization;
@@ -50,6 +52,35 @@ namespace Sims4TrayImporter.Tests
                 Assert.Equal("Hallo", LocaleStringFinder3.GetString(LocaleCode.German, HelperSampleGame.Hello));
                 Assert.Equal("Only English", LocaleStringFinder3.GetString(LocaleCode.German, HelperSampleGame.OnlyEnglish));
                 Assert.Null(LocaleStringFinder3.GetString(LocaleCode.German, 0x6A110003));
+            }
+        }
+    }
+
+    [Collection("GameInstallation")]
+    public class HelperTests
+    {
+        [Fact]
+        public void MaskedSearchAndStringTablesBehindOtherResources()
+        {
+            using (var s = new HelperSampleGame())
+            {
+                // Instance 1 differs from 0xF1 only in the bits the mask leaves out.
+                var hit = Helper.FindResource(Path.Combine(s.Game, "Data", "Client"), HelperSampleGame.Type, null, 0xF1UL, null, null, 0xFFFFFFFFFFFFFF0FUL, Helper.SearchDefaultPath.None);
+                Assert.Equal(1UL, hit.indexEntry.FullInstance);
+
+                string file = Path.Combine(s.Root, "Strings_GER_DE.package");
+                using (var fs = File.Create(file))
+                {
+                    var w = new PackageWriter(fs, 1);
+                    w.BeginWrite();
+                    w.WriteEntryEx(new PackageWriter.Entry(HelperSampleGame.Type, 0, 1, Package.CompressionType.Uncompressed), new byte[] { 1 });
+                    w.WriteEntryEx(new PackageWriter.Entry(HelperSampleGame.Stbl, 0, 2, Package.CompressionType.Uncompressed), HelperSampleGame.StringTable((HelperSampleGame.OnlyEnglish, "Nur Deutsch")));
+                    w.WriteEntryEx(new PackageWriter.Entry(HelperSampleGame.Stbl, 0, 3, Package.CompressionType.Uncompressed), HelperSampleGame.StringTable((HelperSampleGame.Hello, "Hallo")));
+                    w.EndWrite();
+                }
+                Assert.Equal("Hallo", Helper.FindLocaleStrings(file, HelperSampleGame.Hello));
+                Assert.Equal(new[] { "Hallo" }, Helper.FindAllLocaleStrings(s.Root, HelperSampleGame.Hello));
+                Assert.Equal(new[] { HelperSampleGame.OnlyEnglish, HelperSampleGame.Hello }, Helper.FindInLocaleStrings(file, "h").Keys);
             }
         }
     }

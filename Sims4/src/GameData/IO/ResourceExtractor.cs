@@ -33,7 +33,8 @@ namespace Sims4.GameData.IO
 					else
 					{
 						var subStream = new RangeStream(packageStream, index.mnPosition, index.mnSize);
-						switch (compressionType)
+						// Raw data is the stored bytes, as for an uncompressed entry.
+						switch (rawData ? Package.CompressionType.Uncompressed : compressionType)
 						{
 							case Package.CompressionType.ZLIB:
 								subStream.Seek(2, SeekOrigin.Begin); // skip the 2-byte zlib header
