@@ -385,10 +385,10 @@ namespace Sims4TrayImporter.Localization
       {
          string realLocale;
 
-         // A two-letter code is widened to a specific culture, for example "de" to "de-DE", or to
-         // the culture's own specific one when that name is not a culture, for example "ja" to
-         // "ja-JP". "en" returns false when the UI is already English. "zh" maps to Traditional
-         // Chinese.
+         // A two-letter code is widened to a specific culture, for example "de" to "de-DE"; where
+         // that doubled form is no culture, the language's own specific culture is taken, for
+         // example "ja" to "ja-JP". "en" returns false when the UI is already English. "zh" maps
+         // to Traditional Chinese.
          if (locale.Length == 2)
          {
             switch (locale)

@@ -732,7 +732,7 @@ namespace Sims4TrayImporter.Dialogs
             _applyImageStreamCache.Clear();
             btnApply.Enabled = false;
 
-            // An image that could not be written keeps its old file, so the user is told.
+            // The edits are dropped above even when a write failed, so a failure is reported.
             if (!result || erroCount > 0)
             {
                 MessageBox.Show(this, "Oops! Some images were not saved.");
